@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZwManaged;
 using System.Windows;
-using ZwDatabaseMgd;
 using System.Windows.Media;
 using ZwRibbonSupport;
 using ZwRibbonControls;

@@ -8,8 +8,6 @@ using RalreLix;
 using ZwRibbonBase;
 using ZwRibbonControls;
 using ZwRibbonSupport;
-using EvnoTec.WinUIControlsWrap.Ribbon;
-using ZWLayerControl;
 using EvnoTec.ZwCAD.DatabaseServices;
 
 

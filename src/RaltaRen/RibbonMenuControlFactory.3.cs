@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using ZwRibbonBase;
 using ZwRibbonControls;
 using RalreLix;
-using ZcEd;
 
 namespace RaltaRen
 {

@@ -11,14 +11,13 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using ZWSoft.Controls.ZwRibbon;
+using EvnoTec.Controls.ZwRibbon;
 using ZwRibbonBase;
 using ZwRibbonControls;
-using ZWSoft.Parts.DataBinding;
 using RalreLix;
 using ZwRibbonSupport;
-using ZwSoft.ZwCAD.DatabaseServices;
-using ZwSoft.ZwCAD.ApplicationServices;
+using EvnoTec.ZwCAD.DatabaseServices;
+using EvnoTec.ZwCAD.ApplicationServices;
 using System.Windows.Interop;
 using Microsoft.Win32.SafeHandles;
 
@@ -246,7 +245,7 @@ namespace RaltaRen
 		private void rBtn_Click2( object sender, RoutedEventArgs e )
 		{
 			RibbonApplicationMenuItem splitbutton_item = sender as RibbonApplicationMenuItem;
-			ZWSoft.Controls.ZwRibbon.RibbonSplitButton m_splitBtn = LogicalTreeHelper.GetParent( splitbutton_item ) as ZWSoft.Controls.ZwRibbon.RibbonSplitButton;
+			EvnoTec.Controls.ZwRibbon.RibbonSplitButton m_splitBtn = LogicalTreeHelper.GetParent( splitbutton_item ) as EvnoTec.Controls.ZwRibbon.RibbonSplitButton;
 			m_splitBtn.ToolTipTitle = splitbutton_item.ToolTipTitle;
 			m_splitBtn.ToolTipDescription = splitbutton_item.ToolTipDescription;
 			m_splitBtn.ToolTipFooterTitle = splitbutton_item.ToolTipFooterTitle;
@@ -338,7 +337,7 @@ namespace RaltaRen
 
 		private void item_AddQuickAccessToolbar_Click( object sender, RoutedEventArgs e )
 		{
-			ZWSoft.Controls.ZwRibbon.RibbonMenuItem item = sender as ZWSoft.Controls.ZwRibbon.RibbonMenuItem;
+			EvnoTec.Controls.ZwRibbon.RibbonMenuItem item = sender as EvnoTec.Controls.ZwRibbon.RibbonMenuItem;
 			if( item == null )
 				return;
 			if( item.Tag != null )
@@ -370,7 +369,7 @@ namespace RaltaRen
 		}
 		private void item_RemoveQuickAccessToolbar_Click( object sender, RoutedEventArgs e )
 		{
-			ZWSoft.Controls.ZwRibbon.RibbonMenuItem item = sender as ZWSoft.Controls.ZwRibbon.RibbonMenuItem;
+			EvnoTec.Controls.ZwRibbon.RibbonMenuItem item = sender as EvnoTec.Controls.ZwRibbon.RibbonMenuItem;
 			if( item == null )
 				return;
 			if( item.Tag != null )
@@ -421,7 +420,7 @@ namespace RaltaRen
 				fkElem.ContextMenu = null;
 
 			fkElem.ContextMenu = new ContextMenu();
-			ZWSoft.Controls.ZwRibbon.RibbonMenuItem menutItem = new ZWSoft.Controls.ZwRibbon.RibbonMenuItem();
+			EvnoTec.Controls.ZwRibbon.RibbonMenuItem menutItem = new EvnoTec.Controls.ZwRibbon.RibbonMenuItem();
 			System.Windows.Media.Color mouseOverBackgroundColor = System.Windows.Media.Color.FromRgb( ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.R, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.G, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.B );
 			System.Windows.Media.SolidColorBrush brush_mouseOverBackgroundColor = new System.Windows.Media.SolidColorBrush( mouseOverBackgroundColor );
 			menutItem.MouseOverBackground = brush_mouseOverBackgroundColor;
@@ -512,8 +511,8 @@ namespace RaltaRen
 			// Items carry their history index in Tag (set by Add2Undo/Add2Redo), so hovering item
 			// n paints items 0 to n-1 as selected and the rest plain. This shows that picking an
 			// entry also covers every step listed above it.
-			int index = System.Convert.ToInt32( ( sender as ZWSoft.Controls.ZwRibbon.RibbonMenuItem ).Tag );
-			if( ( sender as ZWSoft.Controls.ZwRibbon.RibbonMenuItem ).IsHighlighted == true )
+			int index = System.Convert.ToInt32( ( sender as EvnoTec.Controls.ZwRibbon.RibbonMenuItem ).Tag );
+			if( ( sender as EvnoTec.Controls.ZwRibbon.RibbonMenuItem ).IsHighlighted == true )
 			{
 				SolidColorBrush brush_highlight = new SolidColorBrush();
 				System.Windows.Media.Color highlight = System.Windows.Media.Color.FromRgb( ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.R, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.G, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.B );
@@ -522,9 +521,9 @@ namespace RaltaRen
 				SolidColorBrush brush_common = new SolidColorBrush();
 				System.Windows.Media.Color common = System.Windows.Media.Color.FromRgb( ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgColor.R, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgColor.G, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgColor.B );
 				brush_common.Color = common;
-				foreach( object item in ( ( sender as ZWSoft.Controls.ZwRibbon.RibbonMenuItem ).Parent as ZWSoft.Controls.ZwRibbon.RibbonSplitButton ).Items )
+				foreach( object item in ( ( sender as EvnoTec.Controls.ZwRibbon.RibbonMenuItem ).Parent as EvnoTec.Controls.ZwRibbon.RibbonSplitButton ).Items )
 				{
-					ZWSoft.Controls.ZwRibbon.RibbonMenuItem tmp_item = item as ZWSoft.Controls.ZwRibbon.RibbonMenuItem;
+					EvnoTec.Controls.ZwRibbon.RibbonMenuItem tmp_item = item as EvnoTec.Controls.ZwRibbon.RibbonMenuItem;
 
 					// Strictly less than, so the hovered item itself keeps the colour its own
 					// style gives it while the ones above it take the selection colour.
@@ -544,7 +543,7 @@ namespace RaltaRen
 
 		private void ID_QTUndo_Click(object sender, RoutedEventArgs e)
 		{
-			var item = sender as ZWSoft.Controls.ZwRibbon.RibbonMenuItem;
+			var item = sender as EvnoTec.Controls.ZwRibbon.RibbonMenuItem;
 			if (item != null)
 			{
 				// for...Invoke Undo cmd.
@@ -560,7 +559,7 @@ namespace RaltaRen
 
 		private void ID_QTRedo_Click(object sender, RoutedEventArgs e)
 		{
-			var item = sender as ZWSoft.Controls.ZwRibbon.RibbonMenuItem;
+			var item = sender as EvnoTec.Controls.ZwRibbon.RibbonMenuItem;
 			if (item != null)
 			{
 				// for...Invoke Redo cmd.
@@ -576,7 +575,7 @@ namespace RaltaRen
 
 		private void OnUndoItemTooltipOpening(object obj, System.Windows.Controls.ToolTipEventArgs args)
 		{
-			var item = obj as ZWSoft.Controls.ZwRibbon.RibbonMenuItem;
+			var item = obj as EvnoTec.Controls.ZwRibbon.RibbonMenuItem;
 			var cmd = (item.Header as CommandInfo);
 
 			// A BitmapImage with a StreamSource means the preview was already rendered on an
@@ -593,7 +592,7 @@ namespace RaltaRen
 			System.Windows.Media.Imaging.BitmapImage bmpItemInternal = new System.Windows.Media.Imaging.BitmapImage();
 			// The snapshot is rendered at 480 by 300. A zero handle means no preview could be
 			// made, and the tooltip keeps its empty placeholder image.
-			IntPtr p = ZwSoft.ZwCAD.ApplicationServices.Utilities.CreateUndoCommandSnapshot(cmd.iSnapshotId, 480, 300);
+			IntPtr p = EvnoTec.ZwCAD.ApplicationServices.Utilities.CreateUndoCommandSnapshot(cmd.iSnapshotId, 480, 300);
 
 			if(System.IntPtr.Zero == p)
 				return;
@@ -611,12 +610,12 @@ namespace RaltaRen
 
 			item.ToolTipImageSource = bmpItemInternal;
 
-			ZwSoft.ZwCAD.ApplicationServices.Utilities.ReleaseUndoCommandSnapshot(p);
+			EvnoTec.ZwCAD.ApplicationServices.Utilities.ReleaseUndoCommandSnapshot(p);
 		}
 
 		private void Add2Undo( CommandInfo cmd, object sender, int undoIndex )
 		{
-			var item = new ZWSoft.Controls.ZwRibbon.RibbonMenuItem();
+			var item = new EvnoTec.Controls.ZwRibbon.RibbonMenuItem();
 
 			//应用菜单格式调整。
 			object tmp = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[ 1 ] ["RibbonMenuItem4RedoUndo"];
@@ -633,19 +632,19 @@ namespace RaltaRen
 			// Preview tooltips are wired only when the step has a snapshot id (-1 means none) and
 			// snapshots are turned on. Items without them get no image and no opening handler.
 			if( -1 != cmd.iSnapshotId
-				&& ZwSoft.ZwCAD.ApplicationServices.Utilities .IsUndoSnapshotOn())
+				&& EvnoTec.ZwCAD.ApplicationServices.Utilities .IsUndoSnapshotOn())
 			{
 				item.ToolTipImageSource = new System.Windows.Media.Imaging.BitmapImage ();
 				item.ToolTipOpening += new System.Windows.Controls.ToolTipEventHandler(OnUndoItemTooltipOpening);
 			}
 
 			item.Margin = new System.Windows.Thickness(0);
-			(sender as ZWSoft.Controls.ZwRibbon.RibbonSplitButton).Items.Add(item) ;
+			(sender as EvnoTec.Controls.ZwRibbon.RibbonSplitButton).Items.Add(item) ;
 		}
 
 		private void Add2Redo( CommandInfo cmd, object sender, int redoIndex)
 		{
-			var item = new ZWSoft.Controls.ZwRibbon.RibbonMenuItem();
+			var item = new EvnoTec.Controls.ZwRibbon.RibbonMenuItem();
 
 			//应用菜单格式调整。
 			object tmp = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[ 1 ]["RibbonMenuItem4RedoUndo"];
@@ -659,17 +658,17 @@ namespace RaltaRen
 			item.Tag = redoIndex;
 			item.Margin = new System.Windows.Thickness(0);
 			if( -1 != cmd.iSnapshotId
-				&& ZwSoft.ZwCAD.ApplicationServices.Utilities .IsUndoSnapshotOn())
+				&& EvnoTec.ZwCAD.ApplicationServices.Utilities .IsUndoSnapshotOn())
 			{
 				item.ToolTipImageSource = new System.Windows.Media.Imaging.BitmapImage ();
 				item.ToolTipOpening += new System.Windows.Controls.ToolTipEventHandler(OnUndoItemTooltipOpening);
 			}
 
-			(sender as ZWSoft.Controls.ZwRibbon.RibbonSplitButton).Items.Add(item) ;
+			(sender as EvnoTec.Controls.ZwRibbon.RibbonSplitButton).Items.Add(item) ;
 		}
 		private void RedoUndo_Loaded(object sender, RoutedEventArgs e)
 		{
-			var rsb = sender as ZWSoft.Controls.ZwRibbon.RibbonSplitButton;
+			var rsb = sender as EvnoTec.Controls.ZwRibbon.RibbonSplitButton;
 
 			// The drop-down is capped at 200 so a long history scrolls instead of growing past the
 			// screen.
@@ -686,7 +685,7 @@ namespace RaltaRen
 
 		private void ID_QTUndo_DropDownOpened(object sender, System.EventArgs e )
 		{
-			var rsb = sender as ZWSoft.Controls.ZwRibbon.RibbonSplitButton;
+			var rsb = sender as EvnoTec.Controls.ZwRibbon.RibbonSplitButton;
 			// The list is rebuilt on every opening, so each item's index matches the current undo
 			// history and the counts from earlier clicks are thrown away.
 			rsb.Items.Clear();
@@ -716,7 +715,7 @@ namespace RaltaRen
 
 		private void m_qtUndo_IsEnabledChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
-			var item = sender as ZWSoft.Controls.ZwRibbon.RibbonSplitButton;
+			var item = sender as EvnoTec.Controls.ZwRibbon.RibbonSplitButton;
 			if(item != null)
 			{
 				// The enabled state is passed back so the undo and redo commands stay in step with
@@ -727,7 +726,7 @@ namespace RaltaRen
 		
 		private void m_qtRedo_IsEnabledChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
-			var item = sender as ZWSoft.Controls.ZwRibbon.RibbonSplitButton;
+			var item = sender as EvnoTec.Controls.ZwRibbon.RibbonSplitButton;
 			if(item != null)
 			{
 				RedoUndoNet.SetRedoEnabled(item.IsEnabled);
@@ -736,7 +735,7 @@ namespace RaltaRen
 
 		private void ID_QTRedo_DropDownOpened(object sender, System.EventArgs e )
 		{
-			var rsb = sender as ZWSoft.Controls.ZwRibbon.RibbonSplitButton;
+			var rsb = sender as EvnoTec.Controls.ZwRibbon.RibbonSplitButton;
 			rsb.Items.Clear();
 
 			// Rebuilt on every opening for the same reason as the undo list, so each index matches

@@ -6,11 +6,10 @@ using ZwRibbonControls;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using ZwSoft.ZwCAD.DatabaseServices;
-using ZwSoft.ZwCAD.Geometry;
+using EvnoTec.ZwCAD.DatabaseServices;
 
 using ZwLayerNet          = ZwRibbonSupport.ZwLayerNet;
-using ZwDocNet            = ZwSoft.ZwCAD.Internal.Utils;
+using ZwDocNet            = EvnoTec.ZwCAD.Internal.Utils;
 
 using ZwColorNet          = ZwRibbonSupport.ZwColorNet;
 
@@ -691,7 +690,7 @@ namespace RaltaRen
 		/// </summary>
 		private void linetype_DropDownOpened(object sender, EventArgs e)
 		{
-			Database dwg = ZwRibbonSupport.ZwDocNet.CurDwg();
+			EvnoTec.ZwCAD.DatabaseServices.Database dwg = ZwRibbonSupport.ZwDocNet.CurDwg();
 						
 			if (dwg == null)
 				return;

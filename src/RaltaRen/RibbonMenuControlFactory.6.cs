@@ -8,9 +8,8 @@ using System.Windows.Input;
 using ZwRibbonBase;
 using ZwRibbonControls;
 using ZwRibbonSupport;
-using ZwSoft.ZwCAD.DatabaseServices;
-using ZwSoft.ZwCAD.Geometry;
-using ZwSoft.ZwCAD.Internal;
+using EvnoTec.ZwCAD.DatabaseServices;
+using EvnoTec.ZwCAD.Internal;
 
 namespace RaltaRen
 {

@@ -14,17 +14,11 @@ namespace RaltaRen
     using System.Windows.Input;
     using System.Windows.Media;
     using System.Windows.Threading;
-    using Zcui;
-    using ZwManaged;
-    using ZwSuperDraw;
     using ZwRibbonBase;
     using ZwRibbonSupport;
     using EvnoTec.ZwCAD.ApplicationServices;
     using EvnoTec.ZwCAD.Colors;
-    using EvnoTec.ZwCAD.EditorInput;
-    using EvnoTec.ZwCAD.Geometry;
     using EvnoTec.ZwCAD.Internal;
-    using EvnoTec.ZwCAD.Runtime;
     using Application = EvnoTec.ZwCAD.ApplicationServices.Application;
 
     public partial class RibbonMenuControlFactory : IRibbonElementFactory
@@ -843,7 +837,7 @@ namespace RaltaRen
             }
         }
 
-        protected ImageSource GetImageSource(Database cuixDb, string strCuixFileName, string strImage, bool bLargeImage)
+        protected ImageSource GetImageSource(Database cuixDb, string strCuixFileName, string strImage, bool bLargeImage = false)
         {
             ImageSource sourceImage = null;
             System.Drawing.Size size;

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using ZwRibbonBase;
 using ZwRibbonSupport;
 using ZwRibbonControls;
-using ZWSoft.Controls.ZwRibbon;
+using EvnoTec.Controls.ZwRibbon;
 
 
 namespace RaltaRen

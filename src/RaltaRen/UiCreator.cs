@@ -12,7 +12,6 @@ using ZwRibbonBase;
 
 using EvnoTec.Controls.ZwRibbon;
 
-using ZwDatabaseMgd;
 
 namespace RaltaRen
 {
@@ -848,36 +847,4 @@ namespace RaltaRen
 
         #endregion
     }
-
-    #region "Helper Code"
-
-    public class UiCreatorResUtil
-    {
-        public UiCreatorResUtil(String szLanguage)
-        {
-            // A null language leaves mRscLanguage null.
-            if (szLanguage == null)
-            {
-                return;
-            }
-
-            mRscLanguage = szLanguage;
-        }
-
-        public String mRscLanguage = null;
-    }
-
-    public class PanelData
-    {
-        public PanelData(IWPFElement panelElm, RibbonPanelSource panelSrc)
-        {
-            mPanelElm = panelElm;
-            mPanelSrc = panelSrc;
-        }
-
-        public IWPFElement mPanelElm;
-        public RibbonPanelSource mPanelSrc;
-    };
-
-    #endregion
 }
