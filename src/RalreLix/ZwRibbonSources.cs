@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+using System.Windows;
+
+using ZwRibbonBase;
+using EvnoTec.Controls.ZwRibbon;
+
+namespace RalreLix
+{
+    /// <summary>
+    /// A ribbon tab built from a CUI tab source; the tab's text is the RibbonTab's Header.
+    /// </summary>
+    public class ZwRibbonTabSource : ZwWpfElement
+    {
+        public ZwRibbonTabSource(string uid, IWPFElement parentElm, FrameworkElement frameworkElm, string text)
+            : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
+        {
+            this._RibbonTab.Header = text;
+        }
+
+        public RibbonTab _RibbonTab
+        {
+            get { return this.FrameworkElm as RibbonTab; }
+        }
+
+        /// <summary>
+        /// The tab's display text (its Header); empty when it has none.
+        /// </summary>
+        public string TabName
+        {
+            get { return System.Convert.ToString(this._RibbonTab.Header); }
+        }
+
+        /// <summary>
+        /// True for a tab shown for a context (selection, command), not one of the workspace.
+        /// </summary>
+        public bool isContextTab
+        {
+            get { return this.mIsContextTab; }
+            set { this.mIsContextTab = value; }
+        }
+
+        /// <summary>
+        /// True while context panels are merged into this tab.
+        /// </summary>
+        public bool isMergedDisplay
+        {
+            get { return this.mIsMergedDisplay; }
+            set { this.mIsMergedDisplay = value; }
+        }
+
+        /// <summary>
+        /// Handles of the context tab sources whose panels are merged into this tab.
+        /// </summary>
+        public List<int> ContextTabsHandleMerged
+        {
+            get { return this.mContextTabsHandleMerged; }
+        }
+
+        public Visibility Visibility
+        {
+            get { return this.FrameworkElm.Visibility; }
+            set { this.FrameworkElm.Visibility = value; }
+        }
+
+        protected bool mIsContextTab;
+        protected bool mIsMergedDisplay;
+        protected List<int> mContextTabsHandleMerged = new List<int>();
+    }
+
+    /// <summary>
+    /// A ribbon panel (RibbonGroup) built from a CUI panel source; the panel's text is the
+    /// group's Header.
+    /// </summary>
+    public class ZwRibbonPanelSource : ZwWpfElement
+    {
+        public ZwRibbonPanelSource(string uid, IWPFElement parentElm, FrameworkElement frameworkElm, string text)
+            : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
+        {
+            this._RibbonGroup.Header = text;
+        }
+
+        public RibbonGroup _RibbonGroup
+        {
+            get { return this.FrameworkElm as RibbonGroup; }
+        }
+
+        /// <summary>
+        /// True for a panel merged into a tab from a context tab source.
+        /// </summary>
+        public bool isMergedDisplay
+        {
+            get { return this.mIsMergedDisplay; }
+            set { this.mIsMergedDisplay = value; }
+        }
+
+        protected bool mIsMergedDisplay;
+    }
+}

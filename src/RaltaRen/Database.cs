@@ -1,0 +1,267 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+
+namespace RaltaRen
+{
+    /// <summary>
+    /// The CUI databases the host hands in; the first one is the main database.
+    /// </summary>
+    public interface IDatabaseSet
+    {
+        Database FirstDatabase { get; }
+
+        /// <summary>
+        /// The database of the menu group with this name, or null.
+        /// </summary>
+        Database getDatabaseByName(string name);
+    }
+
+    /// <summary>
+    /// One CUI (cuix) database: its menu group, ribbon, quick access toolbars and workspaces.
+    /// </summary>
+    public class Database
+    {
+        public Database(string menuGroupName, string cuixFilePathName)
+        {
+            MenuGroup = new MenuGroup(menuGroupName);
+            CuixFilePathName = cuixFilePathName;
+        }
+
+        public MenuGroup MenuGroup { get; }
+
+        /// <summary>
+        /// Path of the .cuix file; images with a file name are read from it.
+        /// </summary>
+        public string CuixFilePathName { get; }
+
+        /// <summary>
+        /// The set this database belongs to, set by the host.
+        /// </summary>
+        public IDatabaseSet DatabaseSetContext { get; set; }
+
+        public RibbonRoot RibbonRoot { get; } = new RibbonRoot();
+
+        public QuickAccessToolbarRoot QuickAccessToolbarRoot { get; } = new QuickAccessToolbarRoot();
+
+        public CuiObjectContainer Workspaces { get; } = new CuiObjectContainer();
+
+        /// <summary>
+        /// The workspaces offered by the workspace picker (WorkspaceConfig items).
+        /// </summary>
+        public CuiObjectContainer WorkspaceConfigs { get; } = new CuiObjectContainer();
+
+        /// <summary>
+        /// Name of the current workspace, set by the host.
+        /// </summary>
+        public string CurrentWorkspaceName { get; set; }
+
+        /// <summary>
+        /// The workspace with this name, or null.
+        /// </summary>
+        public Workspace GetWorkspace(string name)
+        {
+            foreach (CuiObject o in Workspaces)
+            {
+                Workspace ws = o as Workspace;
+                if (ws != null && ws.WorkspaceName == name)
+                {
+                    return ws;
+                }
+            }
+            return null;
+        }
+
+        public Workspace GetCurrentWorkSpace()
+        {
+            return GetWorkspace(CurrentWorkspaceName);
+        }
+
+        /// <summary>
+        /// The toolbar whose UID the current workspace's quick access reference names, looked up in the database of the reference's menu group.
+        /// </summary>
+        public QuickAccessToolbar GetCurrentQuickAccessToolbar()
+        {
+            Workspace ws = GetCurrentWorkSpace();
+            if (ws == null || ws.WSQuickAccessToolbarRoot.WSQuickAccessToolbarReference == null)
+            {
+                return null;
+            }
+            WSQuickAccessToolbarReference reference = ws.WSQuickAccessToolbarRoot.WSQuickAccessToolbarReference;
+            Database holder = this;
+            if (DatabaseSetContext != null && !string.IsNullOrEmpty(reference.MenuGroup))
+            {
+                holder = DatabaseSetContext.getDatabaseByName(reference.MenuGroup);
+            }
+            if (holder == null)
+            {
+                return null;
+            }
+            foreach (CuiObject o in holder.QuickAccessToolbarRoot.QuickAccessToolbars)
+            {
+                if (o is QuickAccessToolbar && o.UID == reference.ToolbarId)
+                {
+                    return (QuickAccessToolbar)o;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The panel source with this UID, or null.
+        /// </summary>
+        public RibbonPanelSource GetRibbonPanelSource(string id)
+        {
+            foreach (CuiObject o in RibbonRoot.RibbonPanelSources)
+            {
+                if (o is RibbonPanelSource && o.UID == id)
+                {
+                    return (RibbonPanelSource)o;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The image stored under this name in the .cuix package (a zip), decoded at the given size; null when the file or the entry is missing.
+        /// </summary>
+        public ImageSource getImageSouce(string name, System.Drawing.Size size)
+        {
+            if (string.IsNullOrEmpty(name) || !File.Exists(CuixFilePathName))
+            {
+                return null;
+            }
+            using (ZipArchive zip = ZipFile.OpenRead(CuixFilePathName))
+            {
+                foreach (ZipArchiveEntry entry in zip.Entries)
+                {
+                    if (string.Equals(entry.Name, name, StringComparison.OrdinalIgnoreCase) || string.Equals(entry.FullName, name, StringComparison.OrdinalIgnoreCase))
+                    {
+                        MemoryStream data = new MemoryStream();
+                        using (Stream stream = entry.Open())
+                        {
+                            stream.CopyTo(data);
+                        }
+                        data.Position = 0;
+                        BitmapImage image = new BitmapImage();
+                        image.BeginInit();
+                        image.CacheOption = BitmapCacheOption.OnLoad;
+                        image.DecodePixelWidth = size.Width;
+                        image.DecodePixelHeight = size.Height;
+                        image.StreamSource = data;
+                        image.EndInit();
+                        image.Freeze();
+                        return image;
+                    }
+                }
+            }
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// The menu group of a database: its name and macro groups.
+    /// </summary>
+    public class MenuGroup
+    {
+        public MenuGroup(string menuGroupName)
+        {
+            MenuGroupName = menuGroupName;
+        }
+
+        public string MenuGroupName { get; }
+
+        public CuiObjectContainer MacroGroups { get; } = new CuiObjectContainer();
+    }
+
+    /// <summary>
+    /// A group of menu macros.
+    /// </summary>
+    public class MacroGroup : CuiObject
+    {
+        public MacroGroup(Database database, string uid) : base(database, uid)
+        {
+        }
+
+        public CuiObjectContainer MenuMacros { get; } = new CuiObjectContainer();
+
+        /// <summary>
+        /// The menu macro with this UID, or null.
+        /// </summary>
+        public MenuMacro GetMenuMacroById(string id)
+        {
+            foreach (CuiObject o in MenuMacros)
+            {
+                if (o is MenuMacro && o.UID == id)
+                {
+                    return (MenuMacro)o;
+                }
+            }
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// A macro of a macro group; its UID is the id buttons name in MenuMacroID.
+    /// </summary>
+    public class MenuMacro : CuiObject
+    {
+        public MenuMacro(Database database, string uid, Macro macro) : base(database, uid)
+        {
+            Macro = macro;
+        }
+
+        public Macro Macro { get; }
+    }
+
+    /// <summary>
+    /// The content of a menu macro: name, macro text, images and help string.
+    /// </summary>
+    public class Macro
+    {
+        public LocalizedText MacroName { get; set; }
+
+        public MacroCommand Command { get; set; }
+
+        public MacroSmallImage SmallImage { get; set; }
+
+        public MacroLargeImage LargeImage { get; set; }
+
+        public LocalizedText HelpString { get; set; }
+    }
+
+    /// <summary>
+    /// The macro text sent to the host, e.g. "^C^C_line".
+    /// </summary>
+    public class MacroCommand
+    {
+        public MacroCommand(string nameText)
+        {
+            NameText = nameText;
+        }
+
+        public string NameText { get; }
+    }
+
+    public class MacroSmallImage
+    {
+        public MacroSmallImage(string smallImageName)
+        {
+            SmallImageName = smallImageName;
+        }
+
+        public string SmallImageName { get; }
+    }
+
+    public class MacroLargeImage
+    {
+        public MacroLargeImage(string largeImageName)
+        {
+            LargeImageName = largeImageName;
+        }
+
+        public string LargeImageName { get; }
+    }
+}
