@@ -86,9 +86,9 @@ namespace RalreLix
             if (this._ribbon == null)
                 return;
 
-            // Merged dictionaries 1 and 2 are written to by index, so the ribbon's resources must
-            // keep their order; the Count test is on Resources itself, not on MergedDictionaries.
-            if (_ribbon.Resources != null && _ribbon.Resources.Count > 2)
+            // Merged dictionaries 0 to 2 are written to by index, so the ribbon's resources must
+            // keep their order and hold at least three merged dictionaries.
+            if (_ribbon.Resources != null && _ribbon.Resources.MergedDictionaries.Count > 2)
             {
                 SolidColorBrush ribbonMenuBackgroundBkg = new SolidColorBrush();
                 Color color0 = Color.FromRgb(ZwWpfHelp.mRibbonMenuBkgColor.R, ZwWpfHelp.mRibbonMenuBkgColor.G, ZwWpfHelp.mRibbonMenuBkgColor.B);

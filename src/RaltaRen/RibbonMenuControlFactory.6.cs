@@ -233,7 +233,7 @@ namespace RaltaRen
         private void cbTextStyle_DestroyEvent(object sender, ZwWpfEventArgs e)
         {
             //释放信息列表
-            LineTypeNet.ReleaseInfoList();
+            TextStyleNet.ReleaseInfoList();
         }//endmehode
 
         #endregion
