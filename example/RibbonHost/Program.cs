@@ -54,6 +54,8 @@ namespace RibbonHost
         {
             Application app = new Application();
 
+            // The host's current workspace, which the workspace picker and the toolbar read.
+            ZwRibbonSupport.ZwNetBase.SetSysVarValue("WSCURRENT", WorkspaceName);
             UiCreator creator = new UiCreator(new DatabaseSet(BuildDatabase())) { ControlFactory = new RibbonMenuControlFactory() };
             ZwCUIWorkSpace ws = new ZwCUIWorkSpace();
             CreateResult rc = creator.createWorkspace(WorkspaceName, ws);
@@ -71,7 +73,6 @@ namespace RibbonHost
         static Database BuildDatabase()
         {
             Database db = new Database(GroupName, null);
-            db.CurrentWorkspaceName = WorkspaceName;
 
             // Macros the buttons name by MenuMacroID / CommandID.
             MacroGroup macros = new MacroGroup(db, "ID_HostMacros");

@@ -10,10 +10,10 @@ namespace RalreLix
     /// <summary>
     /// Text label of the drawing-compare tab; Tag goes to the wrapped ZwLabelControl.
     /// </summary>
-    public class ZwLabel : ZwWpfElement
+    public class ZwLabel : ZwRibbonControlBase
     {
         public ZwLabel(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
-            : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
+            : base(uid, parentElm, frameworkElm)
         {
         }
 
@@ -21,22 +21,16 @@ namespace RalreLix
         {
             get { return this.FrameworkElm as ZwLabelControl; }
         }
-
-        public object Tag
-        {
-            get { return this.FrameworkElm.Tag; }
-            set { this.FrameworkElm.Tag = value; }
-        }
     }
 
     /// <summary>
     /// Grid that hosts an icon and a control side by side; children added with AddChildElement
     /// go into the grid's Children.
     /// </summary>
-    public class ZwGrid : ZwWpfElement
+    public class ZwGrid : ZwRibbonControlBase
     {
         public ZwGrid(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
-            : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
+            : base(uid, parentElm, frameworkElm)
         {
         }
 
@@ -49,27 +43,15 @@ namespace RalreLix
         {
             get { return this._Grid.ColumnDefinitions; }
         }
-
-        public Thickness Margin
-        {
-            get { return this.FrameworkElm.Margin; }
-            set { this.FrameworkElm.Margin = value; }
-        }
-
-        public object Tag
-        {
-            get { return this.FrameworkElm.Tag; }
-            set { this.FrameworkElm.Tag = value; }
-        }
     }
 
     /// <summary>
     /// Icon image; source, size and margin go to the wrapped Image.
     /// </summary>
-    public class ZwImage : ZwWpfElement
+    public class ZwImage : ZwRibbonControlBase
     {
         public ZwImage(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
-            : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
+            : base(uid, parentElm, frameworkElm)
         {
         }
 
@@ -82,29 +64,6 @@ namespace RalreLix
         {
             get { return this._Image.Source; }
             set { this._Image.Source = value; }
-        }
-
-        public double Width
-        {
-            get { return this.FrameworkElm.Width; }
-            set { this.FrameworkElm.Width = value; }
-        }
-
-        public double Height
-        {
-            get { return this.FrameworkElm.Height; }
-            set { this.FrameworkElm.Height = value; }
-        }
-
-        public Thickness Margin
-        {
-            get { return this.FrameworkElm.Margin; }
-            set { this.FrameworkElm.Margin = value; }
-        }
-
-        public void SetValue(DependencyProperty dp, object value)
-        {
-            this.FrameworkElm.SetValue(dp, value);
         }
     }
 }

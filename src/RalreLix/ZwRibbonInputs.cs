@@ -9,12 +9,12 @@ using ZwRibbonControls;
 namespace RalreLix
 {
     /// <summary>
-    /// Drop-down list (style, layer, UCS ... combos); size, margin, tag and tooltip go to the
-    /// wrapped combo.
+    /// Base of the control wrappers: size, margin, tag, tooltip and other dependency properties go
+    /// to the wrapped control.
     /// </summary>
-    public class ZwRibbonComboBoxBase : ZwWpfElement
+    public class ZwRibbonControlBase : ZwWpfElement
     {
-        public ZwRibbonComboBoxBase(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
+        public ZwRibbonControlBase(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
             : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
         {
         }
@@ -47,6 +47,23 @@ namespace RalreLix
         {
             get { return this.FrameworkElm.ToolTip; }
             set { this.FrameworkElm.ToolTip = value; }
+        }
+
+        public void SetValue(DependencyProperty dp, object value)
+        {
+            this.FrameworkElm.SetValue(dp, value);
+        }
+    }
+
+    /// <summary>
+    /// Drop-down list (style, layer, UCS ... combos); size, margin, tag and tooltip go to the
+    /// wrapped combo.
+    /// </summary>
+    public class ZwRibbonComboBoxBase : ZwRibbonControlBase
+    {
+        public ZwRibbonComboBoxBase(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
+            : base(uid, parentElm, frameworkElm)
+        {
         }
     }
 
@@ -54,41 +71,11 @@ namespace RalreLix
     /// Drop-down with an extra button in its list (workspace picker, and the galleries through
     /// ZwRibbonGalleryCtrlBase); size, margin, tag and tooltip go to the wrapped combo.
     /// </summary>
-    public class ZwRibbonExpandComboBox : ZwWpfElement
+    public class ZwRibbonExpandComboBox : ZwRibbonControlBase
     {
         public ZwRibbonExpandComboBox(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
-            : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
+            : base(uid, parentElm, frameworkElm)
         {
-        }
-
-        public double Width
-        {
-            get { return this.FrameworkElm.Width; }
-            set { this.FrameworkElm.Width = value; }
-        }
-
-        public double Height
-        {
-            get { return this.FrameworkElm.Height; }
-            set { this.FrameworkElm.Height = value; }
-        }
-
-        public Thickness Margin
-        {
-            get { return this.FrameworkElm.Margin; }
-            set { this.FrameworkElm.Margin = value; }
-        }
-
-        public object Tag
-        {
-            get { return this.FrameworkElm.Tag; }
-            set { this.FrameworkElm.Tag = value; }
-        }
-
-        public object ToolTip
-        {
-            get { return this.FrameworkElm.ToolTip; }
-            set { this.FrameworkElm.ToolTip = value; }
         }
 
         /// <summary>
@@ -99,115 +86,38 @@ namespace RalreLix
             get { return (this.FrameworkElm as ComboBoxBase).BtnName; }
             set { (this.FrameworkElm as ComboBoxBase).BtnName = value; }
         }
-
-        public void SetValue(DependencyProperty dp, object value)
-        {
-            this.FrameworkElm.SetValue(dp, value);
-        }
     }
 
     /// <summary>
     /// List box (visual styles, viewports); size, margin and tooltip go to the wrapped list.
     /// </summary>
-    public class ZwRibbonListBoxBase : ZwWpfElement
+    public class ZwRibbonListBoxBase : ZwRibbonControlBase
     {
         public ZwRibbonListBoxBase(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
-            : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
+            : base(uid, parentElm, frameworkElm)
         {
-        }
-
-        public double Width
-        {
-            get { return this.FrameworkElm.Width; }
-            set { this.FrameworkElm.Width = value; }
-        }
-
-        public double Height
-        {
-            get { return this.FrameworkElm.Height; }
-            set { this.FrameworkElm.Height = value; }
-        }
-
-        public Thickness Margin
-        {
-            get { return this.FrameworkElm.Margin; }
-            set { this.FrameworkElm.Margin = value; }
-        }
-
-        public object ToolTip
-        {
-            get { return this.FrameworkElm.ToolTip; }
-            set { this.FrameworkElm.ToolTip = value; }
         }
     }
 
     /// <summary>
     /// Text box control; size, margin and tooltip go to the wrapped control.
     /// </summary>
-    public class ZwRibbonTextBoxControl : ZwWpfElement
+    public class ZwRibbonTextBoxControl : ZwRibbonControlBase
     {
         public ZwRibbonTextBoxControl(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
-            : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
+            : base(uid, parentElm, frameworkElm)
         {
-        }
-
-        public double Width
-        {
-            get { return this.FrameworkElm.Width; }
-            set { this.FrameworkElm.Width = value; }
-        }
-
-        public double Height
-        {
-            get { return this.FrameworkElm.Height; }
-            set { this.FrameworkElm.Height = value; }
-        }
-
-        public Thickness Margin
-        {
-            get { return this.FrameworkElm.Margin; }
-            set { this.FrameworkElm.Margin = value; }
-        }
-
-        public object ToolTip
-        {
-            get { return this.FrameworkElm.ToolTip; }
-            set { this.FrameworkElm.ToolTip = value; }
         }
     }
 
     /// <summary>
     /// Find-text control; size, margin and tooltip go to the wrapped control.
     /// </summary>
-    public class ZwRibbonFindTextControl : ZwWpfElement
+    public class ZwRibbonFindTextControl : ZwRibbonControlBase
     {
         public ZwRibbonFindTextControl(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
-            : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
+            : base(uid, parentElm, frameworkElm)
         {
-        }
-
-        public double Width
-        {
-            get { return this.FrameworkElm.Width; }
-            set { this.FrameworkElm.Width = value; }
-        }
-
-        public double Height
-        {
-            get { return this.FrameworkElm.Height; }
-            set { this.FrameworkElm.Height = value; }
-        }
-
-        public Thickness Margin
-        {
-            get { return this.FrameworkElm.Margin; }
-            set { this.FrameworkElm.Margin = value; }
-        }
-
-        public object ToolTip
-        {
-            get { return this.FrameworkElm.ToolTip; }
-            set { this.FrameworkElm.ToolTip = value; }
         }
     }
 
@@ -215,40 +125,16 @@ namespace RalreLix
     /// Numeric spinner; size, margin, tooltip and the value, range and precision go to the
     /// wrapped NumericSpinnerControl.
     /// </summary>
-    public class ZwRibbonNumSpinnerCtrlBase : ZwWpfElement
+    public class ZwRibbonNumSpinnerCtrlBase : ZwRibbonControlBase
     {
         public ZwRibbonNumSpinnerCtrlBase(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
-            : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
+            : base(uid, parentElm, frameworkElm)
         {
         }
 
         public NumericSpinnerControl _NumericSpinnerControl
         {
             get { return this.FrameworkElm as NumericSpinnerControl; }
-        }
-
-        public double Width
-        {
-            get { return this.FrameworkElm.Width; }
-            set { this.FrameworkElm.Width = value; }
-        }
-
-        public double Height
-        {
-            get { return this.FrameworkElm.Height; }
-            set { this.FrameworkElm.Height = value; }
-        }
-
-        public Thickness Margin
-        {
-            get { return this.FrameworkElm.Margin; }
-            set { this.FrameworkElm.Margin = value; }
-        }
-
-        public object ToolTip
-        {
-            get { return this.FrameworkElm.ToolTip; }
-            set { this.FrameworkElm.ToolTip = value; }
         }
 
         public double Value
@@ -273,11 +159,6 @@ namespace RalreLix
         {
             get { return this._NumericSpinnerControl.Precision; }
             set { this._NumericSpinnerControl.Precision = value; }
-        }
-
-        public void SetValue(DependencyProperty dp, object value)
-        {
-            this.FrameworkElm.SetValue(dp, value);
         }
     }
 

@@ -23,6 +23,21 @@ namespace RalreLix
         }
 
         /// <summary>
+        /// Applies the colours to this element, then passes them on to its children.
+        /// </summary>
+        public override void UpdateUIStyle()
+        {
+            base.UpdateUIStyle();
+            foreach (IWPFElement child in this.ChildElements)
+            {
+                if (null != child)
+                {
+                    child.UpdateUIStyle();
+                }
+            }
+        }
+
+        /// <summary>
         /// The tab's display text (its Header); empty when it has none.
         /// </summary>
         public string TabName
@@ -82,6 +97,21 @@ namespace RalreLix
         public RibbonGroup _RibbonGroup
         {
             get { return this.FrameworkElm as RibbonGroup; }
+        }
+
+        /// <summary>
+        /// Applies the colours to this element, then passes them on to its children.
+        /// </summary>
+        public override void UpdateUIStyle()
+        {
+            base.UpdateUIStyle();
+            foreach (IWPFElement child in this.ChildElements)
+            {
+                if (null != child)
+                {
+                    child.UpdateUIStyle();
+                }
+            }
         }
 
         /// <summary>

@@ -54,19 +54,14 @@ namespace RaltaRen
         public CuiObjectContainer WorkspaceConfigs { get; } = new CuiObjectContainer();
 
         /// <summary>
-        /// Name of the current workspace, set by the host.
-        /// </summary>
-        public string CurrentWorkspaceName { get; set; }
-
-        /// <summary>
-        /// The workspace with this name, or null.
+        /// The workspace with this name (ignoring case), or null.
         /// </summary>
         public Workspace GetWorkspace(string name)
         {
             foreach (CuiObject o in Workspaces)
             {
                 Workspace ws = o as Workspace;
-                if (ws != null && ws.WorkspaceName == name)
+                if (ws != null && string.Equals(ws.WorkspaceName, name, StringComparison.OrdinalIgnoreCase))
                 {
                     return ws;
                 }
@@ -74,9 +69,13 @@ namespace RaltaRen
             return null;
         }
 
+        /// <summary>
+        /// The workspace that the host's WSCURRENT system variable names (the workspace picker
+        /// writes it), or null.
+        /// </summary>
         public Workspace GetCurrentWorkSpace()
         {
-            return GetWorkspace(CurrentWorkspaceName);
+            return GetWorkspace(ZwRibbonSupport.ZwDocNet.GetSysVar("WSCURRENT") as string);
         }
 
         /// <summary>

@@ -101,7 +101,7 @@ namespace RibbonUi.Tests
             partial.QuickAccessToolbarRoot.QuickAccessToolbars.Add(partialBar);
             Workspace ws = new Workspace(main, "WS_1", "Drafting");
             main.Workspaces.Add(ws);
-            main.CurrentWorkspaceName = "Drafting";
+            ZwRibbonSupport.ZwNetBase.SetSysVarValue("WSCURRENT", "DRAFTING");
             WSQuickAccessToolbarReference qatRef = new WSQuickAccessToolbarReference();
             qatRef.MenuGroup = "PARTIAL";
             qatRef.ToolbarId = "QAT_1";
