@@ -286,7 +286,7 @@ namespace ZwRibbonControls
 
         public bool LayerStateBeChanging
         {
-            get { return mLayerStateChanging; }
+            get { return false; }
         }
 
         /// <summary>
@@ -313,7 +313,6 @@ namespace ZwRibbonControls
             mTileMode = tileMode;
         }
 
-        protected bool mLayerStateChanging;
         protected int mTileMode;
     }
 

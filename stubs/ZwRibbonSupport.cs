@@ -841,16 +841,9 @@ namespace ZwRibbonSupport
     /// </summary>
     public class UndoHistoryItem
     {
-        public UndoHistoryItem(string globalName, string localName, int snapshotId)
-        {
-            this.globalName = globalName;
-            this.localName = localName;
-            this.snapshotId = snapshotId;
-        }
-
-        public readonly string globalName;
-        public readonly string localName;
-        public readonly int snapshotId;
+        public string globalName;
+        public string localName;
+        public int snapshotId;
     }
 
     /// <summary>
@@ -861,18 +854,16 @@ namespace ZwRibbonSupport
     {
         public CommandInfo(string globalName, string localName, int snapshotId)
         {
-            this.sGlobalName = globalName;
-            this.sLocalName = localName;
+            this.mLocalName = localName;
             this.iSnapshotId = snapshotId;
         }
 
         public override string ToString()
         {
-            return this.sLocalName;
+            return this.mLocalName;
         }
 
-        public string sGlobalName;
-        public string sLocalName;
         public int iSnapshotId;
+        private string mLocalName;
     }
 }
