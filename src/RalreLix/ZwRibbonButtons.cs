@@ -23,25 +23,21 @@ namespace RalreLix
 
         public ImageSource SmallImageSource
         {
-            get { return this._RibbonButton.SmallImageSource; }
             set { this._RibbonButton.SmallImageSource = value; }
         }
 
         public string ToolTipTitle
         {
-            get { return this._RibbonButton.ToolTipTitle; }
             set { this._RibbonButton.ToolTipTitle = value; }
         }
 
         public string ToolTipDescription
         {
-            get { return this._RibbonButton.ToolTipDescription; }
             set { this._RibbonButton.ToolTipDescription = value; }
         }
 
         public string ToolTipFooterTitle
         {
-            get { return this._RibbonButton.ToolTipFooterTitle; }
             set { this._RibbonButton.ToolTipFooterTitle = value; }
         }
     }
@@ -73,43 +69,36 @@ namespace RalreLix
 
         public string Label
         {
-            get { return this._RibbonSplitButton.Label; }
             set { this._RibbonSplitButton.Label = value; }
         }
 
         public ImageSource LargeImageSource
         {
-            get { return this._RibbonSplitButton.LargeImageSource; }
             set { this._RibbonSplitButton.LargeImageSource = value; }
         }
 
         public ImageSource SmallImageSource
         {
-            get { return this._RibbonSplitButton.SmallImageSource; }
             set { this._RibbonSplitButton.SmallImageSource = value; }
         }
 
         public VerticalAlignment VerticalAlignment
         {
-            get { return this.FrameworkElm.VerticalAlignment; }
             set { this.FrameworkElm.VerticalAlignment = value; }
         }
 
         public string TooltipTitle
         {
-            get { return this._RibbonSplitButton.ToolTipTitle; }
             set { this._RibbonSplitButton.ToolTipTitle = value; }
         }
 
         public string TooptipDescription
         {
-            get { return this._RibbonSplitButton.ToolTipDescription; }
             set { this._RibbonSplitButton.ToolTipDescription = value; }
         }
 
         public string TooltipFooterTitle
         {
-            get { return this._RibbonSplitButton.ToolTipFooterTitle; }
             set { this._RibbonSplitButton.ToolTipFooterTitle = value; }
         }
     }
@@ -151,7 +140,6 @@ namespace RalreLix
 
         public ImageSource LargeImageSource
         {
-            get { return null != this._RibbonButton ? this._RibbonButton.LargeImageSource : null; }
             set
             {
                 if (null != this._RibbonButton)
@@ -163,7 +151,6 @@ namespace RalreLix
 
         public ImageSource SmallImageSource
         {
-            get { return null != this._RibbonButton ? this._RibbonButton.SmallImageSource : null; }
             set
             {
                 if (null != this._RibbonButton)
@@ -187,7 +174,6 @@ namespace RalreLix
 
         public ImageSource ImageSource
         {
-            get { return null != this._RibbonApplicationMenuItem ? this._RibbonApplicationMenuItem.ImageSource : null; }
             set
             {
                 if (null != this._RibbonApplicationMenuItem)
@@ -199,14 +185,6 @@ namespace RalreLix
 
         public string TooltipTitle
         {
-            get
-            {
-                if (null != this._RibbonButton)
-                {
-                    return this._RibbonButton.ToolTipTitle;
-                }
-                return null != this._RibbonApplicationMenuItem ? this._RibbonApplicationMenuItem.ToolTipTitle : null;
-            }
             set
             {
                 if (null != this._RibbonButton)
@@ -222,14 +200,6 @@ namespace RalreLix
 
         public string TooptipDescription
         {
-            get
-            {
-                if (null != this._RibbonButton)
-                {
-                    return this._RibbonButton.ToolTipDescription;
-                }
-                return null != this._RibbonApplicationMenuItem ? this._RibbonApplicationMenuItem.ToolTipDescription : null;
-            }
             set
             {
                 if (null != this._RibbonButton)
@@ -245,14 +215,6 @@ namespace RalreLix
 
         public string TooltipFooterTitle
         {
-            get
-            {
-                if (null != this._RibbonButton)
-                {
-                    return this._RibbonButton.ToolTipFooterTitle;
-                }
-                return null != this._RibbonApplicationMenuItem ? this._RibbonApplicationMenuItem.ToolTipFooterTitle : null;
-            }
             set
             {
                 if (null != this._RibbonButton)
@@ -290,31 +252,26 @@ namespace RalreLix
 
         public ImageSource LargeImageSource
         {
-            get { return this._RibbonToggleButton.LargeImageSource; }
             set { this._RibbonToggleButton.LargeImageSource = value; }
         }
 
         public ImageSource SmallImageSource
         {
-            get { return this._RibbonToggleButton.SmallImageSource; }
             set { this._RibbonToggleButton.SmallImageSource = value; }
         }
 
         public string TooltipTitle
         {
-            get { return this._RibbonToggleButton.ToolTipTitle; }
             set { this._RibbonToggleButton.ToolTipTitle = value; }
         }
 
         public string TooptipDescription
         {
-            get { return this._RibbonToggleButton.ToolTipDescription; }
             set { this._RibbonToggleButton.ToolTipDescription = value; }
         }
 
         public string TooltipFooterTitle
         {
-            get { return this._RibbonToggleButton.ToolTipFooterTitle; }
             set { this._RibbonToggleButton.ToolTipFooterTitle = value; }
         }
     }

@@ -39,13 +39,11 @@ namespace RalreLix
 
         public object Tag
         {
-            get { return this.FrameworkElm.Tag; }
             set { this.FrameworkElm.Tag = value; }
         }
 
         public object ToolTip
         {
-            get { return this.FrameworkElm.ToolTip; }
             set { this.FrameworkElm.ToolTip = value; }
         }
 
@@ -83,7 +81,6 @@ namespace RalreLix
         /// </summary>
         public string BtnName
         {
-            get { return (this.FrameworkElm as ComboBoxBase).BtnName; }
             set { (this.FrameworkElm as ComboBoxBase).BtnName = value; }
         }
     }
@@ -197,37 +194,31 @@ namespace RalreLix
         /// </summary>
         public double Width
         {
-            get { return mSpinnerCtrlBase.Width; }
             set { mSpinnerCtrlBase.Width = value; }
         }
 
         public Thickness Margin
         {
-            get { return mSpinnerCtrlBase.Margin; }
             set { mSpinnerCtrlBase.Margin = value; }
         }
 
         public double Value
         {
-            get { return mSpinnerCtrlBase.Value; }
             set { mSpinnerCtrlBase.Value = value; }
         }
 
         public double Minimum
         {
-            get { return mSpinnerCtrlBase.Minimum; }
             set { mSpinnerCtrlBase.Minimum = value; }
         }
 
         public double Maximum
         {
-            get { return mSpinnerCtrlBase.Maximum; }
             set { mSpinnerCtrlBase.Maximum = value; }
         }
 
         public int Precision
         {
-            get { return mSpinnerCtrlBase.Precision; }
             set { mSpinnerCtrlBase.Precision = value; }
         }
 
@@ -236,13 +227,11 @@ namespace RalreLix
         /// </summary>
         public ImageSource Source
         {
-            get { return mZwImage.Source; }
             set { mZwImage.Source = value; }
         }
 
         public object ToolTip
         {
-            get { return mSpinnerCtrlBase.ToolTip; }
             set { mSpinnerCtrlBase.ToolTip = value; }
         }
 

@@ -73,7 +73,6 @@ namespace RalreLix
 
         public Visibility Visibility
         {
-            get { return this.FrameworkElm.Visibility; }
             set { this.FrameworkElm.Visibility = value; }
         }
 

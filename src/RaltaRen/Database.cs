@@ -71,29 +71,29 @@ namespace RaltaRen
 
         /// <summary>
         /// The workspace that the host's WSCURRENT system variable names (the workspace picker
-        /// writes it), or null.
+        /// writes it), looked up in the first database of the set, where the workspaces are (this
+        /// database when there is no set); or null.
         /// </summary>
         public Workspace GetCurrentWorkSpace()
         {
-            return GetWorkspace(ZwRibbonSupport.ZwDocNet.GetSysVar("WSCURRENT") as string);
+            Database first = DatabaseSetContext != null ? DatabaseSetContext.FirstDatabase : this;
+            return first.GetWorkspace(ZwRibbonSupport.ZwDocNet.GetSysVar("WSCURRENT") as string);
         }
 
         /// <summary>
-        /// The toolbar whose UID the current workspace's quick access reference names, looked up in the database of the reference's menu group.
+        /// The toolbar whose UID the current workspace's quick access reference names, looked up
+        /// only in the database of the set that the reference's menu group names, as
+        /// UiCreator.CreateQAToolBar does; null when there is no set or no such database.
         /// </summary>
         public QuickAccessToolbar GetCurrentQuickAccessToolbar()
         {
             Workspace ws = GetCurrentWorkSpace();
-            if (ws == null || ws.WSQuickAccessToolbarRoot.WSQuickAccessToolbarReference == null)
+            if (ws == null || ws.WSQuickAccessToolbarRoot.WSQuickAccessToolbarReference == null || DatabaseSetContext == null)
             {
                 return null;
             }
             WSQuickAccessToolbarReference reference = ws.WSQuickAccessToolbarRoot.WSQuickAccessToolbarReference;
-            Database holder = this;
-            if (DatabaseSetContext != null && !string.IsNullOrEmpty(reference.MenuGroup))
-            {
-                holder = DatabaseSetContext.getDatabaseByName(reference.MenuGroup);
-            }
+            Database holder = DatabaseSetContext.getDatabaseByName(reference.MenuGroup);
             if (holder == null)
             {
                 return null;
@@ -128,7 +128,7 @@ namespace RaltaRen
         /// </summary>
         public ImageSource getImageSouce(string name, System.Drawing.Size size)
         {
-            if (string.IsNullOrEmpty(name) || !File.Exists(CuixFilePathName))
+            if (!File.Exists(CuixFilePathName))
             {
                 return null;
             }

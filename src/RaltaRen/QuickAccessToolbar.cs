@@ -46,7 +46,7 @@ namespace RaltaRen
         {
             foreach (CuiObject o in QuickAccessToolbarStandardItems)
             {
-                if (o != null && o.UID == id)
+                if (o.UID == id)
                 {
                     return o;
                 }

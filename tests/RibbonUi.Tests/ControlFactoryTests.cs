@@ -88,7 +88,7 @@ namespace RibbonUi.Tests
             ZwRibbonBase.ICommand ac = factory.BuiltInCommand("AcPropertiesCommandToggleButton");
             ZwRibbonBase.ICommand zw = factory.BuiltInCommand("ZwPropertiesToggleButton");
             Assert.NotSame(ac, zw);
-            Assert.False(string.IsNullOrEmpty(ac.CommandText));
+            Assert.Equal("$M=$(if,$(and,$(>,$(getvar,opmstate),0)),^C^C_propertiesclose,^C^C_properties) ", ac.CommandText);
             Assert.Equal(ac.CommandText, zw.CommandText);
             Assert.Equal(ac.SmallCommandImage, zw.SmallCommandImage);
             Assert.Equal(ac.LargeCommandImage, zw.LargeCommandImage);
@@ -97,6 +97,7 @@ namespace RibbonUi.Tests
             Assert.Equal("ZWRC_TB_SMILEY", unknown.SmallCommandImage);
             Assert.Equal("ZWRC_TB_SMILEY", unknown.LargeCommandImage);
             Assert.Null(unknown.CommandText);
+            Assert.NotNull(unknown.Tooltip);
         }
 
         [Fact]

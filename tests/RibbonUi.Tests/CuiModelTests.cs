@@ -94,6 +94,7 @@ namespace RibbonUi.Tests
             set.Databases.Add(main);
             set.Databases.Add(partial);
             main.DatabaseSetContext = set;
+            partial.DatabaseSetContext = set;
             QuickAccessToolbar mainBar = new QuickAccessToolbar(main, "QAT_1");
             QuickAccessToolbar partialBar = new QuickAccessToolbar(partial, "QAT_1");
             main.QuickAccessToolbarRoot.QuickAccessToolbars.Add(mainBar);
@@ -108,7 +109,13 @@ namespace RibbonUi.Tests
             ws.WSQuickAccessToolbarRoot.WSQuickAccessToolbarReference = qatRef;
 
             Assert.Same(partialBar, main.GetCurrentQuickAccessToolbar());
+            // An item of the partial database finds the workspace in the first database.
+            Assert.Same(partialBar, partial.GetCurrentQuickAccessToolbar());
             qatRef.ToolbarId = "QAT_9";
+            Assert.Null(main.GetCurrentQuickAccessToolbar());
+            // No menu group names no database: the main database's QAT_1 is not taken instead.
+            qatRef.ToolbarId = "QAT_1";
+            qatRef.MenuGroup = "";
             Assert.Null(main.GetCurrentQuickAccessToolbar());
         }
 
