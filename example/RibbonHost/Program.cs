@@ -4,6 +4,7 @@ using System.Windows;
 
 using RaltaRen;
 using RalreLix;
+using ZwRibbonBase;
 
 namespace RibbonHost
 {
@@ -49,6 +50,49 @@ namespace RibbonHost
         const string GroupName = "RIBBONHOST";
         const string WorkspaceName = "Drafting";
 
+        // Panel "Properties": one row per array, one RibbonControl per Id.
+        static readonly string[][] PropertyRows =
+        {
+            new[] { "LayerControl", "ZwObjectColorCombo" },
+            new[] { "ZwLinetypeCombo", "ZwLineWeightCombo" },
+            new[] { "ZwTextStyleCombo", "ZwTFontSizeCombo", "ZwRibbonFindTextControl" },
+            new[] { "ZwDimensionStyleCombo", "ZwMultiLeaderStyleCombo", "ZwTableStyleCombo" },
+            new[] { "ZwNamedUcsCombo", "ZwVisualStyleGalleryControl", "ZwArcCircleSmoothingSpinner" },
+            new[] { "ZwNamedViewControl", "ZwViewPortList" }
+        };
+
+        // Panel "Compare": the drawing-compare controls, one row per array.
+        static readonly string[][] CompareRows =
+        {
+            new[] { "ZwDWG1Label", "ZwDWG1NameLabel", "ZwDWG1On", "ZwDWG1Color" },
+            new[] { "ZwDWG2Label", "ZwDWG2NameLabel", "ZwDWG2On", "ZwDWG2Color" },
+            new[] { "ZwCommonLabel", "ZwCommonOn", "ZwCommonColor" },
+            new[] { "ZwCompareRCShapeCombo", "ZwCompareRCOffsetSlider" },
+            new[] { "ZwShowingRCIndexTextControl", "ZwShowingTotalRCNumTextControl" }
+        };
+
+        // The open buttons (RibbonButton), appended to the first and second drawing's rows.
+        static readonly string[] CompareOpenButtons = { "ZwDWG1OpenButton", "ZwDWG2OpenButton" };
+
+        static readonly MsgType[] DrawingReadyMessages =
+        {
+            MsgType.MSG_WorkspaceLoadFinish,
+            MsgType.MSG_LAYERSTATE_CHANGED,
+            MsgType.MSG_COLOR_ALLREFRESH,
+            MsgType.MSG_LINETYPE_ALLREFRESH,
+            MsgType.MSG_LINEWEIGHT_CHANGED,
+            MsgType.GlobalCADInitNotif,
+            MsgType.GlobalSetTextStyle,
+            MsgType.GlobalSetDimStyle,
+            MsgType.MLStyleInit,
+            MsgType.TableStyleInit,
+            MsgType.UCSInit,
+            MsgType.VisualStyleInit,
+            MsgType.WPFMSG_MSRIBBON_CIRCLESIDE_OPERATE,
+            MsgType.WPFMSG_MSRIBBON_VIEW_INIT_OPERATE,
+            MsgType.WPFMSG_MSRIBBON_VIEWPORT_SELECT_OPERATE
+        };
+
         [STAThread]
         public static int Main()
         {
@@ -65,7 +109,14 @@ namespace RibbonHost
                 return 1;
             }
 
-            Window window = new Window { Title = "RibbonHost", Width = 900, Height = 250, Content = ws.RibbonMenu.FrameworkElm };
+            // As a host does when a drawing is ready: the messages on which the picker and the
+            // lists and values of the Properties panel fill themselves, each sent once.
+            foreach (MsgType message in DrawingReadyMessages)
+            {
+                ZwWpfHelp.m_MsgCenter.SendMessage(null, null, message, null, null);
+            }
+
+            Window window = new Window { Title = "RibbonHost", Width = 1400, Height = 250, Content = ws.RibbonMenu.FrameworkElm };
             window.Loaded += (sender, e) => ws.RibbonMenu.UpdateUIStyle();
             return app.Run(window);
         }
@@ -115,9 +166,26 @@ namespace RibbonHost
             modify.Children.Add(modifyRow);
             db.RibbonRoot.RibbonPanelSources.Add(modify);
 
-            // Tab "Home" references "Modify"; the workspace adds "Draw" to it.
+            // Panel "Properties": rows of the property and view controls.
+            RibbonPanelSource properties = new RibbonPanelSource(db, "ID_PanelProperties") { Text = "Properties" };
+            AddControlRows(properties, PropertyRows);
+            db.RibbonRoot.RibbonPanelSources.Add(properties);
+
+            // Panel "Compare": rows of the drawing-compare controls, each drawing's row ending with its open button.
+            RibbonPanelSource compare = new RibbonPanelSource(db, "ID_PanelCompare") { Text = "Compare" };
+            AddControlRows(compare, CompareRows);
+            for (int i = 0; i < CompareOpenButtons.Length; i++)
+            {
+                RibbonRow row = compare.Children[i] as RibbonRow;
+                row.RibbonRowSubElements.Add(new RibbonButton(db, "ID_Btn_" + CompareOpenButtons[i]) { Id = CompareOpenButtons[i] });
+            }
+            db.RibbonRoot.RibbonPanelSources.Add(compare);
+
+            // Tab "Home" references "Modify", "Properties" and "Compare"; the workspace adds "Draw" to it.
             RibbonTabSource home = new RibbonTabSource(db, "ID_TabHome") { Text = "Home" };
             home.RibbonPanelSourceReferences.Add(new RibbonPanelSourceReference(db, "ID_TabHome_Modify") { PanelId = "ID_PanelModify" });
+            home.RibbonPanelSourceReferences.Add(new RibbonPanelSourceReference(db, "ID_TabHome_Properties") { PanelId = "ID_PanelProperties" });
+            home.RibbonPanelSourceReferences.Add(new RibbonPanelSourceReference(db, "ID_TabHome_Compare") { PanelId = "ID_PanelCompare" });
             db.RibbonRoot.RibbonTabSources.Add(home);
 
             Workspace ws = new Workspace(db, "ID_WsDrafting", WorkspaceName);
@@ -128,6 +196,23 @@ namespace RibbonHost
             db.Workspaces.Add(ws);
 
             return db;
+        }
+
+        /// <summary>
+        /// Adds one RibbonRow per array to the panel, holding a RibbonControl for each Id: the
+        /// factory makes a control by a RibbonControl's Id, inside the row's stack panel.
+        /// </summary>
+        static void AddControlRows(RibbonPanelSource panel, string[][] rows)
+        {
+            for (int i = 0; i < rows.Length; i++)
+            {
+                RibbonRow row = new RibbonRow(panel.Database, panel.UID + "_Row" + i);
+                foreach (string id in rows[i])
+                {
+                    row.RibbonRowSubElements.Add(new RibbonControl(panel.Database, "ID_Ctl_" + id) { Id = id });
+                }
+                panel.Children.Add(row);
+            }
         }
 
         static void AddMacro(MacroGroup group, string id, string name, string macroText, string smallImage, string largeImage, string help)
