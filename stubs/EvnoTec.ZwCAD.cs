@@ -31,7 +31,7 @@ namespace EvnoTec.ZwCAD.ApplicationServices
         /// <summary>The active drawing.</summary>
         public Document MdiActiveDocument
         {
-            get { return this.mDocuments.Count == 0 ? null : this.mDocuments[this.mDocuments.Count - 1]; }
+            get { return this.mDocuments[this.mDocuments.Count - 1]; }
         }
 
         /// <summary>Opens the drawing file and makes it the active one.</summary>

@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
+using DrawingColors = System.Drawing.SystemColors;
 
 namespace ZwRibbonBase
 {
@@ -99,11 +100,11 @@ namespace ZwRibbonBase
         public IWPFToolTip Tooltip { get; set; }
 
         /// <summary>
-        /// Hands the macro to the host: here, writes it to standard output.
+        /// Hands the macro to the host, which runs every command in one place.
         /// </summary>
         public void Execute()
         {
-            Console.WriteLine(this.CommandText);
+            ZwRibbonSupport.ZwNetBase.ExecuteCommand(this.CommandText);
         }
     }
 
@@ -164,12 +165,12 @@ namespace ZwRibbonBase
         }
 
         /// <summary>
-        /// Delivers a message of the given type to every receiver subscribed to it. Only the type
-        /// is carried; the other arguments are the sender side's and are not read here.
+        /// Delivers a message of the given type to every receiver subscribed to it, with an int
+        /// data as its wParam (0 for other data); source, target and element are not read here.
         /// </summary>
         public void SendMessage(object source, object target, MsgType type, object element, object data)
         {
-            ZwWpfMessage message = new ZwWpfMessage(type, 0);
+            ZwWpfMessage message = new ZwWpfMessage(type, data is int ? (int)data : 0);
             List<object> done = new List<object>();
             foreach (Subscription s in this.mSubscriptions.ToArray())
             {
@@ -204,8 +205,8 @@ namespace ZwRibbonBase
     }
 
     /// <summary>
-    /// The host's resource DLLs are not read here: no library is made, so callers fall back to
-    /// empty strings and default images.
+    /// The host's resource DLLs are not read here: no library is made, so strings are empty and
+    /// images blank.
     /// </summary>
     public class ResourceCenter
     {
@@ -222,7 +223,10 @@ namespace ZwRibbonBase
 
     /// <summary>
     /// Shared state the host sets: ribbon colours of the current theme, language, program path.
-    /// The colours are System.Drawing.Color so the class loads without WPF.
+    /// The colours are System.Drawing.Color so the class loads without WPF. Until a host sets
+    /// them they are a light scheme of the system colours: backgrounds the window and control
+    /// colours, text the control text colour, hover and selection light highlight colours,
+    /// borders the dark control colour.
     /// </summary>
     public static class ZwWpfHelp
     {
@@ -232,93 +236,93 @@ namespace ZwRibbonBase
         public static string m_sCurLanguageShortName;
         public static string m_sZcadProgramPath;
 
-        public static System.Drawing.Color mRibbonAppIconBkgColor;
-        public static System.Drawing.Color mRibbonAppIconBkgHoverColor;
-        public static System.Drawing.Color mRibbonAppIconBkgSelectColor;
-        public static System.Drawing.Color mRibbonAppIconBorderColor;
-        public static System.Drawing.Color mRibbonApplicationButtonBkgColor;
-        public static System.Drawing.Color mRibbonApplicationButtonBorderBkgColor;
-        public static System.Drawing.Color mRibbonButtonBkgColor;
-        public static System.Drawing.Color mRibbonButtonBorderBkgColor;
-        public static System.Drawing.Color mRibbonButtonForgColor;
-        public static System.Drawing.Color mRibbonButtonHoverHLBkgColor;
-        public static System.Drawing.Color mRibbonButtonSelectedBkgColor;
-        public static System.Drawing.Color mRibbonComboCtrBkgColor;
-        public static System.Drawing.Color mRibbonComboCtrBkgHoverColor;
-        public static System.Drawing.Color mRibbonComboCtrBkgSelectColor;
-        public static System.Drawing.Color mRibbonComboCtrBorderColor;
-        public static System.Drawing.Color mRibbonComboCtrBorderHoverColor;
-        public static System.Drawing.Color mRibbonComboCtrBorderSelectColor;
-        public static System.Drawing.Color mRibbonComboCtrForgColor;
-        public static System.Drawing.Color mRibbonComboDropDownBkgColor;
-        public static System.Drawing.Color mRibbonComboDropDownBkgHoverColor;
-        public static System.Drawing.Color mRibbonComboDropDownBkgSelectColor;
-        public static System.Drawing.Color mRibbonComboDropDownBorderColor;
-        public static System.Drawing.Color mRibbonComboDropDownBorderHoverColor;
-        public static System.Drawing.Color mRibbonComboDropDownBorderSelectColor;
-        public static System.Drawing.Color mRibbonComboDropDownForgColor;
-        public static System.Drawing.Color mRibbonComboItemBkgColor;
-        public static System.Drawing.Color mRibbonComboItemBkgHoverColor;
-        public static System.Drawing.Color mRibbonComboItemBkgSelectColor;
-        public static System.Drawing.Color mRibbonComboItemBorderColor;
-        public static System.Drawing.Color mRibbonComboItemBorderHoverColor;
-        public static System.Drawing.Color mRibbonComboItemBorderSelectColor;
-        public static System.Drawing.Color mRibbonComboItemForgColor;
-        public static System.Drawing.Color mRibbonEditCtrlBkgColor;
-        public static System.Drawing.Color mRibbonEditCtrlBorderColor;
-        public static System.Drawing.Color mRibbonEditCtrlBorderHoverColor;
-        public static System.Drawing.Color mRibbonEditCtrlBorderSelectColor;
-        public static System.Drawing.Color mRibbonEditCtrlForgColor;
-        public static System.Drawing.Color mRibbonListCtrlBkgColor;
-        public static System.Drawing.Color mRibbonListCtrlBkgHoverColor;
-        public static System.Drawing.Color mRibbonListCtrlBkgSelectColor;
-        public static System.Drawing.Color mRibbonListCtrlBorderColor;
-        public static System.Drawing.Color mRibbonListCtrlBorderHoverColor;
-        public static System.Drawing.Color mRibbonListCtrlBorderSelectColor;
-        public static System.Drawing.Color mRibbonListCtrlForgColor;
-        public static System.Drawing.Color mRibbonListCtrlItemBkgColor;
-        public static System.Drawing.Color mRibbonListCtrlItemBkgHoverColor;
-        public static System.Drawing.Color mRibbonListCtrlItemBkgSelectColor;
-        public static System.Drawing.Color mRibbonListCtrlItemBorderColor;
-        public static System.Drawing.Color mRibbonListCtrlItemBorderHoverColor;
-        public static System.Drawing.Color mRibbonListCtrlItemBorderSelectColor;
-        public static System.Drawing.Color mRibbonListCtrlItemForgColor;
-        public static System.Drawing.Color mRibbonMenuBkgColor;
-        public static System.Drawing.Color mRibbonMenuBkgGrayColor;
-        public static System.Drawing.Color mRibbonMenuBorderBkgColor;
-        public static System.Drawing.Color mRibbonMenuBorderHoverHLBkgColor;
-        public static System.Drawing.Color mRibbonMenuBorderSelectedBkgColor;
-        public static System.Drawing.Color mRibbonMenuForgColor;
-        public static System.Drawing.Color mRibbonMenuHoverHLBkgColor;
-        public static System.Drawing.Color mRibbonMenuHoverHLForgColor;
-        public static System.Drawing.Color mRibbonMenuSelectedBkgColor;
-        public static System.Drawing.Color mRibbonPaneIconBtnBkgColor;
-        public static System.Drawing.Color mRibbonPaneIconBtnBkgHoverColor;
-        public static System.Drawing.Color mRibbonPaneIconBtnBkgSelectColor;
-        public static System.Drawing.Color mRibbonPaneIconBtnBorderHoverColor;
-        public static System.Drawing.Color mRibbonTabCaptionBkgColor;
-        public static System.Drawing.Color mRibbonTabCaptionBkgHoverColor;
-        public static System.Drawing.Color mRibbonTabCaptionBkgSelectColor;
-        public static System.Drawing.Color mRibbonTabCaptionBorderColor;
-        public static System.Drawing.Color mRibbonTabCaptionBorderHoverColor;
-        public static System.Drawing.Color mRibbonTabCaptionBorderSelectColor;
-        public static System.Drawing.Color mRibbonTabCaptionForgColor;
-        public static System.Drawing.Color mRibbonTabCaptionForgSelectedColor;
-        public static System.Drawing.Color mRibbonTabColumnBottomBkgColor;
-        public static System.Drawing.Color mRibbonTabColumnBottomBorderColor;
-        public static System.Drawing.Color mRibbonTabPaneBkgColor;
-        public static System.Drawing.Color mRibbonTabPaneBorderColor;
-        public static System.Drawing.Color mRibbonTabPaneForgColor;
-        public static System.Drawing.Color mRibbonTitleBkgColor;
-        public static System.Drawing.Color mRibbonTitleCloseBtnBkgHoverColor;
-        public static System.Drawing.Color mRibbonTitleCloseBtnBkgSelectColor;
-        public static System.Drawing.Color mRibbonTitleForgColor;
-        public static System.Drawing.Color mRibbonTitleMinMaxBtnBkgColor;
-        public static System.Drawing.Color mRibbonTitleMinMaxBtnBkgHoverColor;
-        public static System.Drawing.Color mRibbonTitleMinMaxBtnBkgSelectColor;
-        public static System.Drawing.Color mRibbonTitleMinMaxBtnBorderColor;
-        public static System.Drawing.Color mRibbonTitleMinMaxBtnBorderHoverColor;
-        public static System.Drawing.Color mRibbonTitleMinMaxBtnBorderSelectColor;
+        public static System.Drawing.Color mRibbonAppIconBkgColor = DrawingColors.Control;
+        public static System.Drawing.Color mRibbonAppIconBkgHoverColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonAppIconBkgSelectColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonAppIconBorderColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonApplicationButtonBkgColor = DrawingColors.Control;
+        public static System.Drawing.Color mRibbonApplicationButtonBorderBkgColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonButtonBkgColor = DrawingColors.Control;
+        public static System.Drawing.Color mRibbonButtonBorderBkgColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonButtonForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonButtonHoverHLBkgColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonButtonSelectedBkgColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonComboCtrBkgColor = DrawingColors.Window;
+        public static System.Drawing.Color mRibbonComboCtrBkgHoverColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonComboCtrBkgSelectColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonComboCtrBorderColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonComboCtrBorderHoverColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonComboCtrBorderSelectColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonComboCtrForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonComboDropDownBkgColor = DrawingColors.Window;
+        public static System.Drawing.Color mRibbonComboDropDownBkgHoverColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonComboDropDownBkgSelectColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonComboDropDownBorderColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonComboDropDownBorderHoverColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonComboDropDownBorderSelectColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonComboDropDownForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonComboItemBkgColor = DrawingColors.Window;
+        public static System.Drawing.Color mRibbonComboItemBkgHoverColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonComboItemBkgSelectColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonComboItemBorderColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonComboItemBorderHoverColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonComboItemBorderSelectColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonComboItemForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonEditCtrlBkgColor = DrawingColors.Window;
+        public static System.Drawing.Color mRibbonEditCtrlBorderColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonEditCtrlBorderHoverColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonEditCtrlBorderSelectColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonEditCtrlForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonListCtrlBkgColor = DrawingColors.Window;
+        public static System.Drawing.Color mRibbonListCtrlBkgHoverColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonListCtrlBkgSelectColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonListCtrlBorderColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonListCtrlBorderHoverColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonListCtrlBorderSelectColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonListCtrlForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonListCtrlItemBkgColor = DrawingColors.Window;
+        public static System.Drawing.Color mRibbonListCtrlItemBkgHoverColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonListCtrlItemBkgSelectColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonListCtrlItemBorderColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonListCtrlItemBorderHoverColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonListCtrlItemBorderSelectColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonListCtrlItemForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonMenuBkgColor = DrawingColors.Window;
+        public static System.Drawing.Color mRibbonMenuBkgGrayColor = DrawingColors.Control;
+        public static System.Drawing.Color mRibbonMenuBorderBkgColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonMenuBorderHoverHLBkgColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonMenuBorderSelectedBkgColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonMenuForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonMenuHoverHLBkgColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonMenuHoverHLForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonMenuSelectedBkgColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonPaneIconBtnBkgColor = DrawingColors.Control;
+        public static System.Drawing.Color mRibbonPaneIconBtnBkgHoverColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonPaneIconBtnBkgSelectColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonPaneIconBtnBorderHoverColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonTabCaptionBkgColor = DrawingColors.Control;
+        public static System.Drawing.Color mRibbonTabCaptionBkgHoverColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonTabCaptionBkgSelectColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonTabCaptionBorderColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonTabCaptionBorderHoverColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonTabCaptionBorderSelectColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonTabCaptionForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonTabCaptionForgSelectedColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonTabColumnBottomBkgColor = DrawingColors.Control;
+        public static System.Drawing.Color mRibbonTabColumnBottomBorderColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonTabPaneBkgColor = DrawingColors.Control;
+        public static System.Drawing.Color mRibbonTabPaneBorderColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonTabPaneForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonTitleBkgColor = DrawingColors.Control;
+        public static System.Drawing.Color mRibbonTitleCloseBtnBkgHoverColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonTitleCloseBtnBkgSelectColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonTitleForgColor = DrawingColors.ControlText;
+        public static System.Drawing.Color mRibbonTitleMinMaxBtnBkgColor = DrawingColors.Control;
+        public static System.Drawing.Color mRibbonTitleMinMaxBtnBkgHoverColor = DrawingColors.GradientInactiveCaption;
+        public static System.Drawing.Color mRibbonTitleMinMaxBtnBkgSelectColor = DrawingColors.GradientActiveCaption;
+        public static System.Drawing.Color mRibbonTitleMinMaxBtnBorderColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonTitleMinMaxBtnBorderHoverColor = DrawingColors.ControlDark;
+        public static System.Drawing.Color mRibbonTitleMinMaxBtnBorderSelectColor = DrawingColors.ControlDark;
     }
 
     /// <summary>
@@ -380,16 +384,18 @@ namespace ZwRibbonBase
         WPFMSG_MSRIBBON_VIEWPORT_SELECT_OPERATE = 1002101,
         MSG_ViewportListEnable = 1002102,
 
-        // Workspaces (range MSG_WorkspaceLoadFinish..MSG_WorkspaceListSel).
+        // Workspaces (range MSG_WorkspaceLoadFinish..MSG_WorkspaceListSel); the picker fills its
+        // list on WPFMSG_MSRIBBON_WORKSPACE_SELECT_OPERATE, the message a loaded workspace sends.
         MSG_WorkspaceLoadFinish = 1002200,
-        WPFMSG_MSRIBBON_WORKSPACE_SELECT_OPERATE = 1002201,
+        WPFMSG_MSRIBBON_WORKSPACE_SELECT_OPERATE = MSG_WorkspaceLoadFinish,
         WPFMSG_MSRIBBON_WORKSPACE_ON_BLOCKEDITOR_OPERATE = 1002202,
         MSG_WorkspaceListSel = 1002203,
 
         // Arc and circle smoothing (range 1002300..1002307).
         WPFMSG_MSRIBBON_CIRCLESIDE_OPERATE = 1002300,
 
-        // Drawing compare.
+        // Drawing compare. A code a control subscribes to has the value of the type its handler
+        // acts on (POINTTO* the first drawing's, POINTEDTO* the second's).
         WPFMSG_MSRIBBON_FILECOMP_UPDATE_FIRSTDYGNAME = 1002400,
         WPFMSG_MSRIBBON_FILECOMP_UPDATE_FIRSTDYGFULLNAME = 1002401,
         WPFMSG_MSRIBBON_FILECOMP_UPDATE_FIRSTDYGPATH = 1002402,
@@ -399,15 +405,15 @@ namespace ZwRibbonBase
         WPFMSG_MSRIBBON_FILECOMP_UPDATE_DIFFTOTAL = 1002406,
         WPFMSG_MSRIBBON_FILECOMP_RCSHAPE_OPERATE = 1002407,
         WPFMSG_MSRIBBON_FILECOMP_RCSMOOTHNESS_OPERATE = 1002408,
-        POINTTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE = 1002410,
-        POINTTOLAYERMESSAGECODE = 1002411,
-        POINTTOINDEX_OPENDWGMESSAGECODE = 1002412,
-        POINTEDTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE = 1002413,
-        POINTEDTOLAYERMESSAGECODE = 1002414,
-        POINTEDTOINDEX_OPENDWGMESSAGECODE = 1002415,
-        POINTESTOTALNUMDIFFNAMEMESSAGECODE = 1002416,
-        POINTTORCSHAPEMESSAGECATEGORY = 1002417,
-        POINTTORCOFFSETMESSAGECATEGORY = 1002418,
+        POINTTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE = WPFMSG_MSRIBBON_FILECOMP_UPDATE_FIRSTDYGNAME,
+        POINTTOLAYERMESSAGECODE = WPFMSG_MSRIBBON_FILECOMP_UPDATE_FIRSTDYGFULLNAME,
+        POINTTOINDEX_OPENDWGMESSAGECODE = WPFMSG_MSRIBBON_FILECOMP_UPDATE_FIRSTDYGPATH,
+        POINTEDTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE = WPFMSG_MSRIBBON_FILECOMP_UPDATE_SECONDDYGNAME,
+        POINTEDTOLAYERMESSAGECODE = WPFMSG_MSRIBBON_FILECOMP_UPDATE_SECONDDYGFULLNAME,
+        POINTEDTOINDEX_OPENDWGMESSAGECODE = WPFMSG_MSRIBBON_FILECOMP_UPDATE_SECONDDYGPATH,
+        POINTESTOTALNUMDIFFNAMEMESSAGECODE = WPFMSG_MSRIBBON_FILECOMP_UPDATE_DIFFTOTAL,
+        POINTTORCSHAPEMESSAGECATEGORY = WPFMSG_MSRIBBON_FILECOMP_RCSHAPE_OPERATE,
+        POINTTORCOFFSETMESSAGECATEGORY = WPFMSG_MSRIBBON_FILECOMP_RCSMOOTHNESS_OPERATE,
         DWG1PROPCHANGEMESSAGECODE = 1002419,
         DWG2PROPCHANGEMESSAGECODE = 1002420,
         COMMONPROPCHANGEMESSAGECODE = 1002421,
@@ -492,6 +498,11 @@ namespace ZwRibbonBase
     {
         public string LayerName;
         public int nIndex;
+
+        public override string ToString()
+        {
+            return this.LayerName;
+        }
     }
 
     /// <summary>A colour entry of the colour drop-down.</summary>
@@ -499,6 +510,11 @@ namespace ZwRibbonBase
     {
         public string ColorName;
         public int ColorIndex;
+
+        public override string ToString()
+        {
+            return this.ColorName;
+        }
     }
 
     /// <summary>A linetype; ObjId holds its boxed ObjectId.</summary>
@@ -531,6 +547,11 @@ namespace ZwRibbonBase
     {
         public string sName;
         public object ObjectId;
+
+        public override string ToString()
+        {
+            return this.sName;
+        }
     }
 
     /// <summary>A dimension style; ObjectId holds its boxed ObjectId.</summary>
@@ -538,6 +559,11 @@ namespace ZwRibbonBase
     {
         public string sName;
         public object ObjectId;
+
+        public override string ToString()
+        {
+            return this.sName;
+        }
     }
 
     /// <summary>A UCS entry.</summary>
@@ -545,18 +571,33 @@ namespace ZwRibbonBase
     {
         public string szUcsName;
         public int ucsFlag;
+
+        public override string ToString()
+        {
+            return this.szUcsName;
+        }
     }
 
     /// <summary>A viewport entry with the command that selects it.</summary>
     public class ViewportListInfo
     {
         public string sCmd;
+
+        public override string ToString()
+        {
+            return this.sCmd;
+        }
     }
 
     /// <summary>A visual style entry with the command that sets it.</summary>
     public class ZwShadeModeComboInfo
     {
         public string ShadeModeCommand;
+
+        public override string ToString()
+        {
+            return this.ShadeModeCommand;
+        }
     }
 
     /// <summary>A named view entry.</summary>
@@ -564,5 +605,10 @@ namespace ZwRibbonBase
     {
         public string ViewName;
         public int Flag;
+
+        public override string ToString()
+        {
+            return this.ViewName;
+        }
     }
 }

@@ -10,8 +10,8 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Input;
-using System.Windows.Media;
 using ZwRibbonBase;
 using ZwRibbonSupport;
 
@@ -48,8 +48,9 @@ namespace ZwRibbonControls
 
     /// <summary>
     /// The ribbon root: a user control showing the Ribbon (_ribbon), with its application menu
-    /// and three merged resource dictionaries (0 general, 1 control styles, 2 ribbon colours; the
-    /// host's XAML styles are not loaded here, so they start empty).
+    /// and three merged resource dictionaries (0 general, 1 control styles, 2 ribbon colours). The
+    /// host's XAML themes are not loaded here: the second dictionary holds, built in code, the
+    /// three styles the module looks up; the others start empty.
     /// </summary>
     public class CuiRibbon : UserControl
     {
@@ -77,7 +78,90 @@ namespace ZwRibbonControls
             {
                 this.Resources.MergedDictionaries.Add(new ResourceDictionary());
             }
+            ResourceDictionary styles = this.Resources.MergedDictionaries[1];
+            styles["RibbonToolTipCustom"] = ToolTipStyle();
+            styles["RibbonMenuItem4RedoUndo"] = RedoUndoItemStyle();
+            styles["RibbonGroupWithDlg"] = GroupWithLauncherStyle();
             this.Content = mRibbon;
+        }
+
+        /// <summary>
+        /// Tooltip of a command: its DataContext (an IWPFToolTip) shows its Title, bold, above its
+        /// Text.
+        /// </summary>
+        private static Style ToolTipStyle()
+        {
+            FrameworkElementFactory title = new FrameworkElementFactory(typeof(TextBlock));
+            title.SetBinding(TextBlock.TextProperty, new Binding("Title"));
+            title.SetValue(TextBlock.FontWeightProperty, FontWeights.Bold);
+            FrameworkElementFactory text = new FrameworkElementFactory(typeof(TextBlock));
+            text.SetBinding(TextBlock.TextProperty, new Binding("Text"));
+            text.SetValue(TextBlock.TextWrappingProperty, TextWrapping.Wrap);
+            FrameworkElementFactory panel = new FrameworkElementFactory(typeof(StackPanel));
+            panel.AppendChild(title);
+            panel.AppendChild(text);
+            FrameworkElementFactory border = new FrameworkElementFactory(typeof(Border));
+            border.SetValue(Border.BackgroundProperty, SystemColors.InfoBrush);
+            border.SetValue(Border.BorderBrushProperty, SystemColors.ControlDarkBrush);
+            border.SetValue(Border.BorderThicknessProperty, new Thickness(1));
+            border.SetValue(Border.PaddingProperty, new Thickness(4));
+            border.AppendChild(panel);
+            return TemplateStyle(typeof(ToolTip), border);
+        }
+
+        /// <summary>
+        /// Undo/redo history item: its Header on its Background, which the module paints to show
+        /// the steps a pick covers.
+        /// </summary>
+        private static Style RedoUndoItemStyle()
+        {
+            FrameworkElementFactory header = new FrameworkElementFactory(typeof(ContentPresenter));
+            header.SetValue(ContentPresenter.ContentSourceProperty, "Header");
+            FrameworkElementFactory border = new FrameworkElementFactory(typeof(Border));
+            border.SetValue(Border.BackgroundProperty, new TemplateBindingExtension(Control.BackgroundProperty));
+            border.SetValue(Border.PaddingProperty, new Thickness(4, 2, 4, 2));
+            border.AppendChild(header);
+            return TemplateStyle(typeof(System.Windows.Controls.Ribbon.RibbonMenuItem), border);
+        }
+
+        /// <summary>
+        /// Panel group with a dialog box launcher: the header shows the group's text and a small
+        /// button that runs the command the module puts in the group's Tag.
+        /// </summary>
+        private static Style GroupWithLauncherStyle()
+        {
+            FrameworkElementFactory launcher = new FrameworkElementFactory(typeof(Button));
+            launcher.SetValue(ContentControl.ContentProperty, "\u2198");
+            launcher.SetValue(DockPanel.DockProperty, Dock.Right);
+            launcher.SetBinding(FrameworkElement.TagProperty, new Binding("Tag")
+            {
+                RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(System.Windows.Controls.Ribbon.RibbonGroup), 1)
+            });
+            launcher.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(Launcher_Click));
+            FrameworkElementFactory text = new FrameworkElementFactory(typeof(TextBlock));
+            text.SetBinding(TextBlock.TextProperty, new Binding());
+            FrameworkElementFactory header = new FrameworkElementFactory(typeof(DockPanel));
+            header.AppendChild(launcher);
+            header.AppendChild(text);
+            Style style = new Style(typeof(System.Windows.Controls.Ribbon.RibbonGroup));
+            style.Setters.Add(new Setter(HeaderedItemsControl.HeaderTemplateProperty, new DataTemplate { VisualTree = header }));
+            return style;
+        }
+
+        private static void Launcher_Click(object sender, RoutedEventArgs e)
+        {
+            ZwRibbonBase.ICommand command = (sender as FrameworkElement).Tag as ZwRibbonBase.ICommand;
+            if (command != null)
+            {
+                command.Execute();
+            }
+        }
+
+        private static Style TemplateStyle(Type targetType, FrameworkElementFactory visualTree)
+        {
+            Style style = new Style(targetType);
+            style.Setters.Add(new Setter(Control.TemplateProperty, new ControlTemplate(targetType) { VisualTree = visualTree }));
+            return style;
         }
 
         public EvnoTec.Controls.ZwRibbon.Ribbon _ribbon
@@ -119,11 +203,11 @@ namespace ZwRibbonControls
         }
 
         /// <summary>
-        /// Whether the application menu is to show when the ribbon is shown; kept here.
+        /// Whether the application menu is to show when the ribbon is shown; the application menu
+        /// here is the ribbon's own, so there is nothing to show or hide.
         /// </summary>
         public void SetApplicationMenuOnRibbonVisibleEvent(bool b)
         {
-            mAppMenuOnRibbonVisible = b;
         }
 
         /// <summary>
@@ -140,7 +224,6 @@ namespace ZwRibbonControls
         }
 
         protected EvnoTec.Controls.ZwRibbon.Ribbon mRibbon;
-        protected bool mAppMenuOnRibbonVisible = true;
         private static string msCurTabHeader;
     }
 
@@ -252,10 +335,7 @@ namespace ZwRibbonControls
             panel.Children.Add(button);
             UIElement list = popup.Child;
             popup.Child = panel;
-            if (list != null)
-            {
-                panel.Children.Add(list);
-            }
+            panel.Children.Add(list);
         }
 
         private MessageFilter mMessages = new MessageFilter();
@@ -306,14 +386,12 @@ namespace ZwRibbonControls
         }
 
         /// <summary>
-        /// Switches the list to model space (TILEMODE 1) or paper space (0); kept here.
+        /// Switches the list to model space (TILEMODE 1) or paper space (0). The host's item
+        /// template, which shows the per-space layer states, is not here: nothing changes.
         /// </summary>
         public void Switch(int tileMode)
         {
-            mTileMode = tileMode;
         }
-
-        protected int mTileMode;
     }
 
     /// <summary>Colour drop-down.</summary>
@@ -457,7 +535,7 @@ namespace ZwRibbonControls
         public double Minimum { get; set; } = 0;
         public double Maximum { get; set; } = 100;
         public int Precision { get; set; } = 0;
-        public double IncrementValue { get; set; } = 1;
+        public double IncrementValue { get; } = 1;
 
         public double Value
         {
@@ -565,7 +643,6 @@ namespace ZwRibbonControls
 
         public string Text
         {
-            get { return mTextBox.Text; }
             set { mTextBox.Text = value; }
         }
 
@@ -640,11 +717,12 @@ namespace ZwRibbonControls
     /// </summary>
     public class ZwUCRecent : UserControl
     {
-        /// <summary>Takes the menu colours of the current theme.</summary>
+        /// <summary>
+        /// Takes the menu colours of the theme; nothing here sets ZwUCHelp.UserRecent or UserOpen,
+        /// so no page is shown.
+        /// </summary>
         public void UpdateUIStyle()
         {
-            this.Background = ThemeBrush.Of(ZwWpfHelp.mRibbonMenuBkgColor);
-            this.Foreground = ThemeBrush.Of(ZwWpfHelp.mRibbonMenuForgColor);
         }
     }
 
@@ -653,22 +731,12 @@ namespace ZwRibbonControls
     /// </summary>
     public class ZwUCOpen : UserControl
     {
-        /// <summary>Takes the menu colours of the current theme.</summary>
+        /// <summary>
+        /// Takes the menu colours of the theme; nothing here sets ZwUCHelp.UserRecent or UserOpen,
+        /// so no page is shown.
+        /// </summary>
         public void UpdateUIStyle()
         {
-            this.Background = ThemeBrush.Of(ZwWpfHelp.mRibbonMenuBkgColor);
-            this.Foreground = ThemeBrush.Of(ZwWpfHelp.mRibbonMenuForgColor);
-        }
-    }
-
-    /// <summary>
-    /// A WPF brush of a theme colour.
-    /// </summary>
-    internal static class ThemeBrush
-    {
-        public static SolidColorBrush Of(System.Drawing.Color c)
-        {
-            return new SolidColorBrush(Color.FromRgb(c.R, c.G, c.B));
         }
     }
 }

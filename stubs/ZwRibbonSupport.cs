@@ -1,9 +1,10 @@
 // Stand-in for the CAD host's ribbon support services (ZwRibbonSupport): the services behind the
 // layer, colour, linetype, lineweight, style, UCS, view and viewport drop-downs, the undo/redo
-// history, system variables and commands. The drawing's data lives in memory here: the lists
-// hold what is put into them, the current entries are what was last set, and a command handed to
-// the host is written to standard output. No class here has a WPF-typed field or base, so the
-// ribbon factory that creates them loads without WPF.
+// history, system variables and commands. The drawing's data lives in memory here, starting as a
+// new drawing's: the lists hold what is put into them, the current entries are what was last set,
+// and a command handed to the host is written to standard output and kept in the undo history. No
+// class here has a WPF-typed field or base, so the ribbon factory that creates them loads without
+// WPF.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,34 +17,34 @@ using CadColor = EvnoTec.ZwCAD.Colors.Color;
 namespace ZwRibbonSupport
 {
     /// <summary>
-    /// The support strings of the host. Its resource DLLs are not read here: the resource centre
-    /// makes no library, so there are no strings.
+    /// The support strings of the host, in the given language. Its resource DLLs are not read
+    /// here, so no library is held.
     /// </summary>
     public class SupportResourceUtil
     {
         public SupportResourceUtil(string sLang)
         {
             ZwWpfHelp.m_ResCenter.SetResourceFilesDirectory(sLang);
-            mResource = ZwWpfHelp.m_ResCenter.CreateResourceLibrary("ZwRibbonSupportRes.dll", true, "ZwRibbonSupportRes");
         }
-
-        protected IResource mResource;
     }
 
     /// <summary>
     /// Commands and system variables of the host. System variables are kept in memory: a value
-    /// set is read back by ZwDocNet.GetSysVar; a variable never set reads as null.
+    /// set is read back by ZwDocNet.GetSysVar; a variable never set reads as null. As in a new
+    /// drawing, TILEMODE starts at 1 (model space).
     /// </summary>
     public static class ZwNetBase
     {
-        internal static Dictionary<string, object> msSysVars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        internal static Dictionary<string, object> msSysVars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { { "TILEMODE", 1 } };
 
         /// <summary>
-        /// Hands the command (macro) to the host: here, writes it to standard output.
+        /// Hands the command (macro) to the host: here, writes it to standard output and keeps
+        /// the undo history as the host does (ZwRedoUndoNet.Record).
         /// </summary>
         public static void ExecuteCommand(string cmd)
         {
             Console.WriteLine(cmd);
+            ZwRedoUndoNet.Record(cmd ?? "");
         }
 
         public static void SetSysVarValue(string name, object value)
@@ -138,7 +139,7 @@ namespace ZwRibbonSupport
         }
 
         /// <summary>
-        /// TILEMODE as an int (1 model space, 0 paper space; 0 while it was never set).
+        /// TILEMODE as an int (1 model space, 0 paper space).
         /// </summary>
         public static int GetTileMode()
         {
@@ -157,7 +158,8 @@ namespace ZwRibbonSupport
     }
 
     /// <summary>
-    /// The drawing's layers (as put into GetAllLayersFromDb's list) and the current layer.
+    /// The drawing's layers (as put into GetAllLayersFromDb's list) and the current layer. As in a
+    /// new drawing, there is layer "0", and it is current.
     /// </summary>
     public class ZwLayerNet
     {
@@ -170,9 +172,6 @@ namespace ZwRibbonSupport
             return msLayers;
         }
 
-        /// <summary>
-        /// The current layer (null until one is set).
-        /// </summary>
         public LayerInfo GetDisplayLayerInfo()
         {
             return msCurrent;
@@ -207,8 +206,8 @@ namespace ZwRibbonSupport
             return true;
         }
 
-        private static List<LayerInfo> msLayers = new List<LayerInfo>();
-        private static LayerInfo msCurrent;
+        private static List<LayerInfo> msLayers = new List<LayerInfo> { new LayerInfo { LayerName = "0" } };
+        private static LayerInfo msCurrent = msLayers[0];
     }
 
     /// <summary>
@@ -319,19 +318,14 @@ namespace ZwRibbonSupport
         }
 
         /// <summary>
-        /// Names the entry after its value, in inches when LWUNITS is 0, else in millimetres.
+        /// Names the entry after its value, in millimetres.
         /// </summary>
         public void UpdateLWName(LineWeightInfo info)
         {
             string[] special = { "ByLayer", "ByBlock", "Default" };
-            object units = ZwDocNet.GetSysVar("LWUNITS");
             if (info.LWValue < 0)
             {
-                info.sName = info.LWValue >= -3 ? special[-info.LWValue - 1] : "";
-            }
-            else if (units != null && Convert.ToInt32(units) == 0)
-            {
-                info.sName = (info.LWValue / 2540.0).ToString("0.000") + "\"";
+                info.sName = special[-info.LWValue - 1];
             }
             else
             {
@@ -804,8 +798,7 @@ namespace ZwRibbonSupport
     }
 
     /// <summary>
-    /// The drawing's undo and redo history (as put into the lists, latest first) and whether undo
-    /// and redo are enabled.
+    /// The drawing's undo and redo history, latest first, kept from the commands the host runs.
     /// </summary>
     public class ZwRedoUndoNet
     {
@@ -819,18 +812,67 @@ namespace ZwRibbonSupport
             return msRedo;
         }
 
+        /// <summary>
+        /// The host sets the buttons' enabled states itself (Record), so nothing follows them.
+        /// </summary>
         public void SetUndoEnabled(bool b)
         {
-            mUndoEnabled = b;
         }
 
         public void SetRedoEnabled(bool b)
         {
-            mRedoEnabled = b;
         }
 
-        protected bool mUndoEnabled;
-        protected bool mRedoEnabled;
+        /// <summary>
+        /// Takes a command the host runs: an undo (^C^C_undo, or ^C^C_.undo N for N steps) moves
+        /// the newest steps to the redo list, a redo (^C^C_redo, ^C^C_.mredo N) moves them back,
+        /// and any other command becomes the newest undo step and clears the redo list. Then the
+        /// undo and redo buttons are enabled when their list holds a step.
+        /// </summary>
+        internal static void Record(string cmd)
+        {
+            string[] parts = cmd.Replace("^C", "").TrimStart('_', '.').Split(' ');
+            int count;
+            if (parts.Length < 2 || !int.TryParse(parts[1], out count))
+            {
+                count = 1;
+            }
+            string verb = parts[0].ToLowerInvariant();
+            if (verb == "undo")
+            {
+                MoveSteps(msUndo, msRedo, count);
+            }
+            else if (verb == "redo" || verb == "mredo")
+            {
+                MoveSteps(msRedo, msUndo, count);
+            }
+            else
+            {
+                msUndo.Insert(0, new UndoHistoryItem { globalName = cmd, localName = cmd, snapshotId = -1 });
+                msRedo.Clear();
+            }
+            if (ZwRibbonControls.CuiRibbon.m_qtUndo != null)
+            {
+                ZwRibbonControls.CuiRibbon.m_qtUndo.IsEnabled = msUndo.Count > 0;
+            }
+            if (ZwRibbonControls.CuiRibbon.m_qtRedo != null)
+            {
+                ZwRibbonControls.CuiRibbon.m_qtRedo.IsEnabled = msRedo.Count > 0;
+            }
+        }
+
+        /// <summary>
+        /// Moves up to count of the newest steps, one by one, to the front of the other list.
+        /// </summary>
+        private static void MoveSteps(List<UndoHistoryItem> from, List<UndoHistoryItem> to, int count)
+        {
+            for (int i = 0; i < count && from.Count > 0; i++)
+            {
+                to.Insert(0, from[0]);
+                from.RemoveAt(0);
+            }
+        }
+
         private static List<UndoHistoryItem> msUndo = new List<UndoHistoryItem>();
         private static List<UndoHistoryItem> msRedo = new List<UndoHistoryItem>();
     }
