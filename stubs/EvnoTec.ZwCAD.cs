@@ -2,7 +2,6 @@
 // colours, object ids and the drawing database, the drawing-view focus and the undo snapshots.
 // There is no drawing view here, so what would act on it does nothing.
 using System;
-using System.Collections.Generic;
 
 namespace EvnoTec.ZwCAD.ApplicationServices
 {
@@ -22,24 +21,23 @@ namespace EvnoTec.ZwCAD.ApplicationServices
     public delegate void ExecuteInApplicationContextCallback(object data);
 
     /// <summary>
-    /// The open drawings, one new drawing at the start; the last one opened is the active one.
+    /// The open drawings, a new drawing at the start; the last one opened is the active one.
     /// </summary>
     public class DocumentCollection
     {
-        private List<Document> mDocuments = new List<Document> { new Document() };
+        private Document mActiveDocument = new Document();
 
         /// <summary>The active drawing.</summary>
         public Document MdiActiveDocument
         {
-            get { return this.mDocuments[this.mDocuments.Count - 1]; }
+            get { return this.mActiveDocument; }
         }
 
         /// <summary>Opens the drawing file and makes it the active one.</summary>
         public Document Open(string fileName, bool forReadOnly)
         {
-            Document doc = new Document();
-            this.mDocuments.Add(doc);
-            return doc;
+            this.mActiveDocument = new Document();
+            return this.mActiveDocument;
         }
 
         /// <summary>Runs the callback; here the caller is already in the application context.</summary>

@@ -36,7 +36,7 @@ namespace ZwRibbonBase
     /// </summary>
     public interface ICUIWorkSpace
     {
-        IRibbonMenu RibbonMenu { get; set; }
+        IRibbonMenu RibbonMenu { set; }
     }
 
     /// <summary>
@@ -63,7 +63,7 @@ namespace ZwRibbonBase
     {
         string CommandName { get; set; }
         string CommandText { get; set; }
-        object CommandParameter { get; set; }
+        object CommandParameter { set; }
         string HelpString { get; set; }
         string SmallCommandImage { get; set; }
         string LargeCommandImage { get; set; }

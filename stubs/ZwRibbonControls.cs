@@ -23,7 +23,7 @@ namespace ZwRibbonControls
     /// </summary>
     internal class MessageFilter
     {
-        internal static bool sRibbonRegistered = true;
+        internal static bool msRibbonRegistered = true;
 
         public void Add(MsgType type)
         {
@@ -38,7 +38,7 @@ namespace ZwRibbonControls
 
         public bool Accepts(MsgType type)
         {
-            return sRibbonRegistered && (mTypes.Contains(type) || ((int)type >= mFirst && (int)type <= mLast));
+            return msRibbonRegistered && (mTypes.Contains(type) || ((int)type >= mFirst && (int)type <= mLast));
         }
 
         private List<MsgType> mTypes = new List<MsgType>();
@@ -215,12 +215,12 @@ namespace ZwRibbonControls
         /// </summary>
         public void UnRegMessage()
         {
-            MessageFilter.sRibbonRegistered = false;
+            MessageFilter.msRibbonRegistered = false;
         }
 
         public void ReRegMessage()
         {
-            MessageFilter.sRibbonRegistered = true;
+            MessageFilter.msRibbonRegistered = true;
         }
 
         protected EvnoTec.Controls.ZwRibbon.Ribbon mRibbon;
@@ -250,15 +250,14 @@ namespace ZwRibbonControls
     }
 
     /// <summary>
-    /// Strings of the control library. Its resource DLL is not read here: the resource centre
-    /// makes no library, so the strings are empty.
+    /// Strings of the control library. Its resource DLL is not read here, so the strings are
+    /// empty.
     /// </summary>
     public static class RibbonControlResUtil
     {
         public static string GetString(string id)
         {
-            IResource res = ZwWpfHelp.m_ResCenter.CreateResourceLibrary("ZwRibbonControlRes.dll", true, "ZwRibbonControlRes");
-            return res == null ? "" : res.getResourceString(id);
+            return "";
         }
     }
 
@@ -576,7 +575,7 @@ namespace ZwRibbonControls
         /// </summary>
         private void TextBox_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key != Key.Enter && e.Key != Key.Return)
+            if (e.Key != Key.Enter)
             {
                 return;
             }
@@ -664,7 +663,7 @@ namespace ZwRibbonControls
             mTextBox = new TextBox();
             mTextBox.KeyDown += delegate(object sender, KeyEventArgs e)
             {
-                if (e.Key == Key.Enter || e.Key == Key.Return)
+                if (e.Key == Key.Enter)
                 {
                     RaiseFindTextClick();
                 }

@@ -118,13 +118,6 @@ namespace ZwRibbonSupport
         /// </summary>
         public static DwgDatabase CurDwg()
         {
-            if (msCurDwg == null)
-            {
-                msCurDwg = new DwgDatabase();
-                msCurDwg.ByLayerLinetype = new ObjectId(1);
-                msCurDwg.ByBlockLinetype = new ObjectId(2);
-                msCurDwg.ContinuousLinetype = new ObjectId(3);
-            }
             return msCurDwg;
         }
 
@@ -154,7 +147,12 @@ namespace ZwRibbonSupport
             return false;
         }
 
-        private static DwgDatabase msCurDwg;
+        private static DwgDatabase msCurDwg = new DwgDatabase
+        {
+            ByLayerLinetype = new ObjectId(1),
+            ByBlockLinetype = new ObjectId(2),
+            ContinuousLinetype = new ObjectId(3)
+        };
     }
 
     /// <summary>
@@ -346,13 +344,6 @@ namespace ZwRibbonSupport
 
         public List<LineTypeInfo> GetAllLineTypesFromDb()
         {
-            if (msLineTypes.Count == 0)
-            {
-                DwgDatabase dwg = ZwDocNet.CurDwg();
-                msLineTypes.Add(new LineTypeInfo { sName = "ByLayer", ObjId = dwg.ByLayerLinetype });
-                msLineTypes.Add(new LineTypeInfo { sName = "ByBlock", ObjId = dwg.ByBlockLinetype });
-                msLineTypes.Add(new LineTypeInfo { sName = "Continuous", ObjId = dwg.ContinuousLinetype });
-            }
             return msLineTypes;
         }
 
@@ -382,7 +373,12 @@ namespace ZwRibbonSupport
         {
         }
 
-        private static List<LineTypeInfo> msLineTypes = new List<LineTypeInfo>();
+        private static List<LineTypeInfo> msLineTypes = new List<LineTypeInfo>
+        {
+            new LineTypeInfo { sName = "ByLayer", ObjId = ZwDocNet.CurDwg().ByLayerLinetype },
+            new LineTypeInfo { sName = "ByBlock", ObjId = ZwDocNet.CurDwg().ByBlockLinetype },
+            new LineTypeInfo { sName = "Continuous", ObjId = ZwDocNet.CurDwg().ContinuousLinetype }
+        };
         private static LineTypeInfo msCurrent;
     }
 
@@ -432,7 +428,7 @@ namespace ZwRibbonSupport
         /// </summary>
         public void SetTextStyleIdOfSelectedObjects(object id)
         {
-            msCurrent = msStyles.Find(s => object.Equals(s.ObjectId, id)) ?? msCurrent;
+            SetDefaultTextStyleId(id);
         }
 
         /// <summary>A text style entry holds no bitmap here: nothing to free.</summary>

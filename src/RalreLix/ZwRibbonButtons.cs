@@ -105,9 +105,8 @@ namespace RalreLix
 
     /// <summary>
     /// Command button: wraps a RibbonButton (in a row or the quick-access toolbar) or, under a
-    /// split button, a RibbonApplicationMenuItem. Label and the small/large images belong to the
-    /// button, Header and ImageSource to the menu item: when the wrapped control is of the other
-    /// kind, reads give null and writes are dropped. The tooltip goes to either.
+    /// split button, a RibbonApplicationMenuItem. Label and the small/large images go to the
+    /// button, Header and ImageSource to the menu item, the tooltip to either.
     /// </summary>
     public class ZwRibbonCommandButton : ZwRibbonButtonBase
     {
@@ -128,59 +127,29 @@ namespace RalreLix
 
         public string Label
         {
-            get { return null != this._RibbonButton ? this._RibbonButton.Label : null; }
-            set
-            {
-                if (null != this._RibbonButton)
-                {
-                    this._RibbonButton.Label = value;
-                }
-            }
+            get { return this._RibbonButton.Label; }
+            set { this._RibbonButton.Label = value; }
         }
 
         public ImageSource LargeImageSource
         {
-            set
-            {
-                if (null != this._RibbonButton)
-                {
-                    this._RibbonButton.LargeImageSource = value;
-                }
-            }
+            set { this._RibbonButton.LargeImageSource = value; }
         }
 
         public ImageSource SmallImageSource
         {
-            set
-            {
-                if (null != this._RibbonButton)
-                {
-                    this._RibbonButton.SmallImageSource = value;
-                }
-            }
+            set { this._RibbonButton.SmallImageSource = value; }
         }
 
         public object Header
         {
-            get { return null != this._RibbonApplicationMenuItem ? this._RibbonApplicationMenuItem.Header : null; }
-            set
-            {
-                if (null != this._RibbonApplicationMenuItem)
-                {
-                    this._RibbonApplicationMenuItem.Header = value;
-                }
-            }
+            get { return this._RibbonApplicationMenuItem.Header; }
+            set { this._RibbonApplicationMenuItem.Header = value; }
         }
 
         public ImageSource ImageSource
         {
-            set
-            {
-                if (null != this._RibbonApplicationMenuItem)
-                {
-                    this._RibbonApplicationMenuItem.ImageSource = value;
-                }
-            }
+            set { this._RibbonApplicationMenuItem.ImageSource = value; }
         }
 
         public string TooltipTitle
@@ -191,7 +160,7 @@ namespace RalreLix
                 {
                     this._RibbonButton.ToolTipTitle = value;
                 }
-                else if (null != this._RibbonApplicationMenuItem)
+                else
                 {
                     this._RibbonApplicationMenuItem.ToolTipTitle = value;
                 }
@@ -206,7 +175,7 @@ namespace RalreLix
                 {
                     this._RibbonButton.ToolTipDescription = value;
                 }
-                else if (null != this._RibbonApplicationMenuItem)
+                else
                 {
                     this._RibbonApplicationMenuItem.ToolTipDescription = value;
                 }
@@ -221,7 +190,7 @@ namespace RalreLix
                 {
                     this._RibbonButton.ToolTipFooterTitle = value;
                 }
-                else if (null != this._RibbonApplicationMenuItem)
+                else
                 {
                     this._RibbonApplicationMenuItem.ToolTipFooterTitle = value;
                 }

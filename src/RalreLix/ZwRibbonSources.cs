@@ -7,19 +7,13 @@ using EvnoTec.Controls.ZwRibbon;
 namespace RalreLix
 {
     /// <summary>
-    /// A ribbon tab built from a CUI tab source; the tab's text is the RibbonTab's Header.
+    /// Base of the tab and panel wrappers: the colours go to the element and on to its children.
     /// </summary>
-    public class ZwRibbonTabSource : ZwWpfElement
+    public class ZwRibbonSourceBase : ZwWpfElement
     {
-        public ZwRibbonTabSource(string uid, IWPFElement parentElm, FrameworkElement frameworkElm, string text)
+        public ZwRibbonSourceBase(string uid, IWPFElement parentElm, FrameworkElement frameworkElm)
             : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
         {
-            this._RibbonTab.Header = text;
-        }
-
-        public RibbonTab _RibbonTab
-        {
-            get { return this.FrameworkElm as RibbonTab; }
         }
 
         /// <summary>
@@ -35,6 +29,23 @@ namespace RalreLix
                     child.UpdateUIStyle();
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// A ribbon tab built from a CUI tab source; the tab's text is the RibbonTab's Header.
+    /// </summary>
+    public class ZwRibbonTabSource : ZwRibbonSourceBase
+    {
+        public ZwRibbonTabSource(string uid, IWPFElement parentElm, FrameworkElement frameworkElm, string text)
+            : base(uid, parentElm, frameworkElm)
+        {
+            this._RibbonTab.Header = text;
+        }
+
+        public RibbonTab _RibbonTab
+        {
+            get { return this.FrameworkElm as RibbonTab; }
         }
 
         /// <summary>
@@ -48,47 +59,32 @@ namespace RalreLix
         /// <summary>
         /// True for a tab shown for a context (selection, command), not one of the workspace.
         /// </summary>
-        public bool isContextTab
-        {
-            get { return this.mIsContextTab; }
-            set { this.mIsContextTab = value; }
-        }
+        public bool isContextTab { get; set; }
 
         /// <summary>
         /// True while context panels are merged into this tab.
         /// </summary>
-        public bool isMergedDisplay
-        {
-            get { return this.mIsMergedDisplay; }
-            set { this.mIsMergedDisplay = value; }
-        }
+        public bool isMergedDisplay { get; set; }
 
         /// <summary>
         /// Handles of the context tab sources whose panels are merged into this tab.
         /// </summary>
-        public List<int> ContextTabsHandleMerged
-        {
-            get { return this.mContextTabsHandleMerged; }
-        }
+        public List<int> ContextTabsHandleMerged { get; } = new List<int>();
 
         public Visibility Visibility
         {
             set { this.FrameworkElm.Visibility = value; }
         }
-
-        protected bool mIsContextTab;
-        protected bool mIsMergedDisplay;
-        protected List<int> mContextTabsHandleMerged = new List<int>();
     }
 
     /// <summary>
     /// A ribbon panel (RibbonGroup) built from a CUI panel source; the panel's text is the
     /// group's Header.
     /// </summary>
-    public class ZwRibbonPanelSource : ZwWpfElement
+    public class ZwRibbonPanelSource : ZwRibbonSourceBase
     {
         public ZwRibbonPanelSource(string uid, IWPFElement parentElm, FrameworkElement frameworkElm, string text)
-            : base(uid, EnumControlType.Panel, parentElm, frameworkElm)
+            : base(uid, parentElm, frameworkElm)
         {
             this._RibbonGroup.Header = text;
         }
@@ -99,29 +95,8 @@ namespace RalreLix
         }
 
         /// <summary>
-        /// Applies the colours to this element, then passes them on to its children.
-        /// </summary>
-        public override void UpdateUIStyle()
-        {
-            base.UpdateUIStyle();
-            foreach (IWPFElement child in this.ChildElements)
-            {
-                if (null != child)
-                {
-                    child.UpdateUIStyle();
-                }
-            }
-        }
-
-        /// <summary>
         /// True for a panel merged into a tab from a context tab source.
         /// </summary>
-        public bool isMergedDisplay
-        {
-            get { return this.mIsMergedDisplay; }
-            set { this.mIsMergedDisplay = value; }
-        }
-
-        protected bool mIsMergedDisplay;
+        public bool isMergedDisplay { get; set; }
     }
 }

@@ -81,6 +81,21 @@ namespace RaltaRen
             mChildren.Remove(o);
         }
 
+        /// <summary>
+        /// The first element of type T with this UID, or null.
+        /// </summary>
+        public T GetById<T>(string uid) where T : CuiObject
+        {
+            foreach (CuiObject o in mChildren)
+            {
+                if (o is T && o.UID == uid)
+                {
+                    return (T)o;
+                }
+            }
+            return null;
+        }
+
         public IEnumerator<CuiObject> GetEnumerator()
         {
             return mChildren.GetEnumerator();

@@ -81,9 +81,9 @@ namespace RaltaRen
         }
 
         /// <summary>
-        /// The toolbar whose UID the current workspace's quick access reference names, looked up
-        /// only in the database of the set that the reference's menu group names, as
-        /// UiCreator.CreateQAToolBar does; null when there is no set or no such database.
+        /// The toolbar whose UID the current workspace's quick access reference names, in the
+        /// database of the set that the reference's menu group names (as UiCreator.CreateQAToolBar
+        /// finds it); null when any of these is missing.
         /// </summary>
         public QuickAccessToolbar GetCurrentQuickAccessToolbar()
         {
@@ -98,14 +98,7 @@ namespace RaltaRen
             {
                 return null;
             }
-            foreach (CuiObject o in holder.QuickAccessToolbarRoot.QuickAccessToolbars)
-            {
-                if (o is QuickAccessToolbar && o.UID == reference.ToolbarId)
-                {
-                    return (QuickAccessToolbar)o;
-                }
-            }
-            return null;
+            return holder.QuickAccessToolbarRoot.QuickAccessToolbars.GetById<QuickAccessToolbar>(reference.ToolbarId);
         }
 
         /// <summary>
@@ -113,14 +106,7 @@ namespace RaltaRen
         /// </summary>
         public RibbonPanelSource GetRibbonPanelSource(string id)
         {
-            foreach (CuiObject o in RibbonRoot.RibbonPanelSources)
-            {
-                if (o is RibbonPanelSource && o.UID == id)
-                {
-                    return (RibbonPanelSource)o;
-                }
-            }
-            return null;
+            return RibbonRoot.RibbonPanelSources.GetById<RibbonPanelSource>(id);
         }
 
         /// <summary>
@@ -191,14 +177,7 @@ namespace RaltaRen
         /// </summary>
         public MenuMacro GetMenuMacroById(string id)
         {
-            foreach (CuiObject o in MenuMacros)
-            {
-                if (o is MenuMacro && o.UID == id)
-                {
-                    return (MenuMacro)o;
-                }
-            }
-            return null;
+            return MenuMacros.GetById<MenuMacro>(id);
         }
     }
 

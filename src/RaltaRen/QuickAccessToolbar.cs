@@ -44,14 +44,7 @@ namespace RaltaRen
         /// </summary>
         public CuiObject GetQuickAccessToolbarItemById(string id)
         {
-            foreach (CuiObject o in QuickAccessToolbarStandardItems)
-            {
-                if (o.UID == id)
-                {
-                    return o;
-                }
-            }
-            return null;
+            return QuickAccessToolbarStandardItems.GetById<CuiObject>(id);
         }
     }
 

@@ -16,14 +16,7 @@ namespace RaltaRen
         /// </summary>
         public RibbonTabSource GetTabSourceById(string id)
         {
-            foreach (CuiObject o in RibbonTabSources)
-            {
-                if (o is RibbonTabSource && o.UID == id)
-                {
-                    return (RibbonTabSource)o;
-                }
-            }
-            return null;
+            return RibbonTabSources.GetById<RibbonTabSource>(id);
         }
     }
 
@@ -44,9 +37,9 @@ namespace RaltaRen
         {
         }
 
-        public string Rule { get; set; }
+        public string Rule { get; }
 
-        public string Tabs { get; set; }
+        public string Tabs { get; }
     }
 
     /// <summary>
@@ -63,7 +56,7 @@ namespace RaltaRen
         /// <summary>
         /// "Merged" shows the tab merged into the current one.
         /// </summary>
-        public string DisplayType { get; set; }
+        public string DisplayType { get; }
 
         public CuiObjectContainer RibbonPanelSourceReferences { get; } = new CuiObjectContainer();
 
