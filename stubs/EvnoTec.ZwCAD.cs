@@ -96,10 +96,16 @@ namespace EvnoTec.ZwCAD.ApplicationServices
 namespace EvnoTec.ZwCAD.Colors
 {
     /// <summary>
-    /// A CAD colour, handed between the host's colour services as a whole.
+    /// A CAD colour: an RGB colour.
     /// </summary>
     public class Color
     {
+        public Color(System.Drawing.Color rgb)
+        {
+            this.Rgb = rgb;
+        }
+
+        public System.Drawing.Color Rgb { get; }
     }
 }
 

@@ -493,11 +493,15 @@ namespace ZwRibbonBase
         MSG_LINEWEIGHT_ALLREFRESH = 2015004
     }
 
-    /// <summary>A layer as listed in the layer drop-down.</summary>
+    /// <summary>
+    /// A layer as listed in the layer drop-down; IsOn is its on state, shown by the row's check
+    /// box.
+    /// </summary>
     public class LayerInfo
     {
         public string LayerName;
         public int nIndex;
+        public bool IsOn { get; set; }
 
         public override string ToString()
         {

@@ -348,9 +348,10 @@ namespace ZwRibbonControls
     }
 
     /// <summary>
-    /// Layer drop-down. The per-row layer state switches (on, freeze, lock) are drawn by the
-    /// host's item template, which is not here: no state change starts here, so
-    /// LayerStateBeChanging stays false and the two state events are not raised.
+    /// Layer drop-down. Each row shows a check box for the layer's on state before its name; a
+    /// click on the box asks PreLayerStateChangeEvent whether the layer may be switched and, if
+    /// it may, raises LayerStateChangeEvent with the switched layer. A click on the name picks the
+    /// layer. Freeze and lock switches are not drawn here.
     /// </summary>
     public class ZwComboBox4Layer : ComboBoxBase
     {
@@ -363,9 +364,49 @@ namespace ZwRibbonControls
         /// <summary>Set by the PreLayerStateChangeEvent handler: whether the change may go on.</summary>
         public bool LayerStateCanBeChanged;
 
+        public ZwComboBox4Layer()
+        {
+            FrameworkElementFactory onBox = new FrameworkElementFactory(typeof(CheckBox));
+            onBox.SetBinding(ToggleButton.IsCheckedProperty, new Binding("IsOn") { Mode = BindingMode.OneWay });
+            onBox.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(OnBox_Click));
+            FrameworkElementFactory name = new FrameworkElementFactory(typeof(TextBlock));
+            name.SetBinding(TextBlock.TextProperty, new Binding());
+            FrameworkElementFactory row = new FrameworkElementFactory(typeof(StackPanel));
+            row.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
+            row.AppendChild(onBox);
+            row.AppendChild(name);
+            this.ItemTemplate = new DataTemplate { VisualTree = row };
+        }
+
+        /// <summary>True while a click on a row's check box switches that layer.</summary>
         public bool LayerStateBeChanging
         {
-            get { return false; }
+            get { return mStateChanging; }
+        }
+
+        /// <summary>
+        /// Switches the layer of the clicked row: the change goes on only if the
+        /// PreLayerStateChangeEvent handler allows it; if not, the box shows the old state again.
+        /// </summary>
+        private void OnBox_Click(object sender, RoutedEventArgs e)
+        {
+            CheckBox box = sender as CheckBox;
+            LayerInfo layer = box.DataContext as LayerInfo;
+            LayerInfo changed = new LayerInfo { LayerName = layer.LayerName, IsOn = !layer.IsOn, nIndex = 0 };
+            mStateChanging = true;
+            if (PreLayerStateChangeEvent != null)
+            {
+                PreLayerStateChangeEvent(this, new ZwWpfEventArgs(changed));
+            }
+            if (LayerStateCanBeChanged && LayerStateChangeEvent != null)
+            {
+                LayerStateChangeEvent(this, new ZwWpfEventArgs(changed));
+            }
+            mStateChanging = false;
+            if (!LayerStateCanBeChanged)
+            {
+                box.SetCurrentValue(ToggleButton.IsCheckedProperty, layer.IsOn);
+            }
         }
 
         /// <summary>
@@ -391,6 +432,8 @@ namespace ZwRibbonControls
         public void Switch(int tileMode)
         {
         }
+
+        private bool mStateChanging;
     }
 
     /// <summary>Colour drop-down.</summary>

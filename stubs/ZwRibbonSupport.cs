@@ -31,11 +31,19 @@ namespace ZwRibbonSupport
     /// <summary>
     /// Commands and system variables of the host. System variables are kept in memory: a value
     /// set is read back by ZwDocNet.GetSysVar; a variable never set reads as null. As in a new
-    /// drawing, TILEMODE starts at 1 (model space).
+    /// drawing, TILEMODE starts at 1 (model space), VIEWRES at 1000, and the three drawing-compare
+    /// colours are green, red and grey.
     /// </summary>
     public static class ZwNetBase
     {
-        internal static Dictionary<string, object> msSysVars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase) { { "TILEMODE", 1 } };
+        internal static Dictionary<string, object> msSysVars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "TILEMODE", 1 },
+            { "VIEWRES", 1000 },
+            { "FCMPCOLOR1", new CadColor(System.Drawing.Color.Green) },
+            { "FCMPCOLOR2", new CadColor(System.Drawing.Color.Red) },
+            { "FCMPCOLORCOMMON", new CadColor(System.Drawing.Color.Gray) }
+        };
 
         /// <summary>
         /// Hands the command (macro) to the host: here, writes it to standard output and keeps
@@ -60,27 +68,58 @@ namespace ZwRibbonSupport
             return ZwDocNet.GetSysVar(name) as CadColor;
         }
 
+        /// <summary>
+        /// Stores the colour, and shows its swatch on the drawing-compare colour button that the
+        /// ribbon keeps for that variable (CuiRibbon.m_ribbonButton*Color), as the host does.
+        /// </summary>
         public static void setSysVarFromZcCmColor(string name, CadColor c)
         {
             SetSysVarValue(name, c);
+            EvnoTec.Controls.ZwRibbon.RibbonButton button = null;
+            switch (name.ToUpperInvariant())
+            {
+                case "FCMPCOLOR1":
+                    button = ZwRibbonControls.CuiRibbon.m_ribbonButtonDWG1Color;
+                    break;
+                case "FCMPCOLOR2":
+                    button = ZwRibbonControls.CuiRibbon.m_ribbonButtonDWG2Color;
+                    break;
+                case "FCMPCOLORCOMMON":
+                    button = ZwRibbonControls.CuiRibbon.m_ribbonButtonCommonColor;
+                    break;
+            }
+            if (button != null)
+            {
+                button.SmallImageSource = getBitmapImage(c);
+            }
         }
 
         /// <summary>
-        /// The host's colour dialog cannot be shown here, so no colour is chosen (null, as for a
-        /// cancelled dialog).
+        /// The colour dialog, handed on to Windows Forms' ColorDialog, which offers RGB colours
+        /// only: it starts at the given colour and gives the chosen one, or null when cancelled.
         /// </summary>
         public static CadColor GetColorFromColorDialog(CadColor c, bool bAllowMetaColor)
         {
-            return null;
+            using (System.Windows.Forms.ColorDialog dialog = new System.Windows.Forms.ColorDialog())
+            {
+                dialog.Color = c.Rgb;
+                if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                {
+                    return null;
+                }
+                return new CadColor(dialog.Color);
+            }
         }
 
         /// <summary>
-        /// The colour swatch of a button. The colour here carries no RGB value, so no swatch is
-        /// drawn (null: the button keeps its image).
+        /// The colour swatch of a button: a 16 by 16 square filled with the colour.
         /// </summary>
         public static ImageSource getBitmapImage(CadColor c)
         {
-            return null;
+            SolidColorBrush brush = new SolidColorBrush(Color.FromRgb(c.Rgb.R, c.Rgb.G, c.Rgb.B));
+            DrawingImage swatch = new DrawingImage(new GeometryDrawing(brush, null, new RectangleGeometry(new System.Windows.Rect(0, 0, 16, 16))));
+            swatch.Freeze();
+            return swatch;
         }
 
         /// <summary>
@@ -204,7 +243,7 @@ namespace ZwRibbonSupport
             return true;
         }
 
-        private static List<LayerInfo> msLayers = new List<LayerInfo> { new LayerInfo { LayerName = "0" } };
+        private static List<LayerInfo> msLayers = new List<LayerInfo> { new LayerInfo { LayerName = "0", IsOn = true } };
         private static LayerInfo msCurrent = msLayers[0];
     }
 
@@ -483,7 +522,7 @@ namespace ZwRibbonSupport
     /// </summary>
     public class ZwFontSizeNet
     {
-        /// <summary>The height last set (null until one is set).</summary>
+        /// <summary>The height last set ("2.5", a new drawing's, until one is set).</summary>
         public string GetDisplayTextSize()
         {
             return msTextSize;
@@ -494,7 +533,7 @@ namespace ZwRibbonSupport
             msTextSize = size;
         }
 
-        private static string msTextSize;
+        private static string msTextSize = "2.5";
     }
 
     /// <summary>
@@ -716,7 +755,7 @@ namespace ZwRibbonSupport
         /// <summary>Set while the arrows step the value, so the new value is sent.</summary>
         public bool bResetValue;
 
-        /// <summary>VIEWRES as set (0 while it was never set).</summary>
+        /// <summary>VIEWRES as set (1000 in a new drawing).</summary>
         public int GetCurCircleSide()
         {
             return Convert.ToInt32(ZwDocNet.GetSysVar("VIEWRES"));

@@ -58,7 +58,7 @@ namespace RaltaRen
         {
         }
 
-        public string Id { get; }
+        public string Id { get; set; }
 
         public string MenuMacroID { get; set; }
 
@@ -76,7 +76,7 @@ namespace RaltaRen
         {
         }
 
-        public string Id { get; }
+        public string Id { get; set; }
 
         public string MenuMacroID { get; set; }
 
@@ -104,13 +104,13 @@ namespace RaltaRen
         /// <summary>
         /// "Icon" shows the sub elements without text.
         /// </summary>
-        public string ListStyle { get; }
+        public string ListStyle { get; set; }
 
         public string Text { get; set; }
 
-        public LocalizedText TooltipTitle { get; }
+        public LocalizedText TooltipTitle { get; set; }
 
-        public LocalizedText Description { get; }
+        public LocalizedText Description { get; set; }
 
         public CuiObjectContainer RibboSplitButtonSubElements { get; } = new CuiObjectContainer();
     }
@@ -138,9 +138,9 @@ namespace RaltaRen
 
         public string Id { get; set; }
 
-        public string Text { get; }
+        public string Text { get; set; }
 
-        public string MinWidth { get; }
+        public string MinWidth { get; set; }
     }
 
     /// <summary>
@@ -152,9 +152,9 @@ namespace RaltaRen
         {
         }
 
-        public string Id { get; }
+        public string Id { get; set; }
 
-        public string MinWidth { get; }
+        public string MinWidth { get; set; }
     }
 
     /// <summary>

@@ -37,9 +37,9 @@ namespace RaltaRen
         {
         }
 
-        public string Rule { get; }
+        public string Rule { get; set; }
 
-        public string Tabs { get; }
+        public string Tabs { get; set; }
     }
 
     /// <summary>
@@ -56,7 +56,7 @@ namespace RaltaRen
         /// <summary>
         /// "Merged" shows the tab merged into the current one.
         /// </summary>
-        public string DisplayType { get; }
+        public string DisplayType { get; set; }
 
         public CuiObjectContainer RibbonPanelSourceReferences { get; } = new CuiObjectContainer();
 

@@ -109,6 +109,8 @@ namespace RibbonUi.Tests
             otherButton.Id = "AcDWG3OpenButton";
             RibbonControl unknownControl = new RibbonControl(db, "control");
             unknownControl.Id = "NoSuchControl";
+            RibbonGalleryControl unknownGallery = new RibbonGalleryControl(db, "gallery");
+            unknownGallery.Id = "NoSuchControl";
 
             Assert.Null(factory.createElement(null, null));
             Assert.Null(factory.createElement(new RibbonPanelBreak(), null));
@@ -116,6 +118,7 @@ namespace RibbonUi.Tests
             Assert.Null(factory.createElement(new RibbonUnknownItem(), null));
             Assert.Null(factory.createElement(otherButton, null));
             Assert.Null(factory.createElement(unknownControl, null));
+            Assert.Null(factory.createElement(unknownGallery, null));
         }
 
         [Fact]
