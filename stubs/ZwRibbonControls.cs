@@ -426,8 +426,8 @@ namespace ZwRibbonControls
         }
 
         /// <summary>
-        /// Switches the list to model space (TILEMODE 1) or paper space (0). The host's item
-        /// template, which shows the per-space layer states, is not here: nothing changes.
+        /// Switches the list to model space (TILEMODE 1) or paper space (0). The per-space layer
+        /// states are not kept here: nothing changes.
         /// </summary>
         public void Switch(int tileMode)
         {
