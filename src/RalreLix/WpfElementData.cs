@@ -132,8 +132,9 @@ namespace RalreLix
             {
                 ChildrenDict.Add(child.UID, child);
                 elm = ChildrenDict[child.UID];
-                // The visual add is skipped when either side has no framework element, but the
-                // child stays in the map, so map and screen can differ.
+                // The visual add is skipped when either side has no framework element, or a
+                // CuiRibbon has no inner ribbon yet, but the child stays in the map, so map and
+                // screen can differ.
                 if(elm != null && elm.FrameworkElm != null && this.FrameworkElm != null)
                 {
                     // ItemsControl is tested before Panel; a CuiRibbon gets the child added to its
@@ -146,7 +147,7 @@ namespace RalreLix
                     {
                         (this.FrameworkElm as Panel).Children.Add(elm.FrameworkElm);
                     }
-                    else if(FrameworkElm is CuiRibbon)
+                    else if(FrameworkElm is CuiRibbon && (this.FrameworkElm as CuiRibbon)._ribbon != null)
                     {
                         ((ItemsControl)(this.FrameworkElm as CuiRibbon)._ribbon).Items.Add(elm.FrameworkElm) ;
                     }
@@ -216,8 +217,7 @@ namespace RalreLix
                     }
                     else if(FrameworkElm is CuiRibbon)
                     {
-                        // The inner ribbon may be null here, unlike in AddChildElement, which
-                        // casts it without a check.
+                        // The inner ribbon may be null here, as in AddChildElement.
                         CuiRibbon rb = FrameworkElm as CuiRibbon;
                         if (rb._ribbon != null)
                         {

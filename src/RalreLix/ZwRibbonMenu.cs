@@ -632,12 +632,10 @@ namespace RalreLix
                 if (buttonIcon == null)
                 {
                     ZwWpfElement zwWpfElement = (element as EvnoTec.Controls.ZwRibbon.RibbonButton).Tag as ZwWpfElement;
-                    if (zwWpfElement != null)
+                    if (zwWpfElement != null && zwWpfElement.Command != null)
                     {
                         ZwRibbonBase.ICommand command = zwWpfElement.Command;
 
-                        // Command is dereferenced without a null check, so a tagged button without
-                        // a command throws here.
                         string commandSmallImage = command.SmallCommandImage;
 
                         RaltaRen.Database database = null;

@@ -602,6 +602,8 @@ namespace RaltaRen
 			System.Drawing.Bitmap bmp = System.Drawing.Image.FromHbitmap(p);
 			System.IO.Stream stm = new System.IO.MemoryStream();
 			bmp.Save(stm, System.Drawing.Imaging.ImageFormat.Bmp);
+			bmp.Dispose();
+			stm.Position = 0;
 			bmpItemInternal.BeginInit();
 			// The stream must not be disposed, because BitmapImage reads from it after EndInit.
 			// Its non-null StreamSource is also the marker checked at the top of this handler.

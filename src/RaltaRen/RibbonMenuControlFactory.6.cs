@@ -780,7 +780,7 @@ namespace RaltaRen
             {
                 int addedIndex = cb.Items.Add(ucs);
                 // The first entry whose name matches the current UCS, ignoring case, is selected.
-                if (selectedIndex == -1 &&
+                if (selectedIndex == -1 && CurUCS != null &&
                     string.Compare(CurUCS.szUcsName, ucs.szUcsName, true) == 0)
                     selectedIndex = addedIndex;
             }

@@ -229,24 +229,27 @@ namespace RaltaRen
                     ZwRibbonExpandComboBox control = combo.Tag as ZwRibbonExpandComboBox;
                     if (control == null)
                     {
-                        // These early returns leave CanSendMsg false and the list cleared, so the
-                        // combo stops sending workspace changes until a later rebuild restores the
-                        // flag.
+                        // These early returns leave the list cleared and give the combo its
+                        // earlier CanSendMsg back.
+                        combo.CanSendMsg = bCanSendMsg;
                         return;
                     }
                     QuickAccessToolbarStandardItem data = control.Data as QuickAccessToolbarStandardItem;
                     if (data == null)
                     {
+                        combo.CanSendMsg = bCanSendMsg;
                         return;
                     }
                     object WSCURRENT = ZwDocNet.GetSysVar("WSCURRENT");
                     if ((WSCURRENT == null) || !(WSCURRENT is string))
                     {
+                        combo.CanSendMsg = bCanSendMsg;
                         return;
                     }
                     string currentWorkspace = WSCURRENT as string;
                     if (string.IsNullOrEmpty(currentWorkspace))
                     {
+                        combo.CanSendMsg = bCanSendMsg;
                         return;
                     }
                     int itemIndex = 0;
@@ -264,14 +267,13 @@ namespace RaltaRen
                                 {
                                     if (config.Display)
                                     {
-                                        // itemIndex is updated only for displayed workspaces, so a
-                                        // hidden current workspace matches the last displayed
-                                        // index, or 0 if none was displayed yet.
+                                        // itemIndex is updated only for displayed workspaces, so
+                                        // only a displayed current workspace is selected.
                                         itemIndex = combo.Items.Add(workspaceName);
                                     }
                                     // Names are compared ignoring case under the current culture,
                                     // because WSCURRENT may differ in case from the stored name.
-                                    if (string.Equals(workspaceName, currentWorkspace, StringComparison.CurrentCultureIgnoreCase))
+                                    if (config.Display && string.Equals(workspaceName, currentWorkspace, StringComparison.CurrentCultureIgnoreCase))
                                     {
                                         selectedIndex = itemIndex;
                                     }
@@ -279,13 +281,13 @@ namespace RaltaRen
                             }
                         }
                     }
-                    // Sending is re-enabled only when the current workspace was found; otherwise
-                    // the combo stays silent.
+                    // The current workspace is selected when it was found; sending is re-enabled
+                    // either way, so a later pick in the combo still changes the workspace.
                     if (-1 != selectedIndex)
                     {
                         combo.SelectedIndex = selectedIndex;
-                        combo.CanSendMsg = bCanSendMsg;
                     }
+                    combo.CanSendMsg = bCanSendMsg;
                     return;
                 }
 

@@ -19,7 +19,7 @@ namespace RaltaRen
 		/// </summary>
 		public class RibbonApplicationContextMenuItem : RibbonApplicationMenuItem
 		{
-			public RibbonApplicationContextMenuItem()
+			static RibbonApplicationContextMenuItem()
 			{
 				Type typeFromHandle = typeof(RibbonApplicationContextMenuItem);
 				// Registered with handledEventsToo set to true, so the handler still runs after

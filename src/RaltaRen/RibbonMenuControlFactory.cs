@@ -538,9 +538,8 @@ namespace RaltaRen
                 }
                 if (ribCommButton.Command != null)
                 {
-                    // Header is set from ribcomm.Text just above. If Text is null,
-                    // Header.ToString() throws here.
-                    if (string.IsNullOrEmpty(ribCommButton.Header.ToString()))
+                    // Header is set from ribcomm.Text just above; a null Text counts as empty.
+                    if (string.IsNullOrEmpty(Convert.ToString(ribCommButton.Header)))
                     {
                         ribCommButton.Header = ribCommButton.Command.CommandName;
                     }
@@ -780,7 +779,7 @@ namespace RaltaRen
                         EvnoTec.Controls.ZwRibbon.RibbonApplicationMenuItem childBtn = childUI.FrameworkElm as EvnoTec.Controls.ZwRibbon.RibbonApplicationMenuItem;
                         if (childBtn != null)
                         {
-                            ribSplitButton.Label = childBtn.Header.ToString();
+                            ribSplitButton.Label = Convert.ToString(childBtn.Header);
                         }
                     }
                 }

@@ -196,9 +196,7 @@ namespace RaltaRen
                 // Find the quick access toolbar root
                 QuickAccessToolbarRoot qatRoot = data.QuickAccessToolbarRoot;
 
-                // qatRoot itself is not checked for null; a database without a quick access
-                // toolbar root throws here.
-                if (null != reference && null != reference.ToolbarId && null != qatRoot.QuickAccessToolbars)
+                if (null != reference && null != reference.ToolbarId && null != qatRoot && null != qatRoot.QuickAccessToolbars)
                 {
                     // Find the quick access toobar
                     QuickAccessToolbar qat = null;
