@@ -15,7 +15,7 @@ namespace RalreLix
     /// </summary>
     public class WpfElementData
     {  
-        protected IWPFElement mParentElment;
+        protected IWPFElement mParentElement;
         protected FrameworkElement mFrameworkElement;
         protected string mUID;
         protected EnumControlType mCtrlType;
@@ -26,7 +26,7 @@ namespace RalreLix
         {
             mUID = uid;
             mCtrlType = ctrlType;
-            mParentElment = parentElm;
+            mParentElement = parentElm;
             mFrameworkElement = frameworkElm;
         }
 
@@ -86,7 +86,7 @@ namespace RalreLix
         {
             get
             {
-                return mParentElment;
+                return mParentElement;
             }
         }
 

@@ -92,7 +92,7 @@ namespace RalreLix
             set { this._RibbonSplitButton.ToolTipTitle = value; }
         }
 
-        public string TooptipDescription
+        public string TooltipDescription
         {
             set { this._RibbonSplitButton.ToolTipDescription = value; }
         }
@@ -167,7 +167,7 @@ namespace RalreLix
             }
         }
 
-        public string TooptipDescription
+        public string TooltipDescription
         {
             set
             {
@@ -234,7 +234,7 @@ namespace RalreLix
             set { this._RibbonToggleButton.ToolTipTitle = value; }
         }
 
-        public string TooptipDescription
+        public string TooltipDescription
         {
             set { this._RibbonToggleButton.ToolTipDescription = value; }
         }

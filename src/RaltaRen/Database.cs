@@ -112,7 +112,7 @@ namespace RaltaRen
         /// <summary>
         /// The image stored under this name in the .cuix package (a zip), decoded at the given size; null when the file or the entry is missing.
         /// </summary>
-        public ImageSource getImageSouce(string name, System.Drawing.Size size)
+        public ImageSource getImageSource(string name, System.Drawing.Size size)
         {
             if (!File.Exists(CuixFilePathName))
             {

@@ -257,7 +257,7 @@ namespace RaltaRen
                         retElm.SmallImageSource = GetImageSource(data.Database, strCuiFileName, retElm.Command.SmallCommandImage, false);
                     }
                     retElm.TooltipTitle = retElm.Command.Tooltip.Title;
-                    retElm.TooptipDescription = retElm.Command.HelpString;
+                    retElm.TooltipDescription = retElm.Command.HelpString;
                     retElm.TooltipFooterTitle = UiCreatorResUtil.GetString("ID_RB1043");
                     // The command gets the WPF button as its parameter, so handlers can reach the
                     // clicked control.

@@ -243,7 +243,7 @@ namespace RaltaRen
         /// </summary>
         /// <param name="sender">触发者</param>
         /// <param name="e">触发事件的参数</param>
-        private void combo_FindTextClickEvent(object sender, ZwWpfEventArgs e)
+        private void findText_FindTextClickEvent(object sender, ZwWpfEventArgs e)
         {
             ZwUCFindText fText = sender as ZwUCFindText;
             string str = fText.Text;

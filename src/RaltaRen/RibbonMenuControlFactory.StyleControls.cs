@@ -282,7 +282,7 @@ namespace RaltaRen
             combo.ToolTip = toolTip;
 
             #region 鼠标单击事件
-            textComboBox.FindTextClickEvent += new ZwUCFindText.FindTextClickHandle(combo_FindTextClickEvent);
+            textComboBox.FindTextClickEvent += new ZwUCFindText.FindTextClickHandle(findText_FindTextClickEvent);
             #endregion
 
             element = combo;
@@ -818,12 +818,12 @@ namespace RaltaRen
             // NumericSpinnerControl's own handler type rather than ComboBoxBase's.
             ZwWpfHelp.m_MsgCenter.RegistObject(arcCircleSmoothingSpinner, 1002300, 1002307);
             arcCircleSmoothingSpinner.SetRegMessage(1002300, 1002307);
-            arcCircleSmoothingSpinner.UpArrowClickEvent += new NumericSpinnerControl.UpArrowClickHandle(combo_UpArrowClickEvent);
-            arcCircleSmoothingSpinner.DownArrowClickEvent += new NumericSpinnerControl.DownArrowClickHandle(combo_DownArrowClickEvent);
-            arcCircleSmoothingSpinner.MessageProcudureEvent += new NumericSpinnerControl.MessageProcudureHandle(combo_MessageProcudureEvent);
-            arcCircleSmoothingSpinner.ValueChanged += new RoutedPropertyChangedEventHandler<double>(combo_ValueChanged);
+            arcCircleSmoothingSpinner.UpArrowClickEvent += new NumericSpinnerControl.UpArrowClickHandle(circleSide_UpArrowClickEvent);
+            arcCircleSmoothingSpinner.DownArrowClickEvent += new NumericSpinnerControl.DownArrowClickHandle(circleSide_DownArrowClickEvent);
+            arcCircleSmoothingSpinner.MessageProcudureEvent += new NumericSpinnerControl.MessageProcudureHandle(circleSide_MessageProcudureEvent);
+            arcCircleSmoothingSpinner.ValueChanged += new RoutedPropertyChangedEventHandler<double>(circleSide_ValueChanged);
             arcCircleSmoothingSpinner.KeyEnterEvent +=
-                new NumericSpinnerControl.KeyEnterHandle(combo_KeyEnterEvent);
+                new NumericSpinnerControl.KeyEnterHandle(circleSide_KeyEnterEvent);
             // The spinner hands its wrapper's grid to the ribbon rather than the wrapper itself,
             // as the linetype gallery does. The parent therefore hosts the grid, not the
             // ZwRibbonNumericSpinnerControl.

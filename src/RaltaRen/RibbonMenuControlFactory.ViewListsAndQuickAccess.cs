@@ -92,7 +92,7 @@ namespace RaltaRen
 			viewList.SetRegMessage( (int)ZwRibbonBase.MsgType.MSG_ChangeAnonViewPort, (int)ZwRibbonBase.MsgType.MSG_ControlEnable );
 
 			viewList.MessageProcudureEvent += viewList_MessageProcudureEvent;
-			viewList.ItemClickEvent += this.combo_ItemClickEvent;
+			viewList.ItemClickEvent += this.viewList_ItemClickEvent;
 
 			rtObj = ctrl as ZwRibbonBase.IWPFElement;
 
@@ -242,7 +242,7 @@ namespace RaltaRen
 		}
 
 
-		private void rBtn_Click2( object sender, RoutedEventArgs e )
+		private void splitItem_Click( object sender, RoutedEventArgs e )
 		{
 			RibbonApplicationMenuItem splitbutton_item = sender as RibbonApplicationMenuItem;
 			EvnoTec.Controls.ZwRibbon.RibbonSplitButton m_splitBtn = LogicalTreeHelper.GetParent( splitbutton_item ) as EvnoTec.Controls.ZwRibbon.RibbonSplitButton;

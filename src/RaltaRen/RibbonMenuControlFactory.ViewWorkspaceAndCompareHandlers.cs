@@ -42,18 +42,18 @@ namespace RaltaRen
         }
 
 
-        private void combo_UpArrowClickEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
+        private void circleSide_UpArrowClickEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
             NumericSpinnerControl tempCombo = sender as NumericSpinnerControl;
-            // bResetValue is true only around this programmatic step, so combo_ValueChanged sends
+            // bResetValue is true only around this programmatic step, so circleSide_ValueChanged sends
             // VIEWRES for arrow clicks and not for values pushed in by
-            // combo_MessageProcudureEvent.
+            // circleSide_MessageProcudureEvent.
             CircleSideNet.bResetValue = true;
             tempCombo.Value += tempCombo.IncrementValue;
             CircleSideNet.bResetValue = false;
         }
 
-        private void combo_DownArrowClickEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
+        private void circleSide_DownArrowClickEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
             NumericSpinnerControl tempCombo = sender as NumericSpinnerControl;
             CircleSideNet.bResetValue = true;
@@ -61,7 +61,7 @@ namespace RaltaRen
             CircleSideNet.bResetValue = false;
         }
 
-        private void combo_KeyEnterEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
+        private void circleSide_KeyEnterEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
             NumericSpinnerControl tempCombo = sender as NumericSpinnerControl;
             string circleSide = tempCombo.Value.ToString();
@@ -70,9 +70,9 @@ namespace RaltaRen
             CuiRibbon.wrapperObj.ExecuteCommand("^C^C_VIEWRES _Y "+circleSide, -1);
         }
 
-        private void combo_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        private void circleSide_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            // Typed input is not sent from here; it goes through combo_KeyEnterEvent when Enter is
+            // Typed input is not sent from here; it goes through circleSide_KeyEnterEvent when Enter is
             // pressed.
             if (CircleSideNet.bResetValue)
             {
@@ -82,7 +82,7 @@ namespace RaltaRen
             }
         }
 
-        private void combo_MessageProcudureEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
+        private void circleSide_MessageProcudureEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
             NumericSpinnerControl tempCombo = sender as NumericSpinnerControl;
             ZwRibbonBase.ZwWpfMessage zwMessage = (ZwRibbonBase.ZwWpfMessage)(e.Data);
@@ -129,7 +129,7 @@ namespace RaltaRen
                         comboBox.Items.Add(viewListInfo);
                     }
                     // Sending messages is switched off while the current view is preselected, so
-                    // combo_ItemClickEvent ignores that selection and does not reapply the view.
+                    // viewList_ItemClickEvent ignores that selection and does not reapply the view.
                     comboBox.bCanCurSelSendMsg = false;
                     comboBox.SelectedItem = ViewNet.GetCurViewInfo();
                     comboBox.bCanCurSelSendMsg = true;
@@ -166,7 +166,7 @@ namespace RaltaRen
             }
         }
 
-        private void combo_ItemClickEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
+        private void viewList_ItemClickEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
             ZwListBox4Visual comboBox = sender as ZwListBox4Visual;
             ZwRibbonBase.ZwViewListInfo viewInfoSel = comboBox.SelectedItem as ZwRibbonBase.ZwViewListInfo;

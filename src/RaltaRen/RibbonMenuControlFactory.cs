@@ -385,7 +385,7 @@ namespace RaltaRen
             }
             btn.SmallImageSource = GetImageSource(data.Database, strCuiFileName, btn.Command.SmallCommandImage);
             btn.TooltipTitle = btn.Command.Tooltip.Title;
-            btn.TooptipDescription = btn.Command.HelpString;
+            btn.TooltipDescription = btn.Command.HelpString;
             btn.TooltipFooterTitle = UiCreatorResUtil.GetString("ID_RB1043");
             btn.Command.CommandParameter = rSplitButton;
             // The split button starts disabled to match the reference product's behaviour. Its
@@ -487,7 +487,7 @@ namespace RaltaRen
                     }
 
                     ribCommButton.TooltipTitle = ribCommButton.Command.Tooltip.Title;
-                    ribCommButton.TooptipDescription = ribCommButton.Command.HelpString;
+                    ribCommButton.TooltipDescription = ribCommButton.Command.HelpString;
                     ribCommButton.TooltipFooterTitle = UiCreatorResUtil.GetString("ID_RB1043");
                     ribCommButton.Command.CommandParameter = rButton;
                     rButton.Click += new RoutedEventHandler(rBtn_Click);
@@ -546,10 +546,10 @@ namespace RaltaRen
 
                     ribCommButton.ImageSource = GetImageSource(data.Database, strCuiFileName, ribCommButton.Command.LargeCommandImage, true);
                     ribCommButton.TooltipTitle = ribCommButton.Command.Tooltip.Title;
-                    ribCommButton.TooptipDescription = ribCommButton.Command.HelpString;
+                    ribCommButton.TooltipDescription = ribCommButton.Command.HelpString;
                     ribCommButton.TooltipFooterTitle = UiCreatorResUtil.GetString("ID_RB1043");
                     ribCommButton.Command.CommandParameter = rApplicationMenuItem;
-                    rApplicationMenuItem.Click += new RoutedEventHandler(rBtn_Click2);
+                    rApplicationMenuItem.Click += new RoutedEventHandler(splitItem_Click);
                 }
 
                 // 在split子元素是列表样式的时候不显示文本
@@ -708,7 +708,7 @@ namespace RaltaRen
                                 }
                         }
                         ribSplitButton.TooltipTitle = ribSplitButton.Command.Tooltip.Title;
-                        ribSplitButton.TooptipDescription = ribSplitButton.Command.HelpString;
+                        ribSplitButton.TooltipDescription = ribSplitButton.Command.HelpString;
                         ribSplitButton.TooltipFooterTitle = UiCreatorResUtil.GetString("ID_RB1043");
                         // With DropDownNoFollow the split button keeps its own tooltip rather than
                         // the first child's. A description object with empty text clears the
@@ -724,11 +724,11 @@ namespace RaltaRen
                             {
                                 if (!string.IsNullOrEmpty(ribSplit.Description.AbcText))
                                 {
-                                    ribSplitButton.TooptipDescription = ribSplit.Description.AbcText;
+                                    ribSplitButton.TooltipDescription = ribSplit.Description.AbcText;
                                 }
                                 else
                                 {
-                                    ribSplitButton.TooptipDescription = string.Empty;
+                                    ribSplitButton.TooltipDescription = string.Empty;
                                 }
                             }
                         }
@@ -851,7 +851,7 @@ namespace RaltaRen
                 }
 
                 ribbonToggleButton.TooltipTitle = ribbonToggleButton.Command.Tooltip.Title;
-                ribbonToggleButton.TooptipDescription = ribbonToggleButton.Command.HelpString;
+                ribbonToggleButton.TooltipDescription = ribbonToggleButton.Command.HelpString;
                 ribbonToggleButton.TooltipFooterTitle = UiCreatorResUtil.GetString("ID_RB1043");
                 ribbonToggleButton.Command.CommandParameter = toggBtn;
                 toggBtn.Click += new RoutedEventHandler(rBtn_Click);

@@ -768,8 +768,8 @@ namespace RaltaRen
 
         public IRibbonElementFactory ControlFactory
         {
-            get { return this.mCtrolFactory; }
-            set { this.mCtrolFactory = value; }
+            get { return this.mControlFactory; }
+            set { this.mControlFactory = value; }
         }
 
         private void Ribbon_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
@@ -832,7 +832,7 @@ namespace RaltaRen
         #endregion
 
         protected IDatabaseSet mCuixDatabaseSet;
-        protected IRibbonElementFactory mCtrolFactory;
+        protected IRibbonElementFactory mControlFactory;
 
         protected Ribbon rbRootFramework;
 

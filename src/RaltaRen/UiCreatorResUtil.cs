@@ -289,7 +289,7 @@ namespace RaltaRen
             {
                 if (cuixDb != null)
                 {
-                    if ((imageSource = cuixDb.getImageSouce(sName,size)) != null)
+                    if ((imageSource = cuixDb.getImageSource(sName,size)) != null)
                     {
                         return imageSource;
                     }
