@@ -10,8 +10,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Media;
 using ZwRibbonBase;
-using DwgDatabase = EvnoTec.ZwCAD.DatabaseServices.Database;
-using ObjectId = EvnoTec.ZwCAD.DatabaseServices.ObjectId;
+using EvnoTec.ZwCAD.DatabaseServices;
 using CadColor = EvnoTec.ZwCAD.Colors.Color;
 
 namespace ZwRibbonSupport
@@ -155,7 +154,7 @@ namespace ZwRibbonSupport
         /// <summary>
         /// The host's current drawing, with distinct ids for its fixed linetypes.
         /// </summary>
-        public static DwgDatabase CurDwg()
+        public static Database CurDwg()
         {
             return msCurDwg;
         }
@@ -186,7 +185,7 @@ namespace ZwRibbonSupport
             return false;
         }
 
-        private static DwgDatabase msCurDwg = new DwgDatabase
+        private static Database msCurDwg = new Database
         {
             ByLayerLinetype = new ObjectId(1),
             ByBlockLinetype = new ObjectId(2),
