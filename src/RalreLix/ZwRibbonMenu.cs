@@ -86,97 +86,56 @@ namespace RalreLix
             if (this._ribbon == null)
                 return;
 
-            // Merged dictionaries 0 to 2 are written to by index, so the ribbon's resources must
+            // Merged dictionaries 1 and 2 are written to by index, so the ribbon's resources must
             // keep their order and hold at least three merged dictionaries.
             if (_ribbon.Resources != null && _ribbon.Resources.MergedDictionaries.Count > 2)
             {
                 SolidColorBrush ribbonMenuBackgroundBkg = new SolidColorBrush();
-                Color color0 = Color.FromRgb(ZwWpfHelp.mRibbonMenuBkgColor.R, ZwWpfHelp.mRibbonMenuBkgColor.G, ZwWpfHelp.mRibbonMenuBkgColor.B);
-                ribbonMenuBackgroundBkg.Color = color0;
+                Color menuBackgroundColor = Color.FromRgb(ZwWpfHelp.mRibbonMenuBkgColor.R, ZwWpfHelp.mRibbonMenuBkgColor.G, ZwWpfHelp.mRibbonMenuBkgColor.B);
+                ribbonMenuBackgroundBkg.Color = menuBackgroundColor;
 
-                SolidColorBrush ribbonMenuBackgroundForg = new SolidColorBrush();
-                Color color1 = Color.FromRgb(ZwWpfHelp.mRibbonMenuForgColor.R, ZwWpfHelp.mRibbonMenuForgColor.G, ZwWpfHelp.mRibbonMenuForgColor.B);
-                ribbonMenuBackgroundForg.Color = color1;
+                SolidColorBrush ribbonMenuForegroundBrush = new SolidColorBrush();
+                Color menuForegroundColor = Color.FromRgb(ZwWpfHelp.mRibbonMenuForgColor.R, ZwWpfHelp.mRibbonMenuForgColor.G, ZwWpfHelp.mRibbonMenuForgColor.B);
+                ribbonMenuForegroundBrush.Color = menuForegroundColor;
 
-                SolidColorBrush ribbonTitleBackgroundForg = new SolidColorBrush();
-                ribbonTitleBackgroundForg.Color = Color.FromRgb(ZwWpfHelp.mRibbonTitleForgColor.R, ZwWpfHelp.mRibbonTitleForgColor.G, ZwWpfHelp.mRibbonTitleForgColor.B);
+                SolidColorBrush ribbonTitleForegroundBrush = new SolidColorBrush();
+                ribbonTitleForegroundBrush.Color = Color.FromRgb(ZwWpfHelp.mRibbonTitleForgColor.R, ZwWpfHelp.mRibbonTitleForgColor.G, ZwWpfHelp.mRibbonTitleForgColor.B);
 
                 SolidColorBrush ribbonTitleBackgroundBkg = new SolidColorBrush();
                 ribbonTitleBackgroundBkg.Color = Color.FromRgb(ZwWpfHelp.mRibbonTitleBkgColor.R, ZwWpfHelp.mRibbonTitleBkgColor.G, ZwWpfHelp.mRibbonTitleBkgColor.B);
 
-                SolidColorBrush ribbonMenuHoverColor = new SolidColorBrush();
-                Color color2 = Color.FromRgb(ZwWpfHelp.mRibbonMenuHoverHLBkgColor.R, ZwWpfHelp.mRibbonMenuHoverHLBkgColor.G, ZwWpfHelp.mRibbonMenuHoverHLBkgColor.B);
-                ribbonMenuHoverColor.Color = color2;
-
-                SolidColorBrush ribbonMenuHoverForgColor = new SolidColorBrush();
-                Color color3 = Color.FromRgb(ZwWpfHelp.mRibbonMenuHoverHLForgColor.R, ZwWpfHelp.mRibbonMenuHoverHLForgColor.G, ZwWpfHelp.mRibbonMenuHoverHLForgColor.B);
-                ribbonMenuHoverForgColor.Color = color3;
-
-                SolidColorBrush ribbonMenubackgroundSelectColor = new SolidColorBrush();
-                Color color4 = Color.FromRgb(ZwWpfHelp.mRibbonMenuSelectedBkgColor.R, ZwWpfHelp.mRibbonMenuSelectedBkgColor.G, ZwWpfHelp.mRibbonMenuSelectedBkgColor.B);
-                ribbonMenubackgroundSelectColor.Color = color4;
-
-                SolidColorBrush ribbonMenubackgroundSelectForgColor = new SolidColorBrush();
-                Color color5 = Color.FromRgb(ZwWpfHelp.mRibbonTabCaptionForgSelectedColor.R, ZwWpfHelp.mRibbonTabCaptionForgSelectedColor.G, ZwWpfHelp.mRibbonTabCaptionForgSelectedColor.B);
-                ribbonMenubackgroundSelectForgColor.Color = color5;
-
                 //menu border
-                SolidColorBrush ribbonMenuBorderBkg = new SolidColorBrush();
-                Color color6 = Color.FromRgb(ZwWpfHelp.mRibbonMenuBorderBkgColor.R, ZwWpfHelp.mRibbonMenuBorderBkgColor.G, ZwWpfHelp.mRibbonMenuBorderBkgColor.B);
-                ribbonMenuBorderBkg.Color = color6;
-                Color color7 = Color.FromRgb(ZwWpfHelp.mRibbonMenuBorderHoverHLBkgColor.R, ZwWpfHelp.mRibbonMenuBorderHoverHLBkgColor.G, ZwWpfHelp.mRibbonMenuBorderHoverHLBkgColor.B);
-                SolidColorBrush ribbonMenuBorderHoverColor = new SolidColorBrush();
-                Color color8 = Color.FromRgb(ZwWpfHelp.mRibbonMenuBorderSelectedBkgColor.R, ZwWpfHelp.mRibbonMenuBorderSelectedBkgColor.G, ZwWpfHelp.mRibbonMenuBorderSelectedBkgColor.B);
-                ribbonMenuBorderHoverColor.Color = color8;
+                Color menuBorderHoverColor = Color.FromRgb(ZwWpfHelp.mRibbonMenuBorderHoverHLBkgColor.R, ZwWpfHelp.mRibbonMenuBorderHoverHLBkgColor.G, ZwWpfHelp.mRibbonMenuBorderHoverHLBkgColor.B);
 
                 // application button
                 SolidColorBrush ribbonAppMenubackgroundBkg = new SolidColorBrush();
-                Color color9 = Color.FromRgb(ZwWpfHelp.mRibbonApplicationButtonBkgColor.R, ZwWpfHelp.mRibbonApplicationButtonBkgColor.G, ZwWpfHelp.mRibbonApplicationButtonBkgColor.B);
-                ribbonAppMenubackgroundBkg.Color = color9;
+                ribbonAppMenubackgroundBkg.Color = Color.FromRgb(ZwWpfHelp.mRibbonApplicationButtonBkgColor.R, ZwWpfHelp.mRibbonApplicationButtonBkgColor.G, ZwWpfHelp.mRibbonApplicationButtonBkgColor.B);
 
                 SolidColorBrush ribbonAppMenubackgroundBorder = new SolidColorBrush();
-                Color color10 = Color.FromRgb(ZwWpfHelp.mRibbonApplicationButtonBorderBkgColor.R, ZwWpfHelp.mRibbonApplicationButtonBorderBkgColor.G, ZwWpfHelp.mRibbonApplicationButtonBorderBkgColor.B);
-                ribbonAppMenubackgroundBorder.Color = color10;
+                ribbonAppMenubackgroundBorder.Color = Color.FromRgb(ZwWpfHelp.mRibbonApplicationButtonBorderBkgColor.R, ZwWpfHelp.mRibbonApplicationButtonBorderBkgColor.G, ZwWpfHelp.mRibbonApplicationButtonBorderBkgColor.B);
 
                 SolidColorBrush ribbonAppIconBkgBrush = new SolidColorBrush();
-                Color color11 = Color.FromRgb(ZwWpfHelp.mRibbonAppIconBkgColor.R, ZwWpfHelp.mRibbonAppIconBkgColor.G, ZwWpfHelp.mRibbonAppIconBkgColor.B);
-                ribbonAppIconBkgBrush.Color = color11;
+                ribbonAppIconBkgBrush.Color = Color.FromRgb(ZwWpfHelp.mRibbonAppIconBkgColor.R, ZwWpfHelp.mRibbonAppIconBkgColor.G, ZwWpfHelp.mRibbonAppIconBkgColor.B);
 
                 SolidColorBrush ribbonAppIconBkgSelBrush = new SolidColorBrush();
-                Color color12 = Color.FromRgb(ZwWpfHelp.mRibbonAppIconBkgSelectColor.R, ZwWpfHelp.mRibbonAppIconBkgSelectColor.G, ZwWpfHelp.mRibbonAppIconBkgSelectColor.B);
-                ribbonAppIconBkgSelBrush.Color = color12;
+                ribbonAppIconBkgSelBrush.Color = Color.FromRgb(ZwWpfHelp.mRibbonAppIconBkgSelectColor.R, ZwWpfHelp.mRibbonAppIconBkgSelectColor.G, ZwWpfHelp.mRibbonAppIconBkgSelectColor.B);
 
                 SolidColorBrush ribbonAppIconBkgHoverBrush = new SolidColorBrush();
-                Color color13 = Color.FromRgb(ZwWpfHelp.mRibbonAppIconBkgHoverColor.R, ZwWpfHelp.mRibbonAppIconBkgHoverColor.G, ZwWpfHelp.mRibbonAppIconBkgHoverColor.B);
-                ribbonAppIconBkgHoverBrush.Color = color13;
+                ribbonAppIconBkgHoverBrush.Color = Color.FromRgb(ZwWpfHelp.mRibbonAppIconBkgHoverColor.R, ZwWpfHelp.mRibbonAppIconBkgHoverColor.G, ZwWpfHelp.mRibbonAppIconBkgHoverColor.B);
 
                 SolidColorBrush ribbonAppIconBorderBkgBrush = new SolidColorBrush();
-                Color color14 = Color.FromRgb(ZwWpfHelp.mRibbonAppIconBorderColor.R, ZwWpfHelp.mRibbonAppIconBorderColor.G, ZwWpfHelp.mRibbonAppIconBorderColor.B);
-                ribbonAppIconBorderBkgBrush.Color = color14;
-
-                SolidColorBrush ribbonButtonBkgSelColor = new SolidColorBrush();
-                Color color15 = Color.FromRgb(ZwWpfHelp.mRibbonButtonSelectedBkgColor.R, ZwWpfHelp.mRibbonButtonSelectedBkgColor.G, ZwWpfHelp.mRibbonButtonSelectedBkgColor.B);
-                ribbonButtonBkgSelColor.Color = color15;
+                ribbonAppIconBorderBkgBrush.Color = Color.FromRgb(ZwWpfHelp.mRibbonAppIconBorderColor.R, ZwWpfHelp.mRibbonAppIconBorderColor.G, ZwWpfHelp.mRibbonAppIconBorderColor.B);
 
                 SolidColorBrush ribbonScrollSliderBkgColor = new SolidColorBrush();
-                Color color16 = Color.FromRgb(ZwWpfHelp.mRibbonMenuBkgGrayColor.R, ZwWpfHelp.mRibbonMenuBkgGrayColor.G, ZwWpfHelp.mRibbonMenuBkgGrayColor.B);
-                ribbonScrollSliderBkgColor.Color = color16;
+                ribbonScrollSliderBkgColor.Color = Color.FromRgb(ZwWpfHelp.mRibbonMenuBkgGrayColor.R, ZwWpfHelp.mRibbonMenuBkgGrayColor.G, ZwWpfHelp.mRibbonMenuBkgGrayColor.B);
 
                 SolidColorBrush ribbonToolTipBkgColor = new SolidColorBrush();
                 // Tooltips reuse the menu background and foreground colours, so they follow the
                 // menu theme.
-                Color color17 = color0;
-                ribbonToolTipBkgColor.Color = color17;
+                ribbonToolTipBkgColor.Color = menuBackgroundColor;
 
                 SolidColorBrush ribbonToolTipForgColor = new SolidColorBrush();
-                Color color18 = color1;
-                ribbonToolTipForgColor.Color = color18;
-
-                SolidColorBrush ribbonMenuErrorColor = new SolidColorBrush();
-                Color color19 = Color.FromRgb((Byte)(255), (Byte)(0), (Byte)(0));
-                ribbonMenuErrorColor.Color = color19;
-
-                ResourceDictionary dict0 = _ribbon.Resources.MergedDictionaries[0];
+                ribbonToolTipForgColor.Color = menuForegroundColor;
 
                 ResourceDictionary dict1 = _ribbon.Resources.MergedDictionaries[1];
                 if (dict1 != null)
@@ -190,7 +149,7 @@ namespace RalreLix
                 {
                     // ribbonStyle
                     dict2["RibbonBackground"] = ribbonMenuBackgroundBkg;
-                    dict2["RibbonForeground"] = ribbonMenuBackgroundForg;
+                    dict2["RibbonForeground"] = ribbonMenuForegroundBrush;
                     dict2["RibbonBorderBrush"] = ribbonMenuBackgroundBkg;
 
                     // ribbon tab
@@ -239,10 +198,10 @@ namespace RalreLix
                     dict2["CloseButtonHoverBackground"] = new SolidColorBrush(Color.FromRgb(ZwWpfHelp.mRibbonTitleCloseBtnBkgHoverColor.R, ZwWpfHelp.mRibbonTitleCloseBtnBkgHoverColor.G, ZwWpfHelp.mRibbonTitleCloseBtnBkgHoverColor.B));
                     dict2["CloseButtonDownBackground"] = new SolidColorBrush(Color.FromRgb(ZwWpfHelp.mRibbonTitleCloseBtnBkgSelectColor.R, ZwWpfHelp.mRibbonTitleCloseBtnBkgSelectColor.G, ZwWpfHelp.mRibbonTitleCloseBtnBkgSelectColor.B));
 
-                    dict2["RibbonTitleBarForeground"] = ribbonTitleBackgroundForg;
+                    dict2["RibbonTitleBarForeground"] = ribbonTitleForegroundBrush;
                     // ShadowBrush is stored as a Color, not a brush, so any resource that uses it
                     // must expect a Color.
-                    dict2["ShadowBrush"] = color7;
+                    dict2["ShadowBrush"] = menuBorderHoverColor;
 
                     // ribbon control
                     // edit ctrl
@@ -309,10 +268,10 @@ namespace RalreLix
 
             // Child elements restyle after the dictionaries are updated, so they can pick up the
             // new brushes.
-            foreach (IWPFElement uile in ChildElements)
+            foreach (IWPFElement childElement in ChildElements)
             {
-                if (uile != null)
-                    uile.UpdateUIStyle();
+                if (childElement != null)
+                    childElement.UpdateUIStyle();
             }
 
             if (_ribbon != null)
@@ -335,29 +294,17 @@ namespace RalreLix
                     // application menu
                     if (this._ribbon._ribbon.ApplicationMenu != null)
                     {
-                        Color color18 = Color.FromRgb(ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.R, ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.G, ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.B);
-                        SolidColorBrush itemSelected = new SolidColorBrush(color18);
-                        this._ribbon._ribbon.ApplicationMenu.Resources["ItemSelected"] = itemSelected;
+                        this._ribbon._ribbon.ApplicationMenu.Resources["ItemSelected"] = new SolidColorBrush(Color.FromRgb(ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.R, ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.G, ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.B));
 
-                        Color color19 = Color.FromRgb(ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.R, ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.G, ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.B);
-                        SolidColorBrush itemMouseOver = new SolidColorBrush(color19);
-                        this._ribbon._ribbon.ApplicationMenu.Resources["ItemMouseOver"] = itemMouseOver;
+                        this._ribbon._ribbon.ApplicationMenu.Resources["ItemMouseOver"] = new SolidColorBrush(Color.FromRgb(ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.R, ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.G, ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.B));
 
-                        Color color20 = Color.FromRgb(ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.R, ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.G, ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.B);
-                        SolidColorBrush itemMouseOverBorder = new SolidColorBrush(color20);
-                        this._ribbon._ribbon.ApplicationMenu.Resources["ItemMouseOverBorder"] = itemMouseOverBorder;
+                        this._ribbon._ribbon.ApplicationMenu.Resources["ItemMouseOverBorder"] = new SolidColorBrush(Color.FromRgb(ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.R, ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.G, ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.B));
 
-                        Color color21 = Color.FromRgb(ZwWpfHelp.mRibbonMenuBkgColor.R, ZwWpfHelp.mRibbonMenuBkgColor.G, ZwWpfHelp.mRibbonMenuBkgColor.B);
-                        SolidColorBrush background = new SolidColorBrush(color21);
-                        this._ribbon._ribbon.ApplicationMenu.Resources["RibbonBackground"] = background;
+                        this._ribbon._ribbon.ApplicationMenu.Resources["RibbonBackground"] = new SolidColorBrush(Color.FromRgb(ZwWpfHelp.mRibbonMenuBkgColor.R, ZwWpfHelp.mRibbonMenuBkgColor.G, ZwWpfHelp.mRibbonMenuBkgColor.B));
 
-                        Color color22 = Color.FromRgb(ZwWpfHelp.mRibbonButtonBkgColor.R, ZwWpfHelp.mRibbonButtonBkgColor.G, ZwWpfHelp.mRibbonButtonBkgColor.B);
-                        SolidColorBrush controlBackgrdColor = new SolidColorBrush(color22);
-                        this._ribbon._ribbon.ApplicationMenu.Resources["ControlBackgroundColor"] = controlBackgrdColor;
+                        this._ribbon._ribbon.ApplicationMenu.Resources["ControlBackgroundColor"] = new SolidColorBrush(Color.FromRgb(ZwWpfHelp.mRibbonButtonBkgColor.R, ZwWpfHelp.mRibbonButtonBkgColor.G, ZwWpfHelp.mRibbonButtonBkgColor.B));
 
-                        Color color23 = Color.FromRgb(ZwWpfHelp.mRibbonButtonBkgColor.R, ZwWpfHelp.mRibbonButtonBkgColor.G, ZwWpfHelp.mRibbonButtonBkgColor.B);
-                        SolidColorBrush customControlBackgrdColor = new SolidColorBrush(color23);
-                        this._ribbon._ribbon.ApplicationMenu.Resources["CustomControlBackgroundColorBrush"] = customControlBackgrdColor;
+                        this._ribbon._ribbon.ApplicationMenu.Resources["CustomControlBackgroundColorBrush"] = new SolidColorBrush(Color.FromRgb(ZwWpfHelp.mRibbonButtonBkgColor.R, ZwWpfHelp.mRibbonButtonBkgColor.G, ZwWpfHelp.mRibbonButtonBkgColor.B));
                     }
                 }
 
@@ -741,12 +688,12 @@ namespace RalreLix
         /// first and the "Zenvelix" name only when the first yields 0, so a configuration that
         /// defines either name works. An enum value not listed here yields 0.
         /// </summary>
-        public int getTabHandle(RibbonContextTab rct)
+        public int getTabHandle(RibbonContextTab contextTab)
         {
             int value = 0;
             string primaryName = string.Empty;
             string secondaryName = string.Empty;
-            switch (rct)
+            switch (contextTab)
             {
                 case RibbonContextTab.XREF_SELECTED:
                     primaryName = "AcXrefSelected";
@@ -893,10 +840,10 @@ namespace RalreLix
 
                 for (int i = 0; i < nCurPanelCount; ++i)
                 {
-                    ZwRibbonPanelSource panelSouce = childPanels[i];
-                    if (panelSouce != null)
+                    ZwRibbonPanelSource panelSource = childPanels[i];
+                    if (panelSource != null)
                     {
-                        tabSource.RemoveChildElement(panelSouce);
+                        tabSource.RemoveChildElement(panelSource);
                     }
                 }
             }
@@ -1035,10 +982,9 @@ namespace RalreLix
             //tab button state
             if (bShow && numbOfEntsInPickfirst > 1)
             {
-                List<FrameworkElement> buttons = null;
                 // Disabled buttons are not re-enabled here; they return to the enabled state only
                 // when the tab is rebuilt.
-                buttons = GetContextTabButtons(tabElm, "AcRibbonCommandButtonEnableEqualToOne");//once selection
+                List<FrameworkElement> buttons = GetContextTabButtons(tabElm, "AcRibbonCommandButtonEnableEqualToOne");//once selection
                 if (buttons == null || buttons.Count == 0)
                     buttons = GetContextTabButtons(tabElm, "ZwRibbonCommandButtonEnableEqualToOne");//once selection
 
@@ -1178,11 +1124,11 @@ namespace RalreLix
             if (ribbonRoot == null)
                 return value;
 
-            RaltaRen.RibbonTabSelectors ctxTabSelctors = ribbonRoot.RibbonTabSelectors;
-            if (ctxTabSelctors == null)
+            RaltaRen.RibbonTabSelectors ctxTabSelectors = ribbonRoot.RibbonTabSelectors;
+            if (ctxTabSelectors == null)
                 return value;
 
-            if (ctxTabSelctors.RibbonTabSelectorss == null)
+            if (ctxTabSelectors.RibbonTabSelectorss == null)
             {
                 return value;
             }
@@ -1331,11 +1277,11 @@ namespace RalreLix
             if (ribbonRoot == null)
                 return bRet;
 
-            RaltaRen.RibbonTabSelectors ctxTabSelctors = ribbonRoot.RibbonTabSelectors;
-            if (ctxTabSelctors == null)
+            RaltaRen.RibbonTabSelectors ctxTabSelectors = ribbonRoot.RibbonTabSelectors;
+            if (ctxTabSelectors == null)
                 return bRet;
 
-            if (ctxTabSelctors.RibbonTabSelectorss == null)
+            if (ctxTabSelectors.RibbonTabSelectorss == null)
             {
                 return bRet;
             }
@@ -1381,11 +1327,11 @@ namespace RalreLix
             if (ribbonRoot == null)
                 return null;
 
-            RaltaRen.RibbonTabSelectors ctxTabSelctors = ribbonRoot.RibbonTabSelectors;
-            if (ctxTabSelctors == null)
+            RaltaRen.RibbonTabSelectors ctxTabSelectors = ribbonRoot.RibbonTabSelectors;
+            if (ctxTabSelectors == null)
                 return null;
 
-            if (ctxTabSelctors.RibbonTabSelectorss == null)
+            if (ctxTabSelectors.RibbonTabSelectorss == null)
             {
                 return null;
             }
@@ -1502,10 +1448,10 @@ namespace RalreLix
         /// <summary>
         /// Hides or shows all tabs, quick-access items and title buttons for the no-document state.
         /// New and Open stay visible even when hidden, so a document can still be created or
-        /// opened; bCloseBtnEable controls whether they, the application menu and the close button
+        /// opened; bCloseBtnEnable controls whether they, the application menu and the close button
         /// respond.
         /// </summary>
-        private void setRibbonMenuVisible(bool bVisible, bool bCloseBtnEable)
+        private void setRibbonMenuVisible(bool bVisible, bool bCloseBtnEnable)
         {
             Visibility tempVisible = Visibility.Visible;
             if (!bVisible)
@@ -1554,7 +1500,7 @@ namespace RalreLix
                                || string.Compare(buttonId, "ID_QTOpen", true) == 0)
                             {
                                 child.Visibility = Visibility.Visible;
-                                child.IsEnabled = bCloseBtnEable;
+                                child.IsEnabled = bCloseBtnEnable;
                             }
                             else
                             {
@@ -1563,7 +1509,7 @@ namespace RalreLix
                         }
                     }
 
-                    rib.ApplicationMenu.IsEnabled = bCloseBtnEable;
+                    rib.ApplicationMenu.IsEnabled = bCloseBtnEnable;
                     cuiRibbon.SetApplicationMenuOnRibbonVisibleEvent(bVisible);
 
                     // Message handling is unregistered while the ribbon has no document and
@@ -1578,7 +1524,7 @@ namespace RalreLix
 
                 //close btn
                 if (ZwUCHelp.m_pCloseButton != null)
-                    ZwUCHelp.m_pCloseButton.IsEnabled = bCloseBtnEable;
+                    ZwUCHelp.m_pCloseButton.IsEnabled = bCloseBtnEnable;
 
                 //mini btn
                 if (ZwUCHelp.m_pCollapsedBtn != null)
@@ -1708,15 +1654,15 @@ namespace RalreLix
                         // ContextTabsHandleMerged records which contextual sources are already
                         // merged into this tab, so repeated show requests do not add the same
                         // panels twice.
-                        int cttHandle = cuiSourceTab.GetHashCode();
-                        if (zwSrcTab.ContextTabsHandleMerged.Contains(cttHandle))
+                        int contextTabHandle = cuiSourceTab.GetHashCode();
+                        if (zwSrcTab.ContextTabsHandleMerged.Contains(contextTabHandle))
                             return zwSrcTab;
 
                         // isMergedDisplay must be set before the panels are created because
                         // hideRibbonContextTabGroup only strips tabs that carry this flag.
                         zwSrcTab.isMergedDisplay = true;
                         creator.CreateContexTabGroup(this/*parent*/, zwSrcTab, cuiSourceTab);
-                        zwSrcTab.ContextTabsHandleMerged.Add(cttHandle);
+                        zwSrcTab.ContextTabsHandleMerged.Add(contextTabHandle);
                         return zwSrcTab;
                         
                     } 
@@ -1742,7 +1688,7 @@ namespace RalreLix
         /// Caches the selected tab before context tabs are removed, because removal changes the
         /// selection; restoreRibbonMenu reselects from this cache.
         /// </summary>
-        public void hideRibbonMenu(bool bCloseBtnEable)
+        public void hideRibbonMenu(bool bCloseBtnEnable)
         {
             CuiRibbon cuiRibbon = _ribbon;
             if (cuiRibbon != null && cuiRibbon._ribbon != null)
@@ -1753,7 +1699,7 @@ namespace RalreLix
                     ribbon.IsMinimized = true;
                     mCurTabHandleCached = CurrentTab;
                     hideRibbonContextTab();
-                    setRibbonMenuVisible(false, bCloseBtnEable);
+                    setRibbonMenuVisible(false, bCloseBtnEnable);
                 }
             }
         }
@@ -1787,20 +1733,20 @@ namespace RalreLix
 
                     setRibbonMenuVisible(true, true);
                     {
-                        //fmpmode is active
+                        //FCMPMODE is active
                         int nCurTab = mCurTabHandleCached;
-                        int contextTab = getTabHandle(RibbonContextTab.DWGCOMPARE_ENABLED);
-                        int nRet = 0;
-                        object objRet = ZwRibbonSupport.ZwDocNet.GetSysVar("FCMPMODE");
-                        if (objRet != null)
+                        int compareTabHandle = getTabHandle(RibbonContextTab.DWGCOMPARE_ENABLED);
+                        int fcmpMode = 0;
+                        object fcmpModeValue = ZwRibbonSupport.ZwDocNet.GetSysVar("FCMPMODE");
+                        if (fcmpModeValue != null)
                         {
-                            int.TryParse(objRet.ToString(), out nRet);
+                            int.TryParse(fcmpModeValue.ToString(), out fcmpMode);
                         }
-                        if (contextTab != 0)
+                        if (compareTabHandle != 0)
                         {
-                            if (mCurTabHandleCached == contextTab || nRet != 0)
+                            if (mCurTabHandleCached == compareTabHandle || fcmpMode != 0)
                             {
-                                this.modifyTabStatus(contextTab, true);
+                                this.modifyTabStatus(compareTabHandle, true);
                             }
                         }
                         
