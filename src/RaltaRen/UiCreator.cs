@@ -62,11 +62,10 @@ namespace RaltaRen
             try
             {
                 // Create framework element
-                ZwRibbonControls.CuiRibbon ri = new ZwRibbonControls.CuiRibbon();
+                ZwRibbonControls.CuiRibbon cuiRibbon = new ZwRibbonControls.CuiRibbon();
 
                 // Create ribbon menu
-                IWPFElement pa = null;
-                IRibbonMenu rm = new ZwRibbonMenu(uid, pa, ri);
+                IRibbonMenu rm = new ZwRibbonMenu(uid, null, cuiRibbon);
                 if (null == rm)
                 {
                     return CreateResult.InvalidArgument;
@@ -76,17 +75,17 @@ namespace RaltaRen
                 rm.Data = this.mCuixDatabaseSet.FirstDatabase;
                 // The WPF ribbon is tagged with the whole database set while its inner ribbon is
                 // tagged with the menu, so both can be reached from the controls.
-                ri.Tag = this.mCuixDatabaseSet;
+                cuiRibbon.Tag = this.mCuixDatabaseSet;
 
                 // Static, so the last workspace created on any instance replaces the root control
                 // seen by every other instance.
                 sRibbonRootCtrl = rm.FrameworkElm;
 
-                if (ri._ribbon == null)
+                if (cuiRibbon._ribbon == null)
                 {
                     return CreateResult.InvalidArgument;
                 }
-                this.rbRootFramework = ri._ribbon;
+                this.rbRootFramework = cuiRibbon._ribbon;
                 // The handler is added on every call, so calling createWorkspace twice on one
                 // instance subscribes to a second ribbon rather than replacing the first
                 // subscription.
@@ -102,7 +101,7 @@ namespace RaltaRen
                     // every tab and panel shell exists.
                     List<PanelData> panelDataArray = new List<PanelData>();
 
-                    rc = this.CreateQAToolBar(wsDb, ri._ribbon);
+                    rc = this.CreateQAToolBar(wsDb, cuiRibbon._ribbon);
                     if (rc != CreateResult.Good)
                     {
                         return rc;
@@ -130,7 +129,7 @@ namespace RaltaRen
                 }
 
                 // Highlight the current tab if one is set.
-                ri.ShowCurTabID();
+                cuiRibbon.ShowCurTabID();
 
                 // Assigned last, so the workspace only receives a menu when every step above
                 // succeeded.
@@ -217,10 +216,9 @@ namespace RaltaRen
                         {
                             if (null != item)
                             {
-                                IWPFElement elm = null;
                                 // Items the factory cannot build come back null and are skipped,
                                 // so one unknown item does not stop the toolbar.
-                                elm = this.ControlFactory.createElement(item, rbQATools);
+                                IWPFElement elm = this.ControlFactory.createElement(item, rbQATools);
                                 if (null != elm)
                                 {
                                     rbQATools.AddChildElement(elm);
@@ -235,28 +233,28 @@ namespace RaltaRen
         }
 
         // create a RibbonTab from RibbonTabSource
-        protected IWPFElement createRibbonTab(RibbonTabSource relData, IWPFElement parentElm)
+        protected IWPFElement createRibbonTab(RibbonTabSource tabSrc, IWPFElement parentElm)
         {
-            if (null == relData)
+            if (null == tabSrc)
             {
                 return null;
             }
 
-            RibbonTab parent = new RibbonTab();
-            if (null == parent)
+            RibbonTab ribbonTab = new RibbonTab();
+            if (null == ribbonTab)
             {
                 return null;
             }
 
-            ZwRibbonTabSource wpfTabSrcElem = new ZwRibbonTabSource(relData.UID, parentElm, (FrameworkElement)parent, relData.Text);
+            ZwRibbonTabSource wpfTabSrcElem = new ZwRibbonTabSource(tabSrc.UID, parentElm, ribbonTab, tabSrc.Text);
             if (wpfTabSrcElem != null)
             {
-                parent.Tag = relData;
-                wpfTabSrcElem.Data = relData;
+                ribbonTab.Tag = tabSrc;
+                wpfTabSrcElem.Data = tabSrc;
 
                 // Case-insensitive: "merged" or "MERGED" also turn on merged display; any other
                 // value, including null, turns it off.
-                if (String.Compare(relData.DisplayType, "Merged", true) == 0)
+                if (String.Compare(tabSrc.DisplayType, "Merged", true) == 0)
                 {
                     wpfTabSrcElem.isMergedDisplay = true;
                 }
@@ -265,31 +263,31 @@ namespace RaltaRen
                     wpfTabSrcElem.isMergedDisplay = false;
                 }
             }
-            return (IWPFElement)wpfTabSrcElem;
+            return wpfTabSrcElem;
         }
 
         // create teh RibbonPanel from RibbonPanelSource
-        protected IWPFElement createRibbonPanel(string refUID, RibbonPanelSource realData, IWPFElement parentElm)
+        protected IWPFElement createRibbonPanel(string refUID, RibbonPanelSource panelSrc, IWPFElement parentElm)
         {
-            if (null == realData)
+            if (null == panelSrc)
             {
                 return null;
             }
 
-            RibbonGroup parent = new RibbonGroup();
-            if (null == parent)
+            RibbonGroup ribbonGroup = new RibbonGroup();
+            if (null == ribbonGroup)
             {
                 return null;
             }
 
             // The element takes the reference UID rather than the panel source UID, so two
             // references to the same panel give two distinct elements.
-            ZwRibbonPanelSource wpfPanelSrcElem = new ZwRibbonPanelSource(refUID, parentElm, (FrameworkElement)parent, realData.Text);
+            ZwRibbonPanelSource wpfPanelSrcElem = new ZwRibbonPanelSource(refUID, parentElm, ribbonGroup, panelSrc.Text);
             if (null != wpfPanelSrcElem)
             {
-                wpfPanelSrcElem.Data = realData;
+                wpfPanelSrcElem.Data = panelSrc;
             }
-            return (IWPFElement)wpfPanelSrcElem;
+            return wpfPanelSrcElem;
         }
 
         // create all tab tree
@@ -411,7 +409,7 @@ namespace RaltaRen
                                             // menu look priority 3, search RibbonPanelSource from tab source
                                             if (null != tabSrc.RibbonPanelSourceReferences)
                                             {
-                                                CuiObjectContainer panelRefContainer = tabSrc.RibbonPanelSourceReferences as CuiObjectContainer;
+                                                CuiObjectContainer panelRefContainer = tabSrc.RibbonPanelSourceReferences;
                                                 if (null != panelRefContainer)
                                                 {
                                                     foreach (RibbonPanelSourceReference panelSrcRef in panelRefContainer)
@@ -482,22 +480,21 @@ namespace RaltaRen
 
         // create panels from panelSource, it is specific for dynamic function, user should give panel's ID itself
         // in CAD, it usual to call this function after click some button.
-        public CreateResult CreatePanels(IWPFElement panelElement, RibbonPanelSource panelData)
+        public CreateResult CreatePanels(IWPFElement panelElement, RibbonPanelSource panelSrc)
         {
             // In this situation, It's okay for no children be assigned.
-            if (null == panelData || null == panelData.Children)
+            if (null == panelSrc || null == panelSrc.Children)
             {
                 return CreateResult.Good;
             }
 
             // Null children and children the factory cannot build are skipped without failing the
             // panel.
-            foreach (CuiObject child in panelData.Children)
+            foreach (CuiObject child in panelSrc.Children)
             {
                 if (null != child)
                 {
-                    IWPFElement elm = null;
-                    elm = this.createRibbonElement(child, panelElement);
+                    IWPFElement elm = this.createRibbonElement(child, panelElement);
                     if (null != elm)
                     {
                         panelElement.AddChildElement(elm);
@@ -517,14 +514,14 @@ namespace RaltaRen
         }
 
         // create tab that is not in workspace, it is specific to some dynamic function.
-        public CreateResult CreateContextTab(IRibbonMenu rm, RibbonTabSource relData, out ZwRibbonTabSource rbTabSrcWpfElem)
+        public CreateResult CreateContextTab(IRibbonMenu rm, RibbonTabSource tabSrc, out ZwRibbonTabSource rbTabSrcWpfElem)
         {
             // Every early exit returns Good with a null out value, so callers must check the out
             // parameter to know if a tab was made.
             rbTabSrcWpfElem = null;
 
             if (null == rm ||
-                null == relData)
+                null == tabSrc)
             {
                 return CreateResult.Good;
             }
@@ -534,7 +531,7 @@ namespace RaltaRen
                 return CreateResult.Good;
             }
 
-            IWPFElement wpfTabSrc = this.createRibbonTab(relData, rm);
+            IWPFElement wpfTabSrc = this.createRibbonTab(tabSrc, rm);
             if (null == wpfTabSrc)
             {
                 return CreateResult.Good;
@@ -546,7 +543,7 @@ namespace RaltaRen
                 return CreateResult.Good;
             }
 
-            rbTabSrcWpfElem.Data = relData;
+            rbTabSrcWpfElem.Data = tabSrc;
             // Marked before AddTab so the menu can treat it as a context tab when it is added.
             rbTabSrcWpfElem.isContextTab = true;
 
@@ -554,7 +551,7 @@ namespace RaltaRen
 
             // Panels are built after the tab is added to the menu; styles are applied only after
             // that.
-            this.CreateContexTabGroup(rm, rbTabSrcWpfElem, relData);
+            this.CreateContexTabGroup(rm, rbTabSrcWpfElem, tabSrc);
 
             foreach (IWPFElement child in wpfTabSrc.ChildElements)
             {
@@ -568,11 +565,11 @@ namespace RaltaRen
         }
 
         // create group for context tree
-        public CreateResult CreateContexTabGroup(IRibbonMenu rm, ZwRibbonTabSource rbTabSrcWpfElem, RibbonTabSource relData)
+        public CreateResult CreateContexTabGroup(IRibbonMenu rm, ZwRibbonTabSource rbTabSrcWpfElem, RibbonTabSource tabSrc)
         {
             // Returns Good on every early exit, and ignores the results of CreatePanels.
             if (null == rm ||
-                null == relData)
+                null == tabSrc)
             {
                 return CreateResult.Good;
             }
@@ -590,9 +587,9 @@ namespace RaltaRen
 
             List<PanelData> panelDataArray = new List<PanelData>();
 
-            if (null != relData.RibbonPanelSourceReferences)
+            if (null != tabSrc.RibbonPanelSourceReferences)
             {
-                foreach (RibbonPanelSourceReference rpSrcRef in relData.RibbonPanelSourceReferences)
+                foreach (RibbonPanelSourceReference rpSrcRef in tabSrc.RibbonPanelSourceReferences)
                 {
                     if (null != rpSrcRef)
                     {
@@ -723,8 +720,7 @@ namespace RaltaRen
                 {
                     foreach (CuiObject item in (data as RibbonFoldPanel).RibboFoldPanelSubElements)
                     {
-                        IWPFElement childElm = null;
-                        childElm = this.ControlFactory.createElement(item, elm);
+                        IWPFElement childElm = this.ControlFactory.createElement(item, elm);
 
                         if (null != childElm)
                         {
@@ -825,7 +821,7 @@ namespace RaltaRen
             }
         }
 
-        #region mTEMP
+        #region Ribbon root
 
         public static System.Windows.FrameworkElement sRibbonRootCtrl = null;
 
