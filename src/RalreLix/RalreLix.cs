@@ -94,19 +94,13 @@ namespace RalreLix
             this.FrameworkElm.Resources["ControlMousePress"] = System.Windows.Media.Color.FromRgb(ZwWpfHelp.mRibbonButtonSelectedBkgColor.R, ZwWpfHelp.mRibbonButtonSelectedBkgColor.G, ZwWpfHelp.mRibbonButtonSelectedBkgColor.B);
 
             // For USER CONTROL, fore brush setting
-            System.Windows.Media.Color foreBrushColor = System.Windows.Media.Color.FromRgb(ZwWpfHelp.mRibbonButtonForgColor.R, ZwWpfHelp.mRibbonButtonForgColor.G, ZwWpfHelp.mRibbonButtonForgColor.B);
-            System.Windows.Media.SolidColorBrush foreBrush = new System.Windows.Media.SolidColorBrush(foreBrushColor);
-            this.FrameworkElm.Resources["CustomControlForegroundColorBrush"] = foreBrush;
+            this.FrameworkElm.Resources["CustomControlForegroundColorBrush"] = new SolidColorBrush(System.Windows.Media.Color.FromRgb(ZwWpfHelp.mRibbonButtonForgColor.R, ZwWpfHelp.mRibbonButtonForgColor.G, ZwWpfHelp.mRibbonButtonForgColor.B));
 
             // Selected Item.
-            Color selBkgColor = System.Windows.Media.Color.FromRgb(ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.R, ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.G, ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.B);
-            SolidColorBrush selBkgBrush = new SolidColorBrush(selBkgColor);
-            this.FrameworkElm.Resources["ItemSelected"] = (Brush)selBkgBrush;
+            this.FrameworkElm.Resources["ItemSelected"] = new SolidColorBrush(System.Windows.Media.Color.FromRgb(ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.R, ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.G, ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.B));
 
             // MouseOver Item
-            Color overBkgColor = System.Windows.Media.Color.FromRgb(ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.R, ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.G, ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.B);
-            SolidColorBrush overBkgBrush = new SolidColorBrush(overBkgColor);
-            this.FrameworkElm.Resources["ItemMouseOver"] = (Brush)overBkgBrush;
+            this.FrameworkElm.Resources["ItemMouseOver"] = new SolidColorBrush(System.Windows.Media.Color.FromRgb(ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.R, ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.G, ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.B));
 
             // MouseOver border item color, this bill be used for listbox, listctrl...
             this.FrameworkElm.Resources["ItemMouseOverBorder"] = new SolidColorBrush(System.Windows.Media.Color.FromRgb(ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.R, ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.G, ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.B));

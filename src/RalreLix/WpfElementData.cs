@@ -149,7 +149,7 @@ namespace RalreLix
                     }
                     else if(FrameworkElm is CuiRibbon && (this.FrameworkElm as CuiRibbon)._ribbon != null)
                     {
-                        ((ItemsControl)(this.FrameworkElm as CuiRibbon)._ribbon).Items.Add(elm.FrameworkElm) ;
+                        (this.FrameworkElm as CuiRibbon)._ribbon.Items.Add(elm.FrameworkElm) ;
                     }
                 }               
             }
@@ -221,7 +221,7 @@ namespace RalreLix
                         CuiRibbon rb = FrameworkElm as CuiRibbon;
                         if (rb._ribbon != null)
                         {
-                            ((ItemsControl)rb._ribbon).Items.Remove(ret.FrameworkElm);
+                            rb._ribbon.Items.Remove(ret.FrameworkElm);
                         }
 
                     }

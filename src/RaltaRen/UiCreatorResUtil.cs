@@ -40,36 +40,35 @@ namespace RaltaRen
             return mResRibbonCtrlResDll.getResourceString(sResId);
         }
 
-        protected static object GetIcon(string sID, System.Drawing.Size sSize)
+        protected static object GetIcon(string sID, System.Drawing.Size size)
         {
             if (mResRibbonIconDll == null)
             {
                 return null;
             }
             if (sID == null) return null;
-            return mResRibbonIconDll.getResourceIcon(sID, sSize);
+            return mResRibbonIconDll.getResourceIcon(sID, size);
         }
-        protected static object GetBitmap(string sID, System.Drawing.Size sSize)
+        protected static object GetBitmap(string sID, System.Drawing.Size size)
         {
             if (mResRibbonIconDll == null)
             {
                 return null;
             }
             if (sID == null) return null;
-            return mResRibbonIconDll.getResourceBitmap(sID, sSize);
+            return mResRibbonIconDll.getResourceBitmap(sID, size);
 
         }
-        protected static ImageSource GetDefaultImageSource(System.Drawing.Size sSize)
+        protected static ImageSource GetDefaultImageSource(System.Drawing.Size size)
         {
-            ImageSource imageSource = GetImageSourceNoDefault("ZWRC_TB_SMILEY", EnumResourceType.Bitmap, sSize);
-            return imageSource;
+            return GetImageSourceNoDefault("ZWRC_TB_SMILEY", EnumResourceType.Bitmap, size);
         }
 
         /// <summary>
         /// Returns null if the library is missing, the type is neither Icon nor Bitmap, or the
         /// resource is not a WPF ImageSource. It never falls back to the default image.
         /// </summary>
-        protected static ImageSource GetImageSourceNoDefault(string sID, EnumResourceType eResType, System.Drawing.Size sSize)
+        protected static ImageSource GetImageSourceNoDefault(string sID, EnumResourceType eResType, System.Drawing.Size size)
         {
             if (mResRibbonIconDll == null)
             {
@@ -78,11 +77,11 @@ namespace RaltaRen
             Object imgObj = null;
             if (eResType == EnumResourceType.Icon)
             {
-                imgObj = GetIcon(sID, sSize);
+                imgObj = GetIcon(sID, size);
             }
             else if (eResType == EnumResourceType.Bitmap)
             {
-                imgObj = GetBitmap(sID, sSize);
+                imgObj = GetBitmap(sID, size);
             }
             if (imgObj != null)
             {
@@ -167,17 +166,17 @@ namespace RaltaRen
 
             if (String.IsNullOrEmpty(srcExt))
             {
-                string sFmpDir = System.IO.Path.GetDirectoryName(strCuixFileName);
-                string sFmpName = System.IO.Path.GetFileNameWithoutExtension(strCuixFileName);
+                string sCuixDir = System.IO.Path.GetDirectoryName(strCuixFileName);
+                string sCuixName = System.IO.Path.GetFileNameWithoutExtension(strCuixFileName);
                 string strCuixImgPath = null;
                 // Scheme 0 selects the _dark library and 1 selects the _light library. Any other
                 // value leaves the path null, and File.Exists(null) returns false, so this step is
                 // skipped.
-                int nStyle = ZwRibbonControls.CuiRibbon.GetConfigIntValue("COLORSCHEME");
-                if (0 == nStyle)
-                    strCuixImgPath = sFmpDir + "\\" + sFmpName + "_dark.dll";
-                else if(1 == nStyle)
-                    strCuixImgPath = sFmpDir + "\\" + sFmpName+"_light" + ".dll";
+                int nColorScheme = ZwRibbonControls.CuiRibbon.GetConfigIntValue("COLORSCHEME");
+                if (0 == nColorScheme)
+                    strCuixImgPath = sCuixDir + "\\" + sCuixName + "_dark.dll";
+                else if(1 == nColorScheme)
+                    strCuixImgPath = sCuixDir + "\\" + sCuixName+"_light" + ".dll";
 
                 if (File.Exists(strCuixImgPath))
                 {
@@ -206,17 +205,17 @@ namespace RaltaRen
                     if (customRes != null)
                     {
                         // Icon resources are tried before bitmap resources.
-                        Object obj = customRes.getResourceIcon(sName, size);
-                        if (obj != null)
+                        Object imgObj = customRes.getResourceIcon(sName, size);
+                        if (imgObj != null)
                         {
-                            imageSource = obj as ImageSource;
+                            imageSource = imgObj as ImageSource;
                             if (imageSource != null)
                                 return imageSource;
                         }
-                        obj = customRes.getResourceBitmap(sName, size);
-                        if (obj != null)
+                        imgObj = customRes.getResourceBitmap(sName, size);
+                        if (imgObj != null)
                         {
-                            imageSource = obj as ImageSource;
+                            imageSource = imgObj as ImageSource;
                             if (imageSource != null)
                                 return imageSource;
                         }
@@ -226,47 +225,46 @@ namespace RaltaRen
                 // Falls back to the library named after the cuix file with no scheme suffix, for
                 // example menu.cuix becomes menu.dll. It is searched for on the support path if it
                 // is not next to the cuix file.
-                string strCuixImgPath1 = sFmpDir + "\\" + sFmpName + ".dll";
-                if (!File.Exists(strCuixImgPath1))
+                string strCuixPlainImgPath = sCuixDir + "\\" + sCuixName + ".dll";
+                if (!File.Exists(strCuixPlainImgPath))
                 {
-                    string IconDllName = sFmpName + ".dll";
-                    strCuixImgPath1 = ZwRibbonControls.CuiRibbon.wrapperObj.findFile(IconDllName);
+                    strCuixPlainImgPath = ZwRibbonControls.CuiRibbon.wrapperObj.findFile(sCuixName + ".dll");
                 }
                 // This check is reached only when the themed lookup returned nothing, so
                 // imageSource is still null here.
-                if (imageSource == null && File.Exists(strCuixImgPath1))
+                if (imageSource == null && File.Exists(strCuixPlainImgPath))
                 {
                     if (mCustomResDict == null)
                     {
                         mCustomResDict = new Dictionary<string, IResource>(StringComparer.OrdinalIgnoreCase);
                     }
                     IResource customRes = null;
-                    if (mCustomResDict.ContainsKey(strCuixImgPath1))
+                    if (mCustomResDict.ContainsKey(strCuixPlainImgPath))
                     {
-                        customRes = mCustomResDict[strCuixImgPath1];
+                        customRes = mCustomResDict[strCuixPlainImgPath];
                     }
                     else
                     {
-                        customRes = ZwWpfHelp.m_ResCenter.CreateResourceLibrary(strCuixImgPath1, false, null);
+                        customRes = ZwWpfHelp.m_ResCenter.CreateResourceLibrary(strCuixPlainImgPath, false, null);
                         if (customRes != null)
                         {
-                            mCustomResDict.Add(strCuixImgPath1, customRes);
+                            mCustomResDict.Add(strCuixPlainImgPath, customRes);
                         }
                     }
 
                     if (customRes != null)
                     {
-                        Object obj = customRes.getResourceIcon(sName, size);
-                        if (obj != null)
+                        Object imgObj = customRes.getResourceIcon(sName, size);
+                        if (imgObj != null)
                         {
-                            imageSource = obj as ImageSource;
+                            imageSource = imgObj as ImageSource;
                             if (imageSource != null)
                                 return imageSource;
                         }
-                        obj = customRes.getResourceBitmap(sName, size);
-                        if (obj != null)
+                        imgObj = customRes.getResourceBitmap(sName, size);
+                        if (imgObj != null)
                         {
-                            imageSource = obj as ImageSource;
+                            imageSource = imgObj as ImageSource;
                             if (imageSource != null)
                                 return imageSource;
                         }
@@ -321,12 +319,12 @@ namespace RaltaRen
         {
             // Reloads the icon library for the current colour scheme. Any value other than 0 or 1
             // keeps the previously loaded library.
-            int nUIStyle = CuiRibbon.GetConfigIntValue("COLORSCHEME");
-            if (nUIStyle == 0)
+            int nColorScheme = CuiRibbon.GetConfigIntValue("COLORSCHEME");
+            if (nColorScheme == 0)
             {
                 mResRibbonIconDll = ZwWpfHelp.m_ResCenter.CreateResourceLibrary("RibbonIconDark.dll", false, "");
             }
-            else if (nUIStyle == 1)
+            else if (nColorScheme == 1)
             {
                 mResRibbonIconDll = ZwWpfHelp.m_ResCenter.CreateResourceLibrary("RibbonIconLight.dll", false, "");
             }
