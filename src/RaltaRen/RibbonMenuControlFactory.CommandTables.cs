@@ -846,9 +846,7 @@ namespace RaltaRen
             {
                 return null;
             }
-            string strfilepath = cuiObj.Database.CuixFilePathName;
-
-            return strfilepath;
+            return cuiObj.Database.CuixFilePathName;
         }
         #endregion
     }

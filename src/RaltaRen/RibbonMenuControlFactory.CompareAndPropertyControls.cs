@@ -56,21 +56,21 @@ namespace RaltaRen
             }
 
             // 加载自定义的提示样式
-            object havetips = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip mytooltip = new ToolTip();
-            if (havetips != null)
+            if (toolTipStyle != null)
             {
                 mytooltip.OverridesDefaultStyle = true;
-                mytooltip.Style = havetips as Style;
+                mytooltip.Style = toolTipStyle as Style;
             }
 
             String strTooltipTitle = null;
             String strTooltipContent = null;
-            ZwRibbonBase.IWPFToolTip mtooltip = new RalreLix.ZwTooltip();
+            ZwRibbonBase.IWPFToolTip toolTipData = new RalreLix.ZwTooltip();
 
 		    //创建非Gallery的Label
-            ZwLabelControl labeltip = new ZwLabelControl();
-            RalreLix.ZwLabel label = new RalreLix.ZwLabel(strUID, parentElm, labeltip);
+            ZwLabelControl labelControl = new ZwLabelControl();
+            RalreLix.ZwLabel label = new RalreLix.ZwLabel(strUID, parentElm, labelControl);
             
             label.Data = data;
 
@@ -84,7 +84,7 @@ namespace RaltaRen
                 // The true/false argument selects which drawing is read. The list must hold at
                 // least four entries, because indexes 0 to 3 are read below with no count check. A
                 // shorter list throws ArgumentOutOfRangeException.
-                List<String> vec = ZwNetBase.getFCmpDrawingInfo(true);
+                List<String> drawingInfo = ZwNetBase.getFCmpDrawingInfo(true);
                 if ("AcDWG1Label" == strId || "ZwDWG1Label" == strId)
                 {
                     // The plain label shows the CUI text, or "Base :" when that text is null or
@@ -93,59 +93,59 @@ namespace RaltaRen
                 }
                 else
                 {
-                    label._ZwLabelControl.Text = vec[0];
+                    label._ZwLabelControl.Text = drawingInfo[0];
                 }
                 // Both kinds of label share one tooltip. The title is info entry 0. The body joins
                 // three resource captions with entries 1, 2 and 3, separated by blank lines.
-                strTooltipTitle = vec[0];
-                strTooltipContent = UiCreatorResUtil.GetString("ID_RB4293") + vec[1] + "\r\n";
+                strTooltipTitle = drawingInfo[0];
+                strTooltipContent = UiCreatorResUtil.GetString("ID_RB4293") + drawingInfo[1] + "\r\n";
                 strTooltipContent += ("\r\n");
-                strTooltipContent = strTooltipContent + UiCreatorResUtil.GetString("ID_RB4294") + vec[2] + "\r\n";
+                strTooltipContent = strTooltipContent + UiCreatorResUtil.GetString("ID_RB4294") + drawingInfo[2] + "\r\n";
                 strTooltipContent += ("\r\n");
-                strTooltipContent = strTooltipContent + UiCreatorResUtil.GetString("ID_RB4295") + vec[3];
+                strTooltipContent = strTooltipContent + UiCreatorResUtil.GetString("ID_RB4295") + drawingInfo[3];
 
                 // The message center must know the subscriber, and the control must list the same
                 // codes through AddSubMessage. Adding a code to only one side leaves it out of the
                 // handler.
-                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labeltip, ZwRibbonBase.MsgType.POINTTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE); // 野火与比较初始化共同消息
-                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labeltip, ZwRibbonBase.MsgType.POINTTOLAYERMESSAGECODE); // 野火为了图层
-                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labeltip, ZwRibbonBase.MsgType.POINTTOINDEX_OPENDWGMESSAGECODE); // 野火与比较打开图纸时的共同消息
-                labeltip.AddSubMessage(ZwRibbonBase.MsgType.POINTTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE);
-                labeltip.AddSubMessage(ZwRibbonBase.MsgType.POINTTOLAYERMESSAGECODE);
-                labeltip.AddSubMessage(ZwRibbonBase.MsgType.POINTTOINDEX_OPENDWGMESSAGECODE);
+                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labelControl, ZwRibbonBase.MsgType.POINTTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE); // 野火与比较初始化共同消息
+                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labelControl, ZwRibbonBase.MsgType.POINTTOLAYERMESSAGECODE); // 野火为了图层
+                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labelControl, ZwRibbonBase.MsgType.POINTTOINDEX_OPENDWGMESSAGECODE); // 野火与比较打开图纸时的共同消息
+                labelControl.AddSubMessage(ZwRibbonBase.MsgType.POINTTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE);
+                labelControl.AddSubMessage(ZwRibbonBase.MsgType.POINTTOLAYERMESSAGECODE);
+                labelControl.AddSubMessage(ZwRibbonBase.MsgType.POINTTOINDEX_OPENDWGMESSAGECODE);
                 // Every label kind shares one handler, which must tell the messages apart by code,
                 // because the first and second drawings subscribe to different POINTTO and
                 // POINTEDTO codes.
-                labeltip.MessageProcudureEvent += new ZwRibbonControls.ZwLabelControl.MessageProcudureHandle(LabelControl_MessageProcudureEvent);
+                labelControl.MessageProcudureEvent += new ZwRibbonControls.ZwLabelControl.MessageProcudureHandle(LabelControl_MessageProcudureEvent);
             }
             else if ("AcDWG2Label" == strId || "ZwDWG2Label" == strId
                 || "AcDWG2NameLabel" == strId || "ZwDWG2NameLabel" == strId)
             {
                 // Mirrors the first-drawing branch with false, using "Ref :" as the default
                 // caption and the POINTEDTO message codes.
-                List<String> vec = ZwNetBase.getFCmpDrawingInfo(false);
+                List<String> drawingInfo = ZwNetBase.getFCmpDrawingInfo(false);
                 if ("AcDWG2Label" == strId || "ZwDWG2Label" == strId)
                 {
                     label._ZwLabelControl.Text = string.IsNullOrEmpty(strText) ? "Ref :" : strText;
                 }
                 else
                 {
-                    label._ZwLabelControl.Text = vec[0];
+                    label._ZwLabelControl.Text = drawingInfo[0];
                 }
-                strTooltipTitle = vec[0];
-                strTooltipContent = UiCreatorResUtil.GetString("ID_RB4293") + vec[1] + "\r\n";
+                strTooltipTitle = drawingInfo[0];
+                strTooltipContent = UiCreatorResUtil.GetString("ID_RB4293") + drawingInfo[1] + "\r\n";
                 strTooltipContent += ("\r\n");
-                strTooltipContent = strTooltipContent + UiCreatorResUtil.GetString("ID_RB4294") + vec[2] + "\r\n";
+                strTooltipContent = strTooltipContent + UiCreatorResUtil.GetString("ID_RB4294") + drawingInfo[2] + "\r\n";
                 strTooltipContent += ("\r\n");
-                strTooltipContent = strTooltipContent + UiCreatorResUtil.GetString("ID_RB4295") + vec[3];
+                strTooltipContent = strTooltipContent + UiCreatorResUtil.GetString("ID_RB4295") + drawingInfo[3];
 
-                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labeltip, ZwRibbonBase.MsgType.POINTEDTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE); // 野火与比较初始化共同消息
-                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labeltip, ZwRibbonBase.MsgType.POINTEDTOLAYERMESSAGECODE); // 野火为了图层
-                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labeltip, ZwRibbonBase.MsgType.POINTEDTOINDEX_OPENDWGMESSAGECODE); // 野火与比较打开图纸时的共同消息
-                labeltip.AddSubMessage(ZwRibbonBase.MsgType.POINTEDTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE);
-                labeltip.AddSubMessage(ZwRibbonBase.MsgType.POINTEDTOLAYERMESSAGECODE);
-                labeltip.AddSubMessage(ZwRibbonBase.MsgType.POINTEDTOINDEX_OPENDWGMESSAGECODE);
-                labeltip.MessageProcudureEvent += new ZwRibbonControls.ZwLabelControl.MessageProcudureHandle(LabelControl_MessageProcudureEvent);
+                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labelControl, ZwRibbonBase.MsgType.POINTEDTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE); // 野火与比较初始化共同消息
+                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labelControl, ZwRibbonBase.MsgType.POINTEDTOLAYERMESSAGECODE); // 野火为了图层
+                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labelControl, ZwRibbonBase.MsgType.POINTEDTOINDEX_OPENDWGMESSAGECODE); // 野火与比较打开图纸时的共同消息
+                labelControl.AddSubMessage(ZwRibbonBase.MsgType.POINTEDTOINDEX_SHOWINGFCMPDIFFNAMEMESSAGECODE);
+                labelControl.AddSubMessage(ZwRibbonBase.MsgType.POINTEDTOLAYERMESSAGECODE);
+                labelControl.AddSubMessage(ZwRibbonBase.MsgType.POINTEDTOINDEX_OPENDWGMESSAGECODE);
+                labelControl.MessageProcudureEvent += new ZwRibbonControls.ZwLabelControl.MessageProcudureHandle(LabelControl_MessageProcudureEvent);
             }
             else if ("AcCommonLabel" == strId || "ZwCommonLabel" == strId)
             {
@@ -168,9 +168,9 @@ namespace RaltaRen
                 strTooltipTitle = UiCreatorResUtil.GetString("ID_RB4291");
                 strTooltipContent = UiCreatorResUtil.GetString("ID_RB4292");
 
-                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labeltip, ZwRibbonBase.MsgType.POINTESTOTALNUMDIFFNAMEMESSAGECODE); // 野火初始化显示差异总数
-                labeltip.AddSubMessage(ZwRibbonBase.MsgType.POINTESTOTALNUMDIFFNAMEMESSAGECODE);
-                labeltip.MessageProcudureEvent += new ZwRibbonControls.ZwLabelControl.MessageProcudureHandle(LabelControl_MessageProcudureEvent);
+                ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(labelControl, ZwRibbonBase.MsgType.POINTESTOTALNUMDIFFNAMEMESSAGECODE); // 野火初始化显示差异总数
+                labelControl.AddSubMessage(ZwRibbonBase.MsgType.POINTESTOTALNUMDIFFNAMEMESSAGECODE);
+                labelControl.MessageProcudureEvent += new ZwRibbonControls.ZwLabelControl.MessageProcudureHandle(LabelControl_MessageProcudureEvent);
             }
 
             // The tooltip only gets content when both title and body were set, which happens in
@@ -178,10 +178,10 @@ namespace RaltaRen
             // ToolTip below.
             if (strTooltipTitle != null && strTooltipContent != null)
             {
-                mtooltip.Title = strTooltipTitle;
-                mtooltip.Text = strTooltipContent;
+                toolTipData.Title = strTooltipTitle;
+                toolTipData.Text = strTooltipContent;
                 mytooltip.MinWidth = 300;
-                mytooltip.DataContext = mtooltip;
+                mytooltip.DataContext = toolTipData;
             }
 
             label._ZwLabelControl.ToolTip = mytooltip;
@@ -234,7 +234,7 @@ namespace RaltaRen
             // method returns null, even for valid data.
             if (parentElm is RalreLix.ZwStackPanel)
             {
-                bool isColorPanel = (btnId == "AcDWG1Color" || btnId == "ZwDWG1Color" || btnId == "AcDWG2Color"
+                bool isColorButton = (btnId == "AcDWG1Color" || btnId == "ZwDWG1Color" || btnId == "AcDWG2Color"
                     || btnId == "ZwDWG2Color" || btnId == "AcCommonColor" || btnId == "ZwCommonColor");
                 bool isOpenButton = (btnId == "AcDWG1OpenButton" || btnId == "ZwDWG1OpenButton" || btnId == "AcDWG2OpenButton" || btnId == "ZwDWG2OpenButton");
 
@@ -252,7 +252,7 @@ namespace RaltaRen
                     // Colour buttons skip the command image, because their small image is the
                     // swatch drawn from the system variable further down. Loading the command
                     // image here as well would be overwritten at once.
-                    if (!isColorPanel)
+                    if (!isColorButton)
                     {
                         retElm.SmallImageSource = GetImageSource(data.Database, strCuiFileName, retElm.Command.SmallCommandImage, false);
                     }
@@ -262,7 +262,7 @@ namespace RaltaRen
                     // The command gets the WPF button as its parameter, so handlers can reach the
                     // clicked control.
                     retElm.Command.CommandParameter = btn;
-                    if (isColorPanel)
+                    if (isColorButton)
                     {
                         btn.Click += new System.Windows.RoutedEventHandler(color_BtnClick);
                     }
@@ -276,8 +276,8 @@ namespace RaltaRen
                     }
                 }
                 // Any id that is not DWG1 or DWG2 colour falls to FCMPCOLORCOMMON. That is correct
-                // only because isColorPanel limits this block to the six colour ids.
-                if (isColorPanel)
+                // only because isColorButton limits this block to the six colour ids.
+                if (isColorButton)
                 {
                     // 将控件的颜色初始化和系统变量同步
                     EvnoTec.ZwCAD.Colors.Color sysColor = null;
@@ -359,12 +359,12 @@ namespace RaltaRen
             }
 
             // 加载自定义的提示样式
-            object havetips = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip mytooltip = new ToolTip();
-            if (havetips != null)
+            if (toolTipStyle != null)
             {
                 mytooltip.OverridesDefaultStyle = true;
-                mytooltip.Style = havetips as Style;
+                mytooltip.Style = toolTipStyle as Style;
             }
 
             // 保存RibbonControl原始的数据 
@@ -444,12 +444,12 @@ namespace RaltaRen
             }
 
             // 加载自定义的提示样式
-            object havetips = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip mytooltip = new ToolTip();
-            if (havetips != null)
+            if (toolTipStyle != null)
             {
                 mytooltip.OverridesDefaultStyle = true;
-                mytooltip.Style = havetips as Style;
+                mytooltip.Style = toolTipStyle as Style;
             }
 
             // 保存RibbonControl原始的数据 
@@ -461,44 +461,44 @@ namespace RaltaRen
             imgCommand = CreateCommand(strId);
             string strCuiFileName = GetCuiFileNameByObj(data);
 
-            ZwRibbonControls.NumericSpinnerControl spiner = new ZwRibbonControls.NumericSpinnerControl();
-            RalreLix.ZwRibbonNumericSpinnerControlForRCOffset rSpiner = new RalreLix.ZwRibbonNumericSpinnerControlForRCOffset(strUID, parentElm, spiner);
+            ZwRibbonControls.NumericSpinnerControl spinner = new ZwRibbonControls.NumericSpinnerControl();
+            RalreLix.ZwRibbonNumericSpinnerControlForRCOffset rSpinner = new RalreLix.ZwRibbonNumericSpinnerControlForRCOffset(strUID, parentElm, spinner);
 
-            rSpiner.Data = data;
+            rSpinner.Data = data;
             
             // A set MinWidth is shortened by 20, while an empty one gives 150 with no reduction.
             // For example, a MinWidth of 120 gives a width of 100.
-            rSpiner.Width = string.IsNullOrEmpty(strWidth) ? 150 : Convert.ToInt32(strWidth)-20;
-            rSpiner.Height = 24;
-            rSpiner.Margin = new Thickness(1);
+            rSpinner.Width = string.IsNullOrEmpty(strWidth) ? 150 : Convert.ToInt32(strWidth)-20;
+            rSpinner.Height = 24;
+            rSpinner.Margin = new Thickness(1);
             // The limits and Precision 0 keep the spinner to whole values from 1 to 25. The
             // starting value comes from FCMPRCMARGIN, which is read before the event handlers are
             // attached, so setting it fires none of them.
-            rSpiner.Maximum = 25;
-            rSpiner.Minimum = 1;
-            rSpiner.Value = Convert.ToInt32(ZwDocNet.GetSysVar("FCMPRCMARGIN"));
-            rSpiner.Precision = 0;
-            rSpiner.Command = imgCommand;
+            rSpinner.Maximum = 25;
+            rSpinner.Minimum = 1;
+            rSpinner.Value = Convert.ToInt32(ZwDocNet.GetSysVar("FCMPRCMARGIN"));
+            rSpinner.Precision = 0;
+            rSpinner.Command = imgCommand;
             if (imgCommand != null)
             {
                 mytooltip.DataContext = imgCommand.Tooltip;
             }
-            rSpiner.ToolTip = mytooltip;
-            ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(spiner, ZwRibbonBase.MsgType.POINTTORCOFFSETMESSAGECATEGORY); // 野火为了RCOffset旋转按钮
-            spiner.AddSubMessage(ZwRibbonBase.MsgType.POINTTORCOFFSETMESSAGECATEGORY);
-            spiner.MessageProcudureEvent += new ZwRibbonControls.NumericSpinnerControl.MessageProcudureHandle(RCOffset_MessageProcudureEvent);
+            rSpinner.ToolTip = mytooltip;
+            ZwRibbonBase.ZwWpfHelp.m_MsgCenter.SubscribeMsg(spinner, ZwRibbonBase.MsgType.POINTTORCOFFSETMESSAGECATEGORY); // 野火为了RCOffset旋转按钮
+            spinner.AddSubMessage(ZwRibbonBase.MsgType.POINTTORCOFFSETMESSAGECATEGORY);
+            spinner.MessageProcudureEvent += new ZwRibbonControls.NumericSpinnerControl.MessageProcudureHandle(RCOffset_MessageProcudureEvent);
 
             // Arrow clicks and value changes have separate handlers, so one click may reach both
             // the arrow handler and ValueChanged.
-            spiner.UpArrowClickEvent += new ZwRibbonControls.NumericSpinnerControl.UpArrowClickHandle(RCOffset_UpArrowClickEvent);
-            spiner.DownArrowClickEvent += new ZwRibbonControls.NumericSpinnerControl.DownArrowClickHandle(RCOffset_DownArrowClickEvent);
-            spiner.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<double>(RCOffset_ValueChanged);
+            spinner.UpArrowClickEvent += new ZwRibbonControls.NumericSpinnerControl.UpArrowClickHandle(RCOffset_UpArrowClickEvent);
+            spinner.DownArrowClickEvent += new ZwRibbonControls.NumericSpinnerControl.DownArrowClickHandle(RCOffset_DownArrowClickEvent);
+            spinner.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<double>(RCOffset_ValueChanged);
 
-            spiner.IsEnabled = (Convert.ToInt32(ZwDocNet.GetSysVar("FCMPSHOWRC")) == 1 ? true : false);
+            spinner.IsEnabled = (Convert.ToInt32(ZwDocNet.GetSysVar("FCMPSHOWRC")) == 1 ? true : false);
 
-            ZwRibbonControls.CuiRibbon.m_ribbonRCOffsetSpinner = spiner;
+            ZwRibbonControls.CuiRibbon.m_ribbonRCOffsetSpinner = spinner;
 
-            retElm = rSpiner;
+            retElm = rSpinner;
 
             return retElm;
         }
@@ -530,12 +530,12 @@ namespace RaltaRen
             }
 
             // 加载自定义的提示样式
-            object havetips = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip mytooltip = new ToolTip();
-            if (havetips != null)
+            if (toolTipStyle != null)
             {
                 mytooltip.OverridesDefaultStyle = true;
-                mytooltip.Style = havetips as Style;
+                mytooltip.Style = toolTipStyle as Style;
             }
 
             // 保存RibbonControl原始的数据 
@@ -608,12 +608,12 @@ namespace RaltaRen
 			}
 
             // 加载自定义的提示样式
-            object havetips = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip mytooltip = new ToolTip();
-            if (havetips != null)
+            if (toolTipStyle != null)
             {
                 mytooltip.OverridesDefaultStyle = true;
-                mytooltip.Style = havetips as Style;
+                mytooltip.Style = toolTipStyle as Style;
             }
 
             // 保存原始的数据 
@@ -703,12 +703,12 @@ namespace RaltaRen
 			}
 
             // 加载自定义的提示样式
-            object havetips = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip mytooltip = new ToolTip();
-            if (havetips != null)
+            if (toolTipStyle != null)
             {
                 mytooltip.OverridesDefaultStyle = true;
-                mytooltip.Style = havetips as Style;
+                mytooltip.Style = toolTipStyle as Style;
             }
 
             // 保存原始的数据 
@@ -796,12 +796,12 @@ namespace RaltaRen
 			}
 
             // 加载自定义的提示样式
-            object havetips = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip mytooltip = new ToolTip();
-            if (havetips != null)
+            if (toolTipStyle != null)
             {
                 mytooltip.OverridesDefaultStyle = true;
-                mytooltip.Style = havetips as Style;
+                mytooltip.Style = toolTipStyle as Style;
             }
 
             // 保存原始的数据 

@@ -21,11 +21,10 @@ namespace RaltaRen
 		{
 			static RibbonApplicationContextMenuItem()
 			{
-				Type typeFromHandle = typeof(RibbonApplicationContextMenuItem);
 				// Registered with handledEventsToo set to true, so the handler still runs after
 				// another handler has already marked the event handled. Class handlers run before
 				// instance handlers.
-				EventManager.RegisterClassHandler(typeFromHandle, ContextMenuOpeningEvent, new ContextMenuEventHandler(OnContextMenuOpeningThunk), true);
+				EventManager.RegisterClassHandler(typeof(RibbonApplicationContextMenuItem), ContextMenuOpeningEvent, new ContextMenuEventHandler(OnContextMenuOpeningThunk), true);
 			}
 			private static void OnContextMenuOpeningThunk(object sender, ContextMenuEventArgs e)
 			{

@@ -20,7 +20,6 @@ namespace RaltaRen
             {
                 return null;
             }
-            IWPFElement element = null;
             string type = data.Name;
             string Id = null;
             string uid = null;
@@ -31,16 +30,16 @@ namespace RaltaRen
             // The tooltip style comes from the second merged dictionary of the ribbon root by
             // index. WPF throws if that root holds fewer than two merged dictionaries, so this
             // index depends on the order in which the ribbon resources are merged.
-            object obj = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             // A fresh ToolTip is created per control, so styling or DataContext set here never
             // leaks between controls.
             ToolTip toolTip = new ToolTip();
-            if (obj != null)
+            if (toolTipStyle != null)
             {
                 // OverridesDefaultStyle is set only when the custom style was found. Otherwise the
                 // default ToolTip template stays in effect.
                 toolTip.OverridesDefaultStyle = true;
-                toolTip.Style = obj as Style;
+                toolTip.Style = toolTipStyle as Style;
             }
             // Only these two CUI element names supply uid, Id and MinWidth. Any other name leaves
             // all three null, so the control is built with a null uid and CreateCommand receives
@@ -49,17 +48,17 @@ namespace RaltaRen
             {
                 // The cast uses "as", so a data object whose Name says RibbonControl but whose
                 // type differs would give null here and throw on the next line.
-                RibbonControl data2 = data as RibbonControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonControl cuiSource = data as RibbonControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             else if (type == "RibbonGalleryControl")
             {
-                RibbonGalleryControl data2 = data as RibbonGalleryControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonGalleryControl cuiSource = data as RibbonGalleryControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             // CreateCommand may yield null. In that case the control is built without a tooltip
             // context, but it is still returned.
@@ -133,8 +132,7 @@ namespace RaltaRen
             // The caller receives the grid, not the gallery wrapper. The grid's Tag (set above) is
             // the only link from the hosted element back to the wrapper, so it must be set before
             // returning.
-            element = combo.ZwGrid;
-            return element;
+            return combo.ZwGrid;
         }
         /// <summary>
         /// Builds the text style combo inside a gallery wrapper and returns the wrapper itself, not
@@ -146,7 +144,6 @@ namespace RaltaRen
             {
                 return null;
             }
-            IWPFElement element = null;
             string type = data.Name;
             string Id = null;
             string uid = null;
@@ -154,26 +151,26 @@ namespace RaltaRen
             ICommand command = null;
             if (UiCreator.sRibbonRootCtrl == null)
                 return null;
-            object obj = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip toolTip = new ToolTip();
-            if (obj != null)
+            if (toolTipStyle != null)
             {
                 toolTip.OverridesDefaultStyle = true;
-                toolTip.Style = obj as Style;
+                toolTip.Style = toolTipStyle as Style;
             }
             if (type == "RibbonControl")
             {
-                RibbonControl data2 = data as RibbonControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonControl cuiSource = data as RibbonControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             else if (type == "RibbonGalleryControl")
             {
-                RibbonGalleryControl data2 = data as RibbonGalleryControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonGalleryControl cuiSource = data as RibbonGalleryControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             command = CreateCommand(Id);
 
@@ -223,8 +220,7 @@ namespace RaltaRen
             textComboBox.DestroyEvent += new ComboBoxBase.DestroyHandle(cbTextStyle_DestroyEvent);
             #endregion
 
-            element = combo;
-            return element;
+            return combo;
         }
 
         /// <summary>
@@ -236,7 +232,6 @@ namespace RaltaRen
             {
                 return null;
             }
-            IWPFElement element = null;
             string type = data.Name;
             string Id = null;
             string uid = null;
@@ -244,49 +239,48 @@ namespace RaltaRen
             ICommand command = null;
             if (UiCreator.sRibbonRootCtrl == null)
                 return null;
-            object obj = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip toolTip = new ToolTip();
-            if (obj != null)
+            if (toolTipStyle != null)
             {
                 toolTip.OverridesDefaultStyle = true;
-                toolTip.Style = obj as Style;
+                toolTip.Style = toolTipStyle as Style;
             }
             if (type == "RibbonControl")
             {
-                RibbonControl data2 = data as RibbonControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonControl cuiSource = data as RibbonControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             else if (type == "RibbonGalleryControl")
             {
-                RibbonGalleryControl data2 = data as RibbonGalleryControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonGalleryControl cuiSource = data as RibbonGalleryControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             command = CreateCommand(Id);
 
-            ZwUCFindText textComboBox = new ZwUCFindText();
-            var combo = new ZwRibbonFindTextControl(uid, parentElm, textComboBox);
-            combo.Data = data;
+            ZwUCFindText findTextBox = new ZwUCFindText();
+            var findTextControl = new ZwRibbonFindTextControl(uid, parentElm, findTextBox);
+            findTextControl.Data = data;
             // The find-text box has a smaller fallback width of 100.
-            combo.Width = string.IsNullOrEmpty(width) ? 100 : Convert.ToInt32(width);
-            combo.Height = 22;
-            combo.Margin = new Thickness(1);
-            combo.Command = command;
+            findTextControl.Width = string.IsNullOrEmpty(width) ? 100 : Convert.ToInt32(width);
+            findTextControl.Height = 22;
+            findTextControl.Margin = new Thickness(1);
+            findTextControl.Command = command;
             if (command != null)
             {
                 toolTip.DataContext = command.Tooltip;
             }
-            combo.ToolTip = toolTip;
+            findTextControl.ToolTip = toolTip;
 
             #region 鼠标单击事件
-            textComboBox.FindTextClickEvent += new ZwUCFindText.FindTextClickHandle(findText_FindTextClickEvent);
+            findTextBox.FindTextClickEvent += new ZwUCFindText.FindTextClickHandle(findText_FindTextClickEvent);
             #endregion
 
-            element = combo;
-            return element;
+            return findTextControl;
         }
 
         /// <summary>
@@ -299,7 +293,6 @@ namespace RaltaRen
             {
                 return null;
             }
-            IWPFElement element = null;
             string type = data.Name;
             string Id = null;
             string uid = null;
@@ -307,26 +300,26 @@ namespace RaltaRen
             ICommand command = null;
             if (UiCreator.sRibbonRootCtrl == null)
                 return null;
-            object obj = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip toolTip = new ToolTip();
-            if (obj != null)
+            if (toolTipStyle != null)
             {
                 toolTip.OverridesDefaultStyle = true;
-                toolTip.Style = obj as Style;
+                toolTip.Style = toolTipStyle as Style;
             }
             if (type == "RibbonControl")
             {
-                RibbonControl data2 = data as RibbonControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonControl cuiSource = data as RibbonControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             else if (type == "RibbonGalleryControl")
             {
-                RibbonGalleryControl data2 = data as RibbonGalleryControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonGalleryControl cuiSource = data as RibbonGalleryControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             command = CreateCommand(Id);
             ZwComboBox textComboBox = new ZwComboBox();
@@ -371,8 +364,7 @@ namespace RaltaRen
             // between both controls.
             textComboBox.Tag = combo;
 
-            element = combo;
-            return element;
+            return combo;
         }
 
         /// <summary>
@@ -385,7 +377,6 @@ namespace RaltaRen
             {
                 return null;
             }
-            IWPFElement element = null;
             string type = data.Name;
             string Id = null;
             string uid = null;
@@ -393,26 +384,26 @@ namespace RaltaRen
             ICommand command = null;
             if (UiCreator.sRibbonRootCtrl == null)
                 return null;
-            object obj = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip toolTip = new ToolTip();
-            if (obj != null)
+            if (toolTipStyle != null)
             {
                 toolTip.OverridesDefaultStyle = true;
-                toolTip.Style = obj as Style;
+                toolTip.Style = toolTipStyle as Style;
             }
             if (type == "RibbonControl")
             {
-                RibbonControl data2 = data as RibbonControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonControl cuiSource = data as RibbonControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             else if (type == "RibbonGalleryControl")
             {
-                RibbonGalleryControl data2 = data as RibbonGalleryControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonGalleryControl cuiSource = data as RibbonGalleryControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             command = CreateCommand(Id);
             ZwComboBox cbDimensionStyle = new ZwComboBox();
@@ -448,8 +439,7 @@ namespace RaltaRen
             cbDimensionStyle.SelectionChanged += new SelectionChangedEventHandler(dimstyle_SelectionChanged);
             #endregion
 
-            element = combo;
-            return element;
+            return combo;
         }
 
         /// <summary>
@@ -462,7 +452,6 @@ namespace RaltaRen
             {
                 return null;
             }
-            IWPFElement element = null;
             string type = data.Name;
             string Id = null;
             string uid = null;
@@ -470,26 +459,26 @@ namespace RaltaRen
             ICommand command = null;
             if (UiCreator.sRibbonRootCtrl == null)
                 return null;
-            object obj = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip toolTip = new ToolTip();
-            if (obj != null)
+            if (toolTipStyle != null)
             {
                 toolTip.OverridesDefaultStyle = true;
-                toolTip.Style = obj as Style;
+                toolTip.Style = toolTipStyle as Style;
             }
             if (type == "RibbonControl")
             {
-                RibbonControl data2 = data as RibbonControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonControl cuiSource = data as RibbonControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             else if (type == "RibbonGalleryControl")
             {
-                RibbonGalleryControl data2 = data as RibbonGalleryControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonGalleryControl cuiSource = data as RibbonGalleryControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             command = CreateCommand(Id);
             ZwComboBox multiStyleCombo = new ZwComboBox();
@@ -525,8 +514,7 @@ namespace RaltaRen
             multiStyleCombo.DropDownOpened += new EventHandler(mlStyleCom_DropDownOpened);
             #endregion
 
-            element = combo;
-            return element;
+            return combo;
         }
 
         /// <summary>
@@ -538,7 +526,6 @@ namespace RaltaRen
             {
                 return null;
             }
-            IWPFElement element = null;
             string type = data.Name;
             string Id = null;
             string uid = null;
@@ -546,26 +533,26 @@ namespace RaltaRen
             ICommand command = null;
             if (UiCreator.sRibbonRootCtrl == null)
                 return null;
-            object obj = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip toolTip = new ToolTip();
-            if (obj != null)
+            if (toolTipStyle != null)
             {
                 toolTip.OverridesDefaultStyle = true;
-                toolTip.Style = obj as Style;
+                toolTip.Style = toolTipStyle as Style;
             }
             if (type == "RibbonControl")
             {
-                RibbonControl data2 = data as RibbonControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonControl cuiSource = data as RibbonControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             else if (type == "RibbonGalleryControl")
             {
-                RibbonGalleryControl data2 = data as RibbonGalleryControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonGalleryControl cuiSource = data as RibbonGalleryControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             command = CreateCommand(Id);
             ZwComboBox tableStyleCombo = new ZwComboBox();
@@ -599,8 +586,7 @@ namespace RaltaRen
             tableStyleCombo.DropDownOpened += new EventHandler(tableStyle_DropDownOpened);
             #endregion
 
-            element = combo;
-            return element;
+            return combo;
         }
 
         /// <summary>
@@ -613,7 +599,6 @@ namespace RaltaRen
             {
                 return null;
             }
-            IWPFElement element = null;
             string type = data.Name;
             string Id = null;
             string uid = null;
@@ -621,26 +606,26 @@ namespace RaltaRen
             ICommand command = null;
             if (UiCreator.sRibbonRootCtrl == null)
                 return null;
-            object obj = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip toolTip = new ToolTip();
-            if (obj != null)
+            if (toolTipStyle != null)
             {
                 toolTip.OverridesDefaultStyle = true;
-                toolTip.Style = obj as Style;
+                toolTip.Style = toolTipStyle as Style;
             }
             if (type == "RibbonControl")
             {
-                RibbonControl data2 = data as RibbonControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonControl cuiSource = data as RibbonControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             else if (type == "RibbonGalleryControl")
             {
-                RibbonGalleryControl data2 = data as RibbonGalleryControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonGalleryControl cuiSource = data as RibbonGalleryControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             command = CreateCommand(Id);
             ZwComboBoxIcon ucsCombo = new ZwComboBoxIcon();
@@ -673,8 +658,7 @@ namespace RaltaRen
             ucsCombo.SelectionChanged += new SelectionChangedEventHandler(UCScombo_SelectionChanged);
             #endregion
 
-            element = combo;
-            return element;
+            return combo;
         }
 
         /// <summary>
@@ -687,7 +671,6 @@ namespace RaltaRen
             {
                 return null;
             }
-            IWPFElement element = null;
             string type = data.Name;
             string Id = null;
             string uid = null;
@@ -695,30 +678,30 @@ namespace RaltaRen
             ICommand command = null;
             if (UiCreator.sRibbonRootCtrl == null)
                 return null;
-            object obj = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip toolTip = new ToolTip();
-            if (obj != null)
+            if (toolTipStyle != null)
             {
                 toolTip.OverridesDefaultStyle = true;
-                toolTip.Style = obj as Style;
+                toolTip.Style = toolTipStyle as Style;
             }
             if (type == "RibbonControl")
             {
-                RibbonControl data2 = data as RibbonControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonControl cuiSource = data as RibbonControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             else if (type == "RibbonGalleryControl")
             {
-                RibbonGalleryControl data2 = data as RibbonGalleryControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonGalleryControl cuiSource = data as RibbonGalleryControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             command = CreateCommand(Id);
-            ZwCmb4VisualStyle visualstylelCombo = new ZwCmb4VisualStyle();
-            var combo = new ZwRibbonGalleryCtrlBase(uid, parentElm, visualstylelCombo);
+            ZwCmb4VisualStyle visualStyleCombo = new ZwCmb4VisualStyle();
+            var combo = new ZwRibbonGalleryCtrlBase(uid, parentElm, visualStyleCombo);
             combo.Data = data;
             combo.Width = string.IsNullOrEmpty(width) ? 150 : Convert.ToInt32(width);
             combo.Height = 22;
@@ -731,21 +714,20 @@ namespace RaltaRen
             combo.ToolTip = toolTip;
 
             #region 订阅消息 
-            ZwWpfHelp.m_MsgCenter.RegistObject(visualstylelCombo, 2005000, 2005003);
-            visualstylelCombo.SetRegMessage(2005000, 2005003);
+            ZwWpfHelp.m_MsgCenter.RegistObject(visualStyleCombo, 2005000, 2005003);
+            visualStyleCombo.SetRegMessage(2005000, 2005003);
             #endregion
 
             #region 自定义消息处理
-            visualstylelCombo.MessageProcudureEvent += new ComboBoxBase.MessageProcudureHandle(visualStyle_MessageProcudureEvent);
+            visualStyleCombo.MessageProcudureEvent += new ComboBoxBase.MessageProcudureHandle(visualStyle_MessageProcudureEvent);
             #endregion
 
             #region 发送数据事件
-            visualstylelCombo.SelectionChanged += new SelectionChangedEventHandler(visualStyle_SelectionChanged);
-            visualstylelCombo.DropDownClosed += new EventHandler(visualStyle_DropDownClosed);
+            visualStyleCombo.SelectionChanged += new SelectionChangedEventHandler(visualStyle_SelectionChanged);
+            visualStyleCombo.DropDownClosed += new EventHandler(visualStyle_DropDownClosed);
             #endregion
 
-            element = combo;
-            return element;
+            return combo;
         }
 
         /// <summary>
@@ -757,7 +739,6 @@ namespace RaltaRen
             {
                 return null;
             }
-            IWPFElement element = null;
             string type = data.Name;
             string Id = null;
             string uid = null;
@@ -765,55 +746,55 @@ namespace RaltaRen
             ICommand command = null;
             if (UiCreator.sRibbonRootCtrl == null)
                 return null;
-            object obj = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
+            object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
             ToolTip toolTip = new ToolTip();
-            if (obj != null)
+            if (toolTipStyle != null)
             {
                 toolTip.OverridesDefaultStyle = true;
-                toolTip.Style = obj as Style;
+                toolTip.Style = toolTipStyle as Style;
             }
             if (type == "RibbonControl")
             {
-                RibbonControl data2 = data as RibbonControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonControl cuiSource = data as RibbonControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             else if (type == "RibbonGalleryControl")
             {
-                RibbonGalleryControl data2 = data as RibbonGalleryControl;
-                uid = data2.UID;
-                Id = data2.Id;
-                width = data2.MinWidth;
+                RibbonGalleryControl cuiSource = data as RibbonGalleryControl;
+                uid = cuiSource.UID;
+                Id = cuiSource.Id;
+                width = cuiSource.MinWidth;
             }
             command = CreateCommand(Id);
             string cuiFileName = GetCuiFileNameByObj(data);
             NumericSpinnerControl arcCircleSmoothingSpinner = new NumericSpinnerControl();
-            ZwRibbonNumericSpinnerControl combo = new ZwRibbonNumericSpinnerControl(uid, parentElm, arcCircleSmoothingSpinner);
-            combo.Data = data;
+            ZwRibbonNumericSpinnerControl rSpinner = new ZwRibbonNumericSpinnerControl(uid, parentElm, arcCircleSmoothingSpinner);
+            rSpinner.Data = data;
             // The supplied MinWidth is reduced by 20, but the 150 fallback is not. For example, a
             // MinWidth of "120" gives a width of 100, while an empty MinWidth gives 150. Keep this
             // asymmetry in mind if the image width changes.
-            combo.Width = string.IsNullOrEmpty(width) ? 150 : Convert.ToInt32(width)-20;
+            rSpinner.Width = string.IsNullOrEmpty(width) ? 150 : Convert.ToInt32(width)-20;
             // Unlike the combos, the spinner has no fixed Height and sizes to its template.
-            combo.Margin = new Thickness(4);
+            rSpinner.Margin = new Thickness(4);
             // The spinner accepts 0 to 20000 and starts at 1000. Precision 0 keeps it to whole
             // numbers.
-            combo.Maximum = 20000;
-            combo.Minimum = 0;
+            rSpinner.Maximum = 20000;
+            rSpinner.Minimum = 0;
             // Value is set after Maximum and Minimum so the starting 1000 is checked against the
             // final range, not the defaults.
-            combo.Value = 1000;
-            combo.Precision = 0;
+            rSpinner.Value = 1000;
+            rSpinner.Precision = 0;
             // The icon is looked up by key in the CUI file that owns this data, the same way as
             // the linetype gallery image.
-            combo.Source = GetImageSource(data.Database, cuiFileName, "ZWRC_SMOOTH", false);
-            combo.Command = command;
+            rSpinner.Source = GetImageSource(data.Database, cuiFileName, "ZWRC_SMOOTH", false);
+            rSpinner.Command = command;
             if (command != null)
             {
                 toolTip.DataContext = command.Tooltip;
             }
-            combo.ToolTip = toolTip;
+            rSpinner.ToolTip = toolTip;
             // The spinner registers a range in the same way as the combos, but it uses
             // NumericSpinnerControl's own handler type rather than ComboBoxBase's.
             ZwWpfHelp.m_MsgCenter.RegistObject(arcCircleSmoothingSpinner, 1002300, 1002307);
@@ -827,8 +808,7 @@ namespace RaltaRen
             // The spinner hands its wrapper's grid to the ribbon rather than the wrapper itself,
             // as the linetype gallery does. The parent therefore hosts the grid, not the
             // ZwRibbonNumericSpinnerControl.
-            element = combo.ZwGrid;
-            return element;
+            return rSpinner.ZwGrid;
         }
     }
 }

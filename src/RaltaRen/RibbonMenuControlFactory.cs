@@ -269,26 +269,26 @@ namespace RaltaRen
                     }
                 case "QuickAccessToolbarStandardItem":
                     {
-                        QuickAccessToolbarStandardItem rToolbar = cuiObj as QuickAccessToolbarStandardItem;
+                        QuickAccessToolbarStandardItem standardItem = cuiObj as QuickAccessToolbarStandardItem;
                         // Only undo, redo and workspace get dedicated controls. Every other
                         // standard item on the quick-access toolbar becomes a plain button through
                         // createQuickAccessRibbonButton.
-                        if ("AcQATUndo" == rToolbar.Id || "AcQATRedo" == rToolbar.Id || "AcQATWorkspace" == rToolbar.Id || "ID_QTUndo" == rToolbar.Id || "ID_QTRedo" == rToolbar.Id || "ID_QTWorkspace" == rToolbar.Id)
+                        if ("AcQATUndo" == standardItem.Id || "AcQATRedo" == standardItem.Id || "AcQATWorkspace" == standardItem.Id || "ID_QTUndo" == standardItem.Id || "ID_QTRedo" == standardItem.Id || "ID_QTWorkspace" == standardItem.Id)
                         {
                             // The workspace item gets a custom control. Undo and redo both go to
                             // createQuickAccessSplitButton, which tells them apart again by Id.
-                            if ("AcQATWorkspace" == rToolbar.Id || "ID_QTWorkspace" == rToolbar.Id)
+                            if ("AcQATWorkspace" == standardItem.Id || "ID_QTWorkspace" == standardItem.Id)
                             {
-                                newElm = CreateQuickAccessCusCtrl(rToolbar, parentElm);
+                                newElm = CreateQuickAccessCusCtrl(standardItem, parentElm);
                             }
                             else
                             {
-                                newElm = createQuickAccessSplitButton(rToolbar, parentElm);
+                                newElm = createQuickAccessSplitButton(standardItem, parentElm);
                             }
                         }
                         else
                         {
-                            newElm = createQuickAccessRibbonButton(rToolbar, parentElm);
+                            newElm = createQuickAccessRibbonButton(standardItem, parentElm);
                         }
                         break;
                     }
@@ -580,17 +580,17 @@ namespace RaltaRen
         /// </summary>
         protected IWPFElement createRibbonSeparator(CuiObject data, IWPFElement parentElm)
         {
-            ZwRibbonSeparator ribbonSepartor = null;
+            ZwRibbonSeparator ribbonSeparator = null;
 
             RibbonSeparator ribSep = data as RibbonSeparator;
             if (ribSep == null)
             {
-                return ribbonSepartor;
+                return ribbonSeparator;
             }
             // A Spacer only holds a place, so no control is made for it. Callers have to accept
             // null here.
             if ("Spacer" == ribSep.SeparatorStyle)
-                return ribbonSepartor; // 选项卡面板的spacer分隔线占位，不创建UI;下拉子菜单的暂时在子菜单创建分隔线
+                return ribbonSeparator; // 选项卡面板的spacer分隔线占位，不创建UI;下拉子菜单的暂时在子菜单创建分隔线
             string strUID = ribSep.UID;
             CuiObject container = null;
             // parentElm must not be null here. Its Data is read without a check.
@@ -601,7 +601,7 @@ namespace RaltaRen
             if (parentElm is ZwRibbonSplitButton)
             {
                 EvnoTec.Controls.ZwRibbon.RibbonSeparator sep = new EvnoTec.Controls.ZwRibbon.RibbonSeparator();
-                ribbonSepartor = new ZwRibbonSeparator(strUID, EnumControlType.RIBBON_SPLIT_SEPARATOR, parentElm, sep);
+                ribbonSeparator = new ZwRibbonSeparator(strUID, EnumControlType.RIBBON_SPLIT_SEPARATOR, parentElm, sep);
             }
             //for qat buttons & qath panl buttons
             else if (parentElm is ZwRibbonQuickAccessToolBar ||
@@ -609,16 +609,16 @@ namespace RaltaRen
             {
                 // Only the RGB channels of the menu border colour are copied, so the separator
                 // line is always fully opaque.
-                ribbonSepartor = createRibbonOwnerDrawSeparator(strUID, parentElm,
+                ribbonSeparator = createRibbonOwnerDrawSeparator(strUID, parentElm,
                   System.Windows.Media.Color.FromRgb(ZwWpfHelp.mRibbonMenuBorderBkgColor.R, ZwWpfHelp.mRibbonMenuBorderBkgColor.G, ZwWpfHelp.mRibbonMenuBorderBkgColor.B));
             }
 
             // 所有种类的分隔符，都共享cui分隔符的数据
-            if (ribbonSepartor != null)
+            if (ribbonSeparator != null)
             {
-                ribbonSepartor.Data = data;
+                ribbonSeparator.Data = data;
             }
-            return ribbonSepartor;
+            return ribbonSeparator;
         }
         /// <summary>
         /// create an owner-drawn ribbon separator
@@ -654,7 +654,7 @@ namespace RaltaRen
             CuiObjectContainer container = null;
             if (ribSplit.RibboSplitButtonSubElements != null)
             {
-                container = ribSplit.RibboSplitButtonSubElements as CuiObjectContainer;
+                container = ribSplit.RibboSplitButtonSubElements;
             }
 
             string strUID = ribSplit.UID;
@@ -905,9 +905,9 @@ namespace RaltaRen
             // group and stores the command in the group's Tag, so this method always returns null.
             if (parentElm != null && data != null)
             {
-                DialogBoxLauncher obj = data as DialogBoxLauncher;
+                DialogBoxLauncher launcher = data as DialogBoxLauncher;
                 ZwRibbonPanelSource panel = parentElm as ZwRibbonPanelSource;
-                if (obj != null && !string.IsNullOrEmpty(obj.CommandID) && panel != null)
+                if (launcher != null && !string.IsNullOrEmpty(launcher.CommandID) && panel != null)
                 {
                     // This assumes the root control has at least two merged dictionaries. If it
                     // has fewer, the index throws.
@@ -915,7 +915,7 @@ namespace RaltaRen
                     EvnoTec.Controls.ZwRibbon.RibbonGroup group = panel._RibbonGroup;
                     group.Style = groupstyle as Style;
 
-                    ICommand command = GetElementCommand(obj.Database, obj.CommandID);
+                    ICommand command = GetElementCommand(launcher.Database, launcher.CommandID);
                     if (command != null)
                     {
                         group.Tag = command;
