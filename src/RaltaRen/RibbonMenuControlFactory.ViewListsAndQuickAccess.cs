@@ -30,8 +30,6 @@ namespace RaltaRen
 			if( data == null )
 				return null;
 
-			ZwRibbonBase.IWPFElement rtObj = null;
-
 			string tag = data.Name;
 			
 			string Id=null;
@@ -57,14 +55,14 @@ namespace RaltaRen
 			if( tag == "RibbonControl" )
 			{
 				RibbonControl tv = data as RibbonControl;
-				UID = (tv as CuiObject).UID;
+				UID = tv.UID;
 				Id = tv.Id;
 				MinWidth = tv.MinWidth;
 			}
 			else if( tag == "RibbonGalleryControl" )
 			{
 				RibbonGalleryControl tg = data as RibbonGalleryControl;
-				UID = (tg as CuiObject).UID;
+				UID = tg.UID;
 				Id = tg.Id;
 				MinWidth = tg.MinWidth;
 			}
@@ -94,17 +92,13 @@ namespace RaltaRen
 			viewList.MessageProcudureEvent += viewList_MessageProcudureEvent;
 			viewList.ItemClickEvent += this.viewList_ItemClickEvent;
 
-			rtObj = ctrl as ZwRibbonBase.IWPFElement;
-
-			return rtObj;
+			return ctrl;
 		}
 
 		protected IWPFElement createAcViewPortList( CuiObject data, IWPFElement parentElm )
 		{
 			if( data == null )
 				return null;
-
-			ZwRibbonBase.IWPFElement rtObj = null;
 
 			string tag = data.Name;
 
@@ -127,22 +121,22 @@ namespace RaltaRen
 			if( tag == "RibbonControl" )
 			{
 				RibbonControl tv = data as RibbonControl;
-				UID = (tv as CuiObject).UID;
+				UID = tv.UID;
 				Id = tv.Id;
 				MinWidth = tv.MinWidth;
 			}
 			else if( tag == "RibbonGalleryControl" )
 			{
 				RibbonGalleryControl tg = data as RibbonGalleryControl;
-				UID = (tg as CuiObject).UID;
+				UID = tg.UID;
 				Id = tg.Id;
 				MinWidth = tg.MinWidth;
 			}
 
 			cmd = CreateCommand( Id );
 
-			ZwRibbonControls.ZwViewportList viewList = new ZwRibbonControls.ZwViewportList();
-			RalreLix.ZwRibbonListBoxBase ctrl = new RalreLix.ZwRibbonListBoxBase( UID, parentElm, viewList );
+			ZwRibbonControls.ZwViewportList viewportList = new ZwRibbonControls.ZwViewportList();
+			RalreLix.ZwRibbonListBoxBase ctrl = new RalreLix.ZwRibbonListBoxBase( UID, parentElm, viewportList );
 			ctrl.Data = data;
 			ctrl.Width = string.IsNullOrEmpty( MinWidth )==true?150:Convert.ToInt32(MinWidth);
 			ctrl.Height = 70;
@@ -154,14 +148,13 @@ namespace RaltaRen
 
 			ctrl.ToolTip = toolTip;
 
-			ZwRibbonBase.ZwWpfHelp.m_MsgCenter.RegistObject( viewList, (int)ZwRibbonBase.MsgType.MSG_ViewportListChange, (int)ZwRibbonBase.MsgType.MSG_ViewportListEnable );
-			viewList.SetRegMessage( (int)ZwRibbonBase.MsgType.MSG_ViewportListChange, (int)ZwRibbonBase.MsgType.MSG_ViewportListEnable );
+			ZwRibbonBase.ZwWpfHelp.m_MsgCenter.RegistObject( viewportList, (int)ZwRibbonBase.MsgType.MSG_ViewportListChange, (int)ZwRibbonBase.MsgType.MSG_ViewportListEnable );
+			viewportList.SetRegMessage( (int)ZwRibbonBase.MsgType.MSG_ViewportListChange, (int)ZwRibbonBase.MsgType.MSG_ViewportListEnable );
 
-			viewList.MessageProcudureEvent += viewport_MessageProcudureEvent;
-			viewList.ItemClickEvent += viewport_ItemClickEvent;
-			rtObj = ctrl as ZwRibbonBase.IWPFElement;
+			viewportList.MessageProcudureEvent += viewport_MessageProcudureEvent;
+			viewportList.ItemClickEvent += viewport_ItemClickEvent;
 
-			return rtObj;
+			return ctrl;
 		}
 
 		protected IWPFElement CreateQuickAccessCusCtrl( CuiObject data, ZwRibbonBase.IWPFElement parentElm )
@@ -184,7 +177,7 @@ namespace RaltaRen
 				toolTip.Style = oStyle as Style;
 			}
 
-			string uid = (item as CuiObject).UID;
+			string uid = item.UID;
 			string Id = item.Id;
 			ZwRibbonBase.ICommand cmd = CreateCommand( Id );
 
@@ -213,7 +206,7 @@ namespace RaltaRen
 						ctrl.MessageProcudureEvent += new ComboBoxBase.MessageProcudureHandle( this.Cmbws_MessageProcudureEvent );
 						ctrl.SelectionChanged += this.Cmbws_SelectionChanged;
 			
-						rtObj = rCtrl as ZwRibbonBase.IWPFElement;
+						rtObj = rCtrl;
 						break;
 					}
 			}
@@ -223,11 +216,11 @@ namespace RaltaRen
 
 		private void rBtn_Click( object sender, RoutedEventArgs e )
 		{
-			RalreLix.ZwWpfElement rtmp = ( (FrameworkElement)sender ).Tag as RalreLix.ZwWpfElement;
-			if( rtmp == null )
+			RalreLix.ZwWpfElement wpfElement = ( (FrameworkElement)sender ).Tag as RalreLix.ZwWpfElement;
+			if( wpfElement == null )
 				return;
 
-			ZwRibbonBase.ICommand cmd = rtmp.Command;
+			ZwRibbonBase.ICommand cmd = wpfElement.Command;
 			if( cmd != null )
 			{
 				// The command text is saved before Execute and put back afterward, so any change
@@ -245,21 +238,21 @@ namespace RaltaRen
 		private void splitItem_Click( object sender, RoutedEventArgs e )
 		{
 			RibbonApplicationMenuItem splitbutton_item = sender as RibbonApplicationMenuItem;
-			EvnoTec.Controls.ZwRibbon.RibbonSplitButton m_splitBtn = LogicalTreeHelper.GetParent( splitbutton_item ) as EvnoTec.Controls.ZwRibbon.RibbonSplitButton;
-			m_splitBtn.ToolTipTitle = splitbutton_item.ToolTipTitle;
-			m_splitBtn.ToolTipDescription = splitbutton_item.ToolTipDescription;
-			m_splitBtn.ToolTipFooterTitle = splitbutton_item.ToolTipFooterTitle;
-			m_splitBtn.ToolTipFooterDescription = splitbutton_item.ToolTipFooterDescription;
-			m_splitBtn.ToolTipFooterImageSource = splitbutton_item.ToolTipFooterImageSource;
-			m_splitBtn.Tag = splitbutton_item.Tag;
+			EvnoTec.Controls.ZwRibbon.RibbonSplitButton splitButton = LogicalTreeHelper.GetParent( splitbutton_item ) as EvnoTec.Controls.ZwRibbon.RibbonSplitButton;
+			splitButton.ToolTipTitle = splitbutton_item.ToolTipTitle;
+			splitButton.ToolTipDescription = splitbutton_item.ToolTipDescription;
+			splitButton.ToolTipFooterTitle = splitbutton_item.ToolTipFooterTitle;
+			splitButton.ToolTipFooterDescription = splitbutton_item.ToolTipFooterDescription;
+			splitButton.ToolTipFooterImageSource = splitbutton_item.ToolTipFooterImageSource;
+			splitButton.Tag = splitbutton_item.Tag;
 
-			RalreLix.ZwWpfElement rtmp = ((FrameworkElement)sender).Tag as RalreLix.ZwWpfElement;
-			if( rtmp == null )
+			RalreLix.ZwWpfElement wpfElement = ((FrameworkElement)sender).Tag as RalreLix.ZwWpfElement;
+			if( wpfElement == null )
 				return;
 
-			ZwRibbonBase.ICommand cmd = rtmp.Command;
+			ZwRibbonBase.ICommand cmd = wpfElement.Command;
 
-			string  behavior=m_splitBtn.GetValue( RalreLix.ZwDependencyProperty.BehaviorProperty) as string;
+			string  behavior=splitButton.GetValue( RalreLix.ZwDependencyProperty.BehaviorProperty) as string;
 			// Only the "follow" behaviours make the split button take on the picked item's image.
 			// The StaticText variant keeps its own label and changes only the image.
 			if( 
@@ -270,33 +263,33 @@ namespace RaltaRen
 			{
 				if( (string.Compare(behavior, "SplitFollowStaticText", true)==0) == false)
 				{
-					if( m_splitBtn.Label!= null )
+					if( splitButton.Label!= null )
 					{
 						string txt = splitbutton_item.Header as string;
 						// Carriage returns are removed so a header written over several lines
 						// shows as a single-line label on the button.
 						txt = txt.Replace("\r","");
-						m_splitBtn.Label=txt;
+						splitButton.Label=txt;
 					}
 				}
 				
 				// A button that already has a large image is shown large and takes the item's
 				// image. Otherwise it is rebuilt from the command's small image, found through the
 				// CUI file that owns the item.
-				if( m_splitBtn.LargeImageSource != null)
+				if( splitButton.LargeImageSource != null)
 				{
-					m_splitBtn.LargeImageSource = splitbutton_item.ImageSource;
+					splitButton.LargeImageSource = splitbutton_item.ImageSource;
 				}
 				else
 				{
-					string cuPathName = null;
+					string cuiFileName = null;
 					
 					// CuiObject 클래스 타입으로 형변환(객체 저장 경로(Ribbon, Database))
-					CuiObject pCuiObject = rtmp.Data as CuiObject;
+					CuiObject pCuiObject = wpfElement.Data as CuiObject;
 					if( pCuiObject != null )
-						cuPathName = GetCuiFileNameByObj( pCuiObject );
+						cuiFileName = GetCuiFileNameByObj( pCuiObject );
 
-					m_splitBtn.SmallImageSource = GetImageSource( pCuiObject.Database, cuPathName, cmd.SmallCommandImage, false ); 
+					splitButton.SmallImageSource = GetImageSource( pCuiObject.Database, cuiFileName, cmd.SmallCommandImage, false ); 
 				}
 			}
 
@@ -346,22 +339,22 @@ namespace RaltaRen
 				CuiObject obj = item.Tag as CuiObject;
 				if( obj != null )
 				{
-					Database doc = obj.Database;
-					if( doc == null || doc.DatabaseSetContext == null )
+					Database db = obj.Database;
+					if( db == null || db.DatabaseSetContext == null )
 						return;
 
 					// Changes always go to the quick access toolbar of the first database in the
 					// set, not the database that owns the item. That is also the database that is
 					// refreshed afterward.
-					Database fisrt = doc.DatabaseSetContext.FirstDatabase;
-					if( fisrt == null )
+					Database first = db.DatabaseSetContext.FirstDatabase;
+					if( first == null )
 						return;
-					QuickAccessToolbar qat = fisrt.GetCurrentQuickAccessToolbar();
+					QuickAccessToolbar qat = first.GetCurrentQuickAccessToolbar();
 					if( qat != null )
 					{
 						// Passing -1 adds the item at the end of the toolbar.
 						qat.AddSubElement( obj, -1 );
-						refreshQuickAccessToolbar( fisrt );
+						refreshQuickAccessToolbar( first );
 					}
 				}
 			}
@@ -378,18 +371,18 @@ namespace RaltaRen
 				CuiObject obj = item.Tag as CuiObject;
 				if( obj != null )
 				{
-					Database doc = obj.Database;
-					if( doc == null || doc.DatabaseSetContext == null )
+					Database db = obj.Database;
+					if( db == null || db.DatabaseSetContext == null )
 						return;
 
-					Database fisrt = doc.DatabaseSetContext.FirstDatabase;
-					if( fisrt == null )
+					Database first = db.DatabaseSetContext.FirstDatabase;
+					if( first == null )
 						return;
-					QuickAccessToolbar qat = fisrt.GetCurrentQuickAccessToolbar();
+					QuickAccessToolbar qat = first.GetCurrentQuickAccessToolbar();
 					if( qat != null )
 					{
 						qat.RemoveSubElement( obj );
-						refreshQuickAccessToolbar( fisrt );
+						refreshQuickAccessToolbar( first );
 					}
 				}
 			}
@@ -401,14 +394,14 @@ namespace RaltaRen
 			FrameworkElement fkElem = sender as FrameworkElement;
 			if( fkElem == null )
 				return;
-			RalreLix.ZwWpfElement rtmp = fkElem.Tag as RalreLix.ZwWpfElement;
-			if( rtmp == null )
+			RalreLix.ZwWpfElement wpfElement = fkElem.Tag as RalreLix.ZwWpfElement;
+			if( wpfElement == null )
 				return;
 
 			// Controls that sit in the expanded quick access toolbar get "remove" instead of
 			// "add".
 			bool bAdd = true;
-			RalreLix.ZwWpfElement wp = rtmp.Parent as RalreLix.ZwWpfElement;
+			RalreLix.ZwWpfElement wp = wpfElement.Parent as RalreLix.ZwWpfElement;
 			if( wp != null )
 				if( wp.ControlType == ZwRibbonBase.EnumControlType.CT_QuickAccessToolbarExpand )
 					bAdd = false;
@@ -420,19 +413,15 @@ namespace RaltaRen
 				fkElem.ContextMenu = null;
 
 			fkElem.ContextMenu = new ContextMenu();
-			EvnoTec.Controls.ZwRibbon.RibbonMenuItem menutItem = new EvnoTec.Controls.ZwRibbon.RibbonMenuItem();
-			System.Windows.Media.Color mouseOverBackgroundColor = System.Windows.Media.Color.FromRgb( ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.R, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.G, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.B );
-			System.Windows.Media.SolidColorBrush brush_mouseOverBackgroundColor = new System.Windows.Media.SolidColorBrush( mouseOverBackgroundColor );
-			menutItem.MouseOverBackground = brush_mouseOverBackgroundColor;
-			System.Windows.Media.Color mouseOverBorderBrushColor = System.Windows.Media.Color.FromRgb( ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.R, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.G, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.B );
-			System.Windows.Media.SolidColorBrush brush_borderColor = new System.Windows.Media.SolidColorBrush( mouseOverBorderBrushColor );
-			menutItem.MouseOverBorderBrush = brush_borderColor;
+			EvnoTec.Controls.ZwRibbon.RibbonMenuItem menuItem = new EvnoTec.Controls.ZwRibbon.RibbonMenuItem();
+			menuItem.MouseOverBackground = new System.Windows.Media.SolidColorBrush( System.Windows.Media.Color.FromRgb( ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.R, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.G, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgHoverColor.B ) );
+			menuItem.MouseOverBorderBrush = new System.Windows.Media.SolidColorBrush( System.Windows.Media.Color.FromRgb( ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.R, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.G, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBorderHoverColor.B ) );
 			if( bAdd == true )
 			{
-				menutItem.Tag = rtmp.Data;
-				menutItem.Header = ZwRibbonControls.RibbonControlResUtil.GetString("ID_RB2154");
-				menutItem.Click += item_AddQuickAccessToolbar_Click;
-				CuiObject obj = rtmp.Data as CuiObject;
+				menuItem.Tag = wpfElement.Data;
+				menuItem.Header = ZwRibbonControls.RibbonControlResUtil.GetString("ID_RB2154");
+				menuItem.Click += item_AddQuickAccessToolbar_Click;
+				CuiObject obj = wpfElement.Data as CuiObject;
 				if( obj != null )
 				{
 					if( obj.Name != null )
@@ -477,19 +466,18 @@ namespace RaltaRen
 						// The UID is used to look up whether the item is already on the toolbar.
 						// An item type not listed here leaves id null.
 						System.Diagnostics.Debug.Assert( !string.IsNullOrEmpty( id ) );
-						Database doc = obj.Database;
-						if( doc != null )
+						Database db = obj.Database;
+						if( db != null )
 						{
-							QuickAccessToolbar qat = doc.GetCurrentQuickAccessToolbar();
+							QuickAccessToolbar qat = db.GetCurrentQuickAccessToolbar();
 							if( qat != null )
 							{
 								// "Add" is disabled when the toolbar already holds an item with
 								// this UID, so the same item cannot be added twice.
-								CuiObject o = qat.GetQuickAccessToolbarItemById(id);
-								if( o == null)
-									menutItem.IsEnabled = true;
+								if( qat.GetQuickAccessToolbarItemById(id) == null)
+									menuItem.IsEnabled = true;
 								else
-									menutItem.IsEnabled = false;
+									menuItem.IsEnabled = false;
 							}
 						}
 					}
@@ -497,11 +485,11 @@ namespace RaltaRen
 			}
 			else
 			{
-				menutItem.Tag = rtmp.Data;
-				menutItem.Header = ZwRibbonControls.RibbonControlResUtil.GetString( "ID_RB2156" );
-				menutItem.Click += item_RemoveQuickAccessToolbar_Click;
+				menuItem.Tag = wpfElement.Data;
+				menuItem.Header = ZwRibbonControls.RibbonControlResUtil.GetString( "ID_RB2156" );
+				menuItem.Click += item_RemoveQuickAccessToolbar_Click;
 			}
-			fkElem.ContextMenu.Items.Add( menutItem );
+			fkElem.ContextMenu.Items.Add( menuItem );
 			fkElem.ContextMenu.IsOpen = true;
 			e.Handled = true;
 		}
@@ -515,12 +503,10 @@ namespace RaltaRen
 			if( ( sender as EvnoTec.Controls.ZwRibbon.RibbonMenuItem ).IsHighlighted == true )
 			{
 				SolidColorBrush brush_highlight = new SolidColorBrush();
-				System.Windows.Media.Color highlight = System.Windows.Media.Color.FromRgb( ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.R, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.G, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.B );
-				brush_highlight.Color = highlight;
+				brush_highlight.Color = System.Windows.Media.Color.FromRgb( ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.R, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.G, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgSelectColor.B );
 
 				SolidColorBrush brush_common = new SolidColorBrush();
-				System.Windows.Media.Color common = System.Windows.Media.Color.FromRgb( ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgColor.R, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgColor.G, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgColor.B );
-				brush_common.Color = common;
+				brush_common.Color = System.Windows.Media.Color.FromRgb( ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgColor.R, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgColor.G, ZwRibbonBase.ZwWpfHelp.mRibbonListCtrlItemBkgColor.B );
 				foreach( object item in ( ( sender as EvnoTec.Controls.ZwRibbon.RibbonMenuItem ).Parent as EvnoTec.Controls.ZwRibbon.RibbonSplitButton ).Items )
 				{
 					EvnoTec.Controls.ZwRibbon.RibbonMenuItem tmp_item = item as EvnoTec.Controls.ZwRibbon.RibbonMenuItem;
@@ -573,9 +559,9 @@ namespace RaltaRen
 			e.Handled=true;
 		}
 
-		private void OnUndoItemTooltipOpening(object obj, System.Windows.Controls.ToolTipEventArgs args)
+		private void OnUndoItemTooltipOpening(object sender, System.Windows.Controls.ToolTipEventArgs args)
 		{
-			var item = obj as EvnoTec.Controls.ZwRibbon.RibbonMenuItem;
+			var item = sender as EvnoTec.Controls.ZwRibbon.RibbonMenuItem;
 			var cmd = (item.Header as CommandInfo);
 
 			// A BitmapImage with a StreamSource means the preview was already rendered on an
@@ -592,14 +578,14 @@ namespace RaltaRen
 			System.Windows.Media.Imaging.BitmapImage bmpItemInternal = new System.Windows.Media.Imaging.BitmapImage();
 			// The snapshot is rendered at 480 by 300. A zero handle means no preview could be
 			// made, and the tooltip keeps its empty placeholder image.
-			IntPtr p = EvnoTec.ZwCAD.ApplicationServices.Utilities.CreateUndoCommandSnapshot(cmd.iSnapshotId, 480, 300);
+			IntPtr hBitmap = EvnoTec.ZwCAD.ApplicationServices.Utilities.CreateUndoCommandSnapshot(cmd.iSnapshotId, 480, 300);
 
-			if(System.IntPtr.Zero == p)
+			if(System.IntPtr.Zero == hBitmap)
 				return;
 
 			// The native bitmap is copied into a BMP stream for WPF. The handle is given back only
 			// after the copy, so the release call has to stay after this conversion.
-			System.Drawing.Bitmap bmp = System.Drawing.Image.FromHbitmap(p);
+			System.Drawing.Bitmap bmp = System.Drawing.Image.FromHbitmap(hBitmap);
 			System.IO.Stream stm = new System.IO.MemoryStream();
 			bmp.Save(stm, System.Drawing.Imaging.ImageFormat.Bmp);
 			bmp.Dispose();
@@ -612,7 +598,7 @@ namespace RaltaRen
 
 			item.ToolTipImageSource = bmpItemInternal;
 
-			EvnoTec.ZwCAD.ApplicationServices.Utilities.ReleaseUndoCommandSnapshot(p);
+			EvnoTec.ZwCAD.ApplicationServices.Utilities.ReleaseUndoCommandSnapshot(hBitmap);
 		}
 
 		private void Add2Undo( CommandInfo cmd, object sender, int undoIndex )
@@ -620,9 +606,9 @@ namespace RaltaRen
 			var item = new EvnoTec.Controls.ZwRibbon.RibbonMenuItem();
 
 			//应用菜单格式调整。
-			object tmp = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[ 1 ] ["RibbonMenuItem4RedoUndo"];
+			object style = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[ 1 ] ["RibbonMenuItem4RedoUndo"];
 			item.OverridesDefaultStyle = true;
-			item.Style = tmp as Style;
+			item.Style = style as Style;
 
 			item.MouseEnter += item_MouseEnter;
 			item.Click += ID_QTUndo_Click;
@@ -649,9 +635,9 @@ namespace RaltaRen
 			var item = new EvnoTec.Controls.ZwRibbon.RibbonMenuItem();
 
 			//应用菜单格式调整。
-			object tmp = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[ 1 ]["RibbonMenuItem4RedoUndo"];
+			object style = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[ 1 ]["RibbonMenuItem4RedoUndo"];
 			item.OverridesDefaultStyle = true;
-			item.Style = tmp as Style;
+			item.Style = style as Style;
 			item.MouseEnter += item_MouseEnter;
 			item.Click += ID_QTRedo_Click;
 			//应用菜单格式调整。
