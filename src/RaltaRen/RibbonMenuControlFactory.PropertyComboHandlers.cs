@@ -7,9 +7,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using EvnoTec.ZwCAD.DatabaseServices;
+using EvnoTec.ZwCAD.Internal;
 
 using ZwLayerNet          = ZwRibbonSupport.ZwLayerNet;
-using ZwDocNet            = EvnoTec.ZwCAD.Internal.Utils;
 
 using ZwColorNet          = ZwRibbonSupport.ZwColorNet;
 
@@ -220,7 +220,7 @@ namespace RaltaRen
 				cbLayer.SelectedIndex = index;
 				LayerNet.NeedSetValue = true;
 			}
-			ZwDocNet.SetFocusToDwgView();
+			Utils.SetFocusToDwgView();
 		}
 		
 		/// <summary>
@@ -253,55 +253,55 @@ namespace RaltaRen
 			        if (cbColor.Items.Count <= 0)
 			            return;
 			        
-			        LayerMetaInfo info1 = ColorNet.GetDisplayColorInfo();
+			        LayerMetaInfo current = ColorNet.GetDisplayColorInfo();
 			        
 			        //动态更新bylayer的值
-			        LayerMetaInfo info2 = ColorNet.GetByLayerColorInfo();
+			        LayerMetaInfo byLayerInfo = ColorNet.GetByLayerColorInfo();
 		            // Index 0 is the ByLayer entry. It is replaced because the ByLayer color
 		            // follows the current layer.
-		            if (info2 != null)
+		            if (byLayerInfo != null)
 		            {
 		                if (cbColor.Items.Count > 0)
 		                    cbColor.Items.RemoveAt(0);
-		                cbColor.Items.Insert(0, info2);
+		                cbColor.Items.Insert(0, byLayerInfo);
 		            }
  
 			        int index = -1;
-			        if (info1 != null)
+			        if (current != null)
 			        {
-			        	bool IsCInDb = false;
-			            foreach (LayerMetaInfo info3 in cbColor.Items)
+			        	bool found = false;
+			            foreach (LayerMetaInfo item in cbColor.Items)
 			            {
 			                // The match is by color name and ignores case. Colors not in the list
 			                // are inserted so that they can be selected.
-			                if (String.Compare(info3.ColorName, info1.ColorName, true) == 0)
+			                if (String.Compare(item.ColorName, current.ColorName, true) == 0)
 			                {
-			                	IsCInDb = true;
-			                    index = cbColor.Items.IndexOf(info3);
+			                	found = true;
+			                    index = cbColor.Items.IndexOf(item);
 			                    break;
 			                }
 			            }
 			            
-			            if (!IsCInDb)
+			            if (!found)
 			            {	
 			                //比较index是否在256以上
 			                //如果index大于256，则放在最后，否则放入合适位置
-			                if (info1.ColorIndex > 256 )
-		                        cbColor.Items.Add(info1);
+			                if (current.ColorIndex > 256 )
+		                        cbColor.Items.Add(current);
 		                    else
 		                    {
 		                    	// The search starts at 7, which leaves the first seven entries in
 		                    	// place. For example, index 9 goes before the first entry from
 		                    	// position 7 on whose ColorIndex is 9 or more.
 		                    	int i = 7;
-		                    	while (i < cbColor.Items.Count && info1.ColorIndex > (cbColor.Items[i] as LayerMetaInfo).ColorIndex)
+		                    	while (i < cbColor.Items.Count && current.ColorIndex > (cbColor.Items[i] as LayerMetaInfo).ColorIndex)
 		                    		++i;
 		                    	if (i < cbColor.Items.Count)
-		                    		cbColor.Items.Insert(i, info1);
+		                    		cbColor.Items.Insert(i, current);
 		                    	else
-		                    		cbColor.Items.Add(info1);
+		                    		cbColor.Items.Add(current);
 		                    }
-			                index = cbColor.Items.IndexOf(info1);
+			                index = cbColor.Items.IndexOf(current);
 			            }			            
 			        }
 			        ColorNet.NeedSetValue = false;
@@ -331,7 +331,7 @@ namespace RaltaRen
 		//选取了颜色对话框返回的颜色
 		private void color_DropDownClosed(object sender, EventArgs e)
 		{
-			ZwDocNet.SetFocusToDwgView();
+			Utils.SetFocusToDwgView();
 		}
 		
 		//点击了颜色对话框的方法
@@ -372,43 +372,43 @@ namespace RaltaRen
 			        if (cbLW.Items.Count <= 0)
 			            return;
 			        
-			        int index1 = LineWeightNet.GetDisplayLineWeight();
+			        int displayLineWeight = LineWeightNet.GetDisplayLineWeight();
 			        
-			        LineWeightInfo info4 = cbLW.Items[0] as LineWeightInfo;     
+			        LineWeightInfo byLayerInfo = cbLW.Items[0] as LineWeightInfo;     
 			        // The old bitmap handle is released before the new one is assigned. Assigning
 			        // first would lose the old handle, and it could never be freed.
-			        LineWeightNet.ReleaseBitmap(info4);//在删除ByLayer线宽前，先删除其位图  
-			        info4.hBitmap = LineWeightNet.GetByLayerLWBitmap();
+			        LineWeightNet.ReleaseBitmap(byLayerInfo);//在删除ByLayer线宽前，先删除其位图  
+			        byLayerInfo.hBitmap = LineWeightNet.GetByLayerLWBitmap();
 			        
 			        // The item is removed and inserted again so that the combo picks up the new
 			        // bitmap.
 			        cbLW.Items.RemoveAt(0);
-			        cbLW.Items.Insert(0, info4);
+			        cbLW.Items.Insert(0, byLayerInfo);
 			        
-			        int index2 = -1;
+			        int index = -1;
 			        // Update the current Lineweight in the combo.
-			        if (index1 != -4) //不是缺省值或者默认值
+			        if (displayLineWeight != -4) //不是缺省值或者默认值
 			        {
 			            foreach (LineWeightInfo current in cbLW.Items)
 			            {
 			                // Entries are matched by LWValue, not by list position.
-			                if (current.LWValue == index1)
+			                if (current.LWValue == displayLineWeight)
 			                {
-			                    index2 = cbLW.Items.IndexOf(current);
+			                    index = cbLW.Items.IndexOf(current);
 			                    break;
 			                }
 			            }
 			        }
 			        
-			        LineWeightInfo info5 = cbLW.Items[2] as LineWeightInfo;     
-			        LineWeightNet.ReleaseBitmap(info5);
-			        info5.hBitmap = LineWeightNet.GetDefaultLWBitmap();
+			        LineWeightInfo defaultInfo = cbLW.Items[2] as LineWeightInfo;     
+			        LineWeightNet.ReleaseBitmap(defaultInfo);
+			        defaultInfo.hBitmap = LineWeightNet.GetDefaultLWBitmap();
 			        
 			        cbLW.Items.RemoveAt(2);
-			        cbLW.Items.Insert(2, info5);
+			        cbLW.Items.Insert(2, defaultInfo);
 			        
 			        LineWeightNet.NeedSetValue = false;
-			        cbLW.SelectedIndex = index2;
+			        cbLW.SelectedIndex = index;
 			        LineWeightNet.NeedSetValue = true;
 			    }
 			    break;
@@ -467,7 +467,7 @@ namespace RaltaRen
 						if (cbLW.Items.Count <= 0)
 			            	return;
 			            	
-						int iIndex = LineWeightNet.GetDisplayLineWeight();
+						int displayLineWeight = LineWeightNet.GetDisplayLineWeight();
 				        
 				        LineWeightInfo info = cbLW.Items[0] as LineWeightInfo;
 				        
@@ -478,11 +478,11 @@ namespace RaltaRen
 				        
 				        int index = -1;
 				        // Update the current Lineweight in the combo.
-				        if (iIndex != -4)
+				        if (displayLineWeight != -4)
 				        {
 				            foreach (LineWeightInfo current in cbLW.Items)
 				            {
-				                if (current.LWValue == iIndex)
+				                if (current.LWValue == displayLineWeight)
 				                {
 				                    index = cbLW.Items.IndexOf(current);
 				                    break;
@@ -501,19 +501,19 @@ namespace RaltaRen
 			            	
 						// Every bitmap is freed before Clear. Items dropped by Clear would
 						// otherwise keep their handles.
-						foreach (LineWeightInfo info1 in cbLW.Items)
+						foreach (LineWeightInfo oldInfo in cbLW.Items)
 						{
-							LineWeightNet.ReleaseBitmap(info1);		
+							LineWeightNet.ReleaseBitmap(oldInfo);		
 						}	
 						cbLW.Items.Clear();
 				        
 				        List<LineWeightInfo> lwInfoArr = LineWeightNet.GetAllLineWeights();
-				        foreach (LineWeightInfo info2 in lwInfoArr)
+				        foreach (LineWeightInfo newInfo in lwInfoArr)
 				        {
-				            cbLW.Items.Add(info2);
+				            cbLW.Items.Add(newInfo);
 				        }
 				        
-						int iIndex = LineWeightNet.GetDisplayLineWeight();
+						int displayLineWeight = LineWeightNet.GetDisplayLineWeight();
 				        
 				        LineWeightInfo info = cbLW.Items[0] as LineWeightInfo;
 				        
@@ -524,11 +524,11 @@ namespace RaltaRen
 				        
 				        int index = -1;
 				        // Update the current Lineweight in the combo.
-				        if (iIndex != -4)
+				        if (displayLineWeight != -4)
 				        {
 				            foreach (LineWeightInfo current in cbLW.Items)
 				            {
-				                if (current.LWValue == iIndex)
+				                if (current.LWValue == displayLineWeight)
 				                {
 				                    index = cbLW.Items.IndexOf(current);
 				                    break;
@@ -536,11 +536,11 @@ namespace RaltaRen
 				            }
 				        }
 				        	
-				        LineWeightInfo info3 = cbLW.Items[2] as LineWeightInfo;
-				        LineWeightNet.ReleaseBitmap(info3);
-				        info3.hBitmap = LineWeightNet.GetDefaultLWBitmap();
+				        LineWeightInfo defaultInfo = cbLW.Items[2] as LineWeightInfo;
+				        LineWeightNet.ReleaseBitmap(defaultInfo);
+				        defaultInfo.hBitmap = LineWeightNet.GetDefaultLWBitmap();
 						cbLW.Items.RemoveAt(2);
-				        cbLW.Items.Insert(2, info3);
+				        cbLW.Items.Insert(2, defaultInfo);
 				        
 				        LineWeightNet.NeedSetValue = false;
 				        cbLW.SelectedIndex = index;
@@ -567,7 +567,7 @@ namespace RaltaRen
 		
 		private void lineweight_DropDownClosed(object sender, EventArgs e)
 		{
-			ZwDocNet.SetFocusToDwgView();
+			Utils.SetFocusToDwgView();
 		}
 		
 		private void lineweight_DataUpdateEvent(object sender, ZwWpfEventArgs e)
@@ -618,8 +618,8 @@ namespace RaltaRen
 					
 			        cbLT.Items.Clear();
 					
-					LineTypeInfo info1 = LineTypeNet.GetDisplayLineType();
-					int index = (info1 == null) ? -1 : cbLT.Items.Add(info1);
+					LineTypeInfo current = LineTypeNet.GetDisplayLineType();
+					int index = (current == null) ? -1 : cbLT.Items.Add(current);
 					
 					LineTypeNet.NeedSetValue = false;
 					cbLT.SelectedIndex = index;
@@ -640,8 +640,8 @@ namespace RaltaRen
 					
 			        cbLT.Items.Clear();
 					
-					LineTypeInfo info1 = LineTypeNet.GetDisplayLineType();
-					int index = (info1 == null) ? -1 : cbLT.Items.Add(info1);
+					LineTypeInfo current = LineTypeNet.GetDisplayLineType();
+					int index = (current == null) ? -1 : cbLT.Items.Add(current);
 					
 					LineTypeNet.NeedSetValue = false;
 					cbLT.SelectedIndex = index;
@@ -666,7 +666,7 @@ namespace RaltaRen
 		//关闭线型下拉窗口
 		private void linetype_DropDownClosed(object sender, EventArgs e)
 		{
-			ZwDocNet.SetFocusToDwgView();
+			Utils.SetFocusToDwgView();
 			
 			ZwComboBox4LineType cbLT = sender as ZwComboBox4LineType;
 			cbLT.Items.Clear();

@@ -34,10 +34,10 @@ namespace RaltaRen
                 case MsgType.INIT:
                 case MsgType.GlobalCADInitNotif:
                     // 清理控件,方便再次创建
-                    foreach (FontMetaInfo CurLayerName in cb.Items)
+                    foreach (FontMetaInfo styleInfo in cb.Items)
                     {
-                        if (CurLayerName != null)
-                            TextStyleNet.ReleaseBitmap(CurLayerName);
+                        if (styleInfo != null)
+                            TextStyleNet.ReleaseBitmap(styleInfo);
                     }
 
                     // 创建控件
@@ -59,16 +59,16 @@ namespace RaltaRen
                 case MsgType.CMDINIT:
                 case MsgType.GlobalCADDbModifNotif:
                     // Bitmaps held by the old items are released before Clear drops the items.
-                    foreach (FontMetaInfo CurLayerName in cb.Items) 
+                    foreach (FontMetaInfo styleInfo in cb.Items) 
                     {
-                        if (CurLayerName != null)
-                            TextStyleNet.ReleaseBitmap(CurLayerName);
+                        if (styleInfo != null)
+                            TextStyleNet.ReleaseBitmap(styleInfo);
                     }
 
                     // 创建控件
                     cb.Items.Clear();
-                    FontMetaInfo CurLayervalue = TextStyleNet.GetDisplayTextStyle();
-                    n = (CurLayervalue == null ? -1 : cb.Items.Add(CurLayervalue));
+                    FontMetaInfo displayStyle = TextStyleNet.GetDisplayTextStyle();
+                    n = (displayStyle == null ? -1 : cb.Items.Add(displayStyle));
                     TextStyleNet.NeedSetValue = false;
                     cb.SelectedIndex = n;
                     TextStyleNet.NeedSetValue = true;
@@ -135,21 +135,21 @@ namespace RaltaRen
             }
 
             // Items are shown sorted by style name with the default string comparer.
-            var LayerItemInfos = listTextStyle.OrderBy(s => s.sName);
+            var sortedTextStyles = listTextStyle.OrderBy(s => s.sName);
             bool hasGotSelectIndex = false;
-            foreach (FontMetaInfo CurLayerName in LayerItemInfos)
+            foreach (FontMetaInfo styleInfo in sortedTextStyles)
             {
-                if (CurLayerName != null)
+                if (styleInfo != null)
                 {
-                    int nIndex = cb.Items.Add(CurLayerName);
+                    int nIndex = cb.Items.Add(styleInfo);
                     // An entry is selected only if the name matches ignoring case and the ObjectId
                     // is the same. Only the first such entry counts. If the current style has no
                     // name or a null id, nothing is selected.
                     if (!hasGotSelectIndex &&
                         !string.IsNullOrEmpty(curTextStyleName) &&
-                        string.Compare(curTextStyleName, CurLayerName.sName, true) == 0 &&
+                        string.Compare(curTextStyleName, styleInfo.sName, true) == 0 &&
                         curTextStyleId != ObjectId.Null &&
-                        curTextStyleId.Equals(CurLayerName.ObjectId))
+                        curTextStyleId.Equals(styleInfo.ObjectId))
                     {
                         selectedIndex = nIndex;
                         hasGotSelectIndex = true;
@@ -176,7 +176,7 @@ namespace RaltaRen
             if (cb.SelectedItem == null)
                 return;
 
-            FontMetaInfo CurLayer = cb.SelectedItem as FontMetaInfo;
+            FontMetaInfo selectedStyle = cb.SelectedItem as FontMetaInfo;
 
             // Only user choices reach this branch. Every programmatic selection in this file
             // clears NeedSetValue first.
@@ -185,7 +185,7 @@ namespace RaltaRen
                 if (ZwDocNet.IsObjectSelected())
                 {
                     //是否有选择集
-                    TextStyleNet.SetTextStyleIdOfSelectedObjects(CurLayer.ObjectId);
+                    TextStyleNet.SetTextStyleIdOfSelectedObjects(selectedStyle.ObjectId);
                     // With objects selected, only those objects change. The default style, the
                     // size box and the GlobalSetTextStyle notice are all skipped.
                     return;
@@ -193,20 +193,20 @@ namespace RaltaRen
                 else
                 {
                     //没有选择集,设置当前样式
-                    TextStyleNet.SetDefaultTextStyleId(CurLayer.ObjectId);
+                    TextStyleNet.SetDefaultTextStyleId(selectedStyle.ObjectId);
                 }
 
                 //文字样式改变，更换界面字体大小
                 double fDrawSize = 0.0;
                 // The size box changes only when the size manager has a size recorded for this
                 // style. Otherwise the last shown size stays.
-                if (CurLayer.ObjectId is ObjectId && 
-                    ZwTextStyleNet.textSizeManger.GetFontSize((ObjectId)CurLayer.ObjectId, out fDrawSize) )
+                if (selectedStyle.ObjectId is ObjectId && 
+                    ZwTextStyleNet.textSizeManger.GetFontSize((ObjectId)selectedStyle.ObjectId, out fDrawSize) )
                 {
                      // Trailing zeros are dropped and at most four decimals are kept. For example,
                      // 2.5 becomes "2.5" and 3.14159 becomes "3.1416".
-                     string drawSzieStr = String.Format("{0:0.####}", fDrawSize);
-                     FontSizeNet.SetDisplayTextSize(drawSzieStr);
+                     string drawSizeStr = String.Format("{0:0.####}", fDrawSize);
+                     FontSizeNet.SetDisplayTextSize(drawSizeStr);
                 }
 
                 //通知界面
@@ -251,7 +251,7 @@ namespace RaltaRen
                 return;
             // The typed text is passed on as a command with this fixed flag value. Empty text
             // sends nothing.
-            CuiRibbon.wrapperObj.ExecuteCommand(@str, 0x0000f0a0);
+            CuiRibbon.wrapperObj.ExecuteCommand(str, 0x0000f0a0);
         }//endmethod
         #region 响应字体高度的事件的函数
 
@@ -620,9 +620,9 @@ namespace RaltaRen
                         // 刚开始时创建控件
                         cb.CanSendMsg = false;
                         cb.Items.Clear();
-                        string curMleadTxt = tblStyleNet.GetCurTableStyleName();
-                        int curMIndex = string.IsNullOrEmpty(curMleadTxt) ? -1 : cb.Items.Add(curMleadTxt);
-                        cb.SelectedIndex = curMIndex;
+                        string curTableStyleName = tblStyleNet.GetCurTableStyleName();
+                        int curTableStyleIndex = string.IsNullOrEmpty(curTableStyleName) ? -1 : cb.Items.Add(curTableStyleName);
+                        cb.SelectedIndex = curTableStyleIndex;
                         // The box is enabled only when tblStyleNet.IsAllTableStyle returns true.
                         cb.IsEnabled = tblStyleNet.IsAllTableStyle();
                         e.Handle = true;
@@ -643,8 +643,8 @@ namespace RaltaRen
             ZwComboBox cb = sender as ZwComboBox;
             if (cb.IsDropDownOpen && cb.CanSendMsg)
             {
-                string curMleadTxt = cb.SelectedItem as string;
-                tblStyleNet.SetCurTableStyleId(curMleadTxt);
+                string curTableStyleName = cb.SelectedItem as string;
+                tblStyleNet.SetCurTableStyleId(curTableStyleName);
             }
         }
         /// <summary>
@@ -678,11 +678,11 @@ namespace RaltaRen
             if (cb.Items.Count <= 0)
                 return;
 
-            string curMleadTxt = tblStyleNet.GetCurTableStyleName(dic);
-            if (string.IsNullOrEmpty(curMleadTxt))
+            string curTableStyleName = tblStyleNet.GetCurTableStyleName(dic);
+            if (string.IsNullOrEmpty(curTableStyleName))
                 cb.SelectedIndex = -1;
             else
-                cb.SelectedItem = curMleadTxt;
+                cb.SelectedItem = curTableStyleName;
             cb.CanSendMsg = true;
         }
         /// <summary>
@@ -695,10 +695,10 @@ namespace RaltaRen
             Utils.SetFocusToDwgView();
             ZwComboBox cb = sender as ZwComboBox;
             cb.CanSendMsg = false;
-            string curMleadTxt = cb.SelectedItem as string;
+            string curTableStyleName = cb.SelectedItem as string;
             cb.Items.Clear();
-            int curMIndex = string.IsNullOrEmpty(curMleadTxt) ? -1 : cb.Items.Add(curMleadTxt);
-            cb.SelectedIndex = curMIndex;
+            int curTableStyleIndex = string.IsNullOrEmpty(curTableStyleName) ? -1 : cb.Items.Add(curTableStyleName);
+            cb.SelectedIndex = curTableStyleIndex;
             cb.CanSendMsg = true;
         }
         #endregion
@@ -752,7 +752,7 @@ namespace RaltaRen
             // The shared entries at these two defaultList positions are added to or removed from
             // the list depending on the current state.
             UCSInfo unNamedUCSInfo = UcsNet.defaultList[7];
-            UCSInfo previousUCSnfo = UcsNet.defaultList[9];
+            UCSInfo previousUCSInfo = UcsNet.defaultList[9];
 
             // The unnamed entry is shown first, and only while UcsNet.UnNamedUCSInfo() returns
             // true.
@@ -765,13 +765,13 @@ namespace RaltaRen
             // The previous entry goes right after the unnamed one: index 2 if the unnamed entry is
             // there, otherwise index 1. The list holds at least one item here, so Insert(1) is in
             // range.
-            if (UcsNet.PreviousUcsInfo() && !AllUCSs.Contains(previousUCSnfo))
+            if (UcsNet.PreviousUcsInfo() && !AllUCSs.Contains(previousUCSInfo))
                 if (!AllUCSs.Contains(unNamedUCSInfo))
-                    AllUCSs.Insert(1, previousUCSnfo);
+                    AllUCSs.Insert(1, previousUCSInfo);
                 else
-                    AllUCSs.Insert(2, previousUCSnfo);
-            if (!UcsNet.PreviousUcsInfo() && AllUCSs.Contains(previousUCSnfo))
-                AllUCSs.Remove(previousUCSnfo);
+                    AllUCSs.Insert(2, previousUCSInfo);
+            if (!UcsNet.PreviousUcsInfo() && AllUCSs.Contains(previousUCSInfo))
+                AllUCSs.Remove(previousUCSInfo);
             
 
             UCSInfo CurUCS = UcsNet.GetCurUCS();

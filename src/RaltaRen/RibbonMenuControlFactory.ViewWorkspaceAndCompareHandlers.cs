@@ -44,27 +44,27 @@ namespace RaltaRen
 
         private void circleSide_UpArrowClickEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
-            NumericSpinnerControl tempCombo = sender as NumericSpinnerControl;
+            NumericSpinnerControl spinner = sender as NumericSpinnerControl;
             // bResetValue is true only around this programmatic step, so circleSide_ValueChanged sends
             // VIEWRES for arrow clicks and not for values pushed in by
             // circleSide_MessageProcudureEvent.
             CircleSideNet.bResetValue = true;
-            tempCombo.Value += tempCombo.IncrementValue;
+            spinner.Value += spinner.IncrementValue;
             CircleSideNet.bResetValue = false;
         }
 
         private void circleSide_DownArrowClickEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
-            NumericSpinnerControl tempCombo = sender as NumericSpinnerControl;
+            NumericSpinnerControl spinner = sender as NumericSpinnerControl;
             CircleSideNet.bResetValue = true;
-            tempCombo.Value -= tempCombo.IncrementValue;
+            spinner.Value -= spinner.IncrementValue;
             CircleSideNet.bResetValue = false;
         }
 
         private void circleSide_KeyEnterEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
-            NumericSpinnerControl tempCombo = sender as NumericSpinnerControl;
-            string circleSide = tempCombo.Value.ToString();
+            NumericSpinnerControl spinner = sender as NumericSpinnerControl;
+            string circleSide = spinner.Value.ToString();
             // The leading ^C^C cancels any running command before VIEWRES runs, and _Y answers its
             // fast-zoom prompt before the circle-side value is given.
             CuiRibbon.wrapperObj.ExecuteCommand("^C^C_VIEWRES _Y "+circleSide, -1);
@@ -76,22 +76,20 @@ namespace RaltaRen
             // pressed.
             if (CircleSideNet.bResetValue)
             {
-                NumericSpinnerControl tempCombo = sender as NumericSpinnerControl;
-                string circleSide = tempCombo.Value.ToString();
+                NumericSpinnerControl spinner = sender as NumericSpinnerControl;
+                string circleSide = spinner.Value.ToString();
                 CuiRibbon.wrapperObj.ExecuteCommand("^C^C_VIEWRES _Y "+circleSide, -1);
             }
         }
 
         private void circleSide_MessageProcudureEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
-            NumericSpinnerControl tempCombo = sender as NumericSpinnerControl;
+            NumericSpinnerControl spinner = sender as NumericSpinnerControl;
             ZwRibbonBase.ZwWpfMessage zwMessage = (ZwRibbonBase.ZwWpfMessage)(e.Data);
-            int index = 0;
             switch (zwMessage.type)
             {
                 case ZwRibbonBase.MsgType.WPFMSG_MSRIBBON_CIRCLESIDE_OPERATE:
-                    index = CircleSideNet.GetCurCircleSide();
-                    tempCombo.Value = index;
+                    spinner.Value = CircleSideNet.GetCurCircleSide();
                     break;
             }
         }
@@ -255,10 +253,10 @@ namespace RaltaRen
                     int itemIndex = 0;
                     int selectedIndex = -1;
                     Database database = data.Database;
-                    if (((database != null) && (database.WorkspaceConfigs != null)) && ((database.WorkspaceConfigs as CuiObjectContainer) != null))
+                    if ((database != null) && (database.WorkspaceConfigs != null))
                     {
                         string workspaceName = null;
-                        foreach (WorkspaceConfig config in (database.WorkspaceConfigs as CuiObjectContainer))
+                        foreach (WorkspaceConfig config in database.WorkspaceConfigs)
                         {
                             if (config != null)
                             {
@@ -293,8 +291,7 @@ namespace RaltaRen
 
                 case ZwRibbonBase.MsgType.WPFMSG_MSRIBBON_WORKSPACE_ON_BLOCKEDITOR_OPERATE:
                 {
-                    object OBJBLOCKEDITOR = ZwDocNet.GetSysVar("BLOCKEDITOR");
-                    int blockEditInt = Convert.ToInt32(OBJBLOCKEDITOR);
+                    int blockEditInt = Convert.ToInt32(ZwDocNet.GetSysVar("BLOCKEDITOR"));
                     // The workspace combo is disabled only while BLOCKEDITOR is exactly 1.
                     if (blockEditInt == 1)
                     {
@@ -352,36 +349,36 @@ namespace RaltaRen
                 {
                     // The list is indexed 0 to 3: the name, then the three tooltip lines. A list
                     // with fewer than four entries throws here.
-                    List<string> sme = ZwRibbonSupport.ZwNetBase.getFCmpDrawingInfo(true);
+                    List<string> drawingInfo = ZwRibbonSupport.ZwNetBase.getFCmpDrawingInfo(true);
 
                     //设置tooltip内容
-                    string m_HelpStringStr = UiCreatorResUtil.GetString("ID_RB4293") + sme[1] + "\r\n";
-                    m_HelpStringStr += "\r\n";
-                    m_HelpStringStr += UiCreatorResUtil.GetString("ID_RB4294") + sme[2] + "\r\n";
-                    m_HelpStringStr += "\r\n";
-                    m_HelpStringStr += UiCreatorResUtil.GetString("ID_RB4295") + sme[3];
+                    string tooltipText = UiCreatorResUtil.GetString("ID_RB4293") + drawingInfo[1] + "\r\n";
+                    tooltipText += "\r\n";
+                    tooltipText += UiCreatorResUtil.GetString("ID_RB4294") + drawingInfo[2] + "\r\n";
+                    tooltipText += "\r\n";
+                    tooltipText += UiCreatorResUtil.GetString("ID_RB4295") + drawingInfo[3];
                     IWPFToolTip toolTip = new ZwTooltip();
                     // The tooltip style is looked up in the second merged dictionary of the ribbon
                     // root; when it is absent the default ToolTip style is used.
                     object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
-                    ToolTip element2 = new ToolTip();
+                    ToolTip toolTipControl = new ToolTip();
                     if (toolTipStyle != null)
                     {
-                        element2.OverridesDefaultStyle = true;
-                        element2.Style = toolTipStyle as Style;
+                        toolTipControl.OverridesDefaultStyle = true;
+                        toolTipControl.Style = toolTipStyle as Style;
                     }
-                    toolTip.Title = sme[0];
-                    toolTip.Text = m_HelpStringStr;
+                    toolTip.Title = drawingInfo[0];
+                    toolTip.Text = tooltipText;
 
-                    element2.MinWidth = 300;
-                    element2.DataContext = toolTip;
-                    thisControl.ToolTip = element2;
+                    toolTipControl.MinWidth = 300;
+                    toolTipControl.DataContext = toolTip;
+                    thisControl.ToolTip = toolTipControl;
 
                     //显示文本内容
                     if (string.Compare(element.Id, "AcDWG1NameLabel", true) == 0
                         || string.Compare(element.Id, "ZwDWG1NameLabel", true) == 0)
                     {
-                        thisControl.Text = sme[0];
+                        thisControl.Text = drawingInfo[0];
                     }
                 }
                     break;
@@ -390,34 +387,34 @@ namespace RaltaRen
                 case ZwRibbonBase.MsgType.WPFMSG_MSRIBBON_FILECOMP_UPDATE_SECONDDYGFULLNAME:
                 case ZwRibbonBase.MsgType.WPFMSG_MSRIBBON_FILECOMP_UPDATE_SECONDDYGPATH:
                 {
-                    List<string> sme = ZwRibbonSupport.ZwNetBase.getFCmpDrawingInfo(false);
+                    List<string> drawingInfo = ZwRibbonSupport.ZwNetBase.getFCmpDrawingInfo(false);
 
                     //设置tooltip内容
-                    string m_HelpStringStr = UiCreatorResUtil.GetString("ID_RB4293") + sme[1] + "\r\n";
-                    m_HelpStringStr += "\r\n";
-                    m_HelpStringStr += UiCreatorResUtil.GetString("ID_RB4294") + sme[2] + "\r\n";
-                    m_HelpStringStr += "\r\n";
-                    m_HelpStringStr += UiCreatorResUtil.GetString("ID_RB4295") + sme[3];
+                    string tooltipText = UiCreatorResUtil.GetString("ID_RB4293") + drawingInfo[1] + "\r\n";
+                    tooltipText += "\r\n";
+                    tooltipText += UiCreatorResUtil.GetString("ID_RB4294") + drawingInfo[2] + "\r\n";
+                    tooltipText += "\r\n";
+                    tooltipText += UiCreatorResUtil.GetString("ID_RB4295") + drawingInfo[3];
                     IWPFToolTip toolTip = new ZwTooltip();
                     object toolTipStyle = UiCreator.sRibbonRootCtrl.Resources.MergedDictionaries[1]["RibbonToolTipCustom"];
-                    ToolTip element2 = new ToolTip();
+                    ToolTip toolTipControl = new ToolTip();
                     if (toolTipStyle != null)
                     {
-                        element2.OverridesDefaultStyle = true;
-                        element2.Style = toolTipStyle as Style;
+                        toolTipControl.OverridesDefaultStyle = true;
+                        toolTipControl.Style = toolTipStyle as Style;
                     }
-                    toolTip.Title = sme[0];
-                    toolTip.Text = m_HelpStringStr;
+                    toolTip.Title = drawingInfo[0];
+                    toolTip.Text = tooltipText;
 
-                    element2.MinWidth = 300;
-                    element2.DataContext = toolTip;
-                    thisControl.ToolTip = element2;
+                    toolTipControl.MinWidth = 300;
+                    toolTipControl.DataContext = toolTip;
+                    thisControl.ToolTip = toolTipControl;
 
                     //显示文本内容
                     if (string.Compare(element.Id, "AcDWG2NameLabel", true) == 0
                         || string.Compare(element.Id, "ZwDWG2NameLabel", true) == 0)
                     {
-                        thisControl.Text = sme[0];
+                        thisControl.Text = drawingInfo[0];
                     }
                 }
                     break;
@@ -478,7 +475,7 @@ namespace RaltaRen
                     RCShapeCombo.strTag = "RCShape_MessageProcudureEvent";
                     // wParam is narrowed to a short before it becomes the index, so only its low
                     // 16 bits are used as the shape selection.
-                    RCShapeCombo.SelectedIndex = (int)((short)zwMessage.wParam);
+                    RCShapeCombo.SelectedIndex = (short)zwMessage.wParam;
                     RCShapeCombo.strTag = tempStr;
                 }
                     break;
@@ -487,8 +484,8 @@ namespace RaltaRen
 
         private void RCOffset_MessageProcudureEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
-            ZwRibbonControls.NumericSpinnerControl RCOffsetCombo = sender as ZwRibbonControls.NumericSpinnerControl;
-            if (RCOffsetCombo == null)
+            ZwRibbonControls.NumericSpinnerControl RCOffsetSpinner = sender as ZwRibbonControls.NumericSpinnerControl;
+            if (RCOffsetSpinner == null)
             {
                 return;
             }
@@ -497,12 +494,12 @@ namespace RaltaRen
             {
                 case ZwRibbonBase.MsgType.WPFMSG_MSRIBBON_FILECOMP_RCSMOOTHNESS_OPERATE:
                 {
-                    object tempObj = RCOffsetCombo.Tag;
+                    object tempObj = RCOffsetSpinner.Tag;
                     // The Tag serves as a re-entry marker, so the ValueChanged raised by the Value
                     // assignment below is ignored and the margin command is not sent back.
-                    RCOffsetCombo.Tag = "RCOffset_MessageProcudureEvent";
-                    RCOffsetCombo.Value = Convert.ToDouble(zwMessage.wParam);
-                    RCOffsetCombo.Tag = tempObj;
+                    RCOffsetSpinner.Tag = "RCOffset_MessageProcudureEvent";
+                    RCOffsetSpinner.Value = Convert.ToDouble(zwMessage.wParam);
+                    RCOffsetSpinner.Tag = tempObj;
                 }
                     break;
             }
@@ -510,50 +507,50 @@ namespace RaltaRen
 
         private void RCOffset_UpArrowClickEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
-            ZwRibbonControls.NumericSpinnerControl RCOffsetCombo = sender as ZwRibbonControls.NumericSpinnerControl;
-            if (RCOffsetCombo == null)
+            ZwRibbonControls.NumericSpinnerControl RCOffsetSpinner = sender as ZwRibbonControls.NumericSpinnerControl;
+            if (RCOffsetSpinner == null)
             {
                 return;
             }
             // Changing Value here also raises RCOffset_ValueChanged, which sends _FCMPRCMARGIN;
             // the system variable write below sets the same value a second time.
-            RCOffsetCombo.Value += RCOffsetCombo.IncrementValue;
+            RCOffsetSpinner.Value += RCOffsetSpinner.IncrementValue;
             Document curDoc = Application.DocumentManager.MdiActiveDocument;
             using (DocumentLock docLock = curDoc.LockDocument())
             {
-                ZwRibbonSupport.ZwNetBase.SetSysVarValue("FCMPRCMARGIN", (double)RCOffsetCombo.Value);
+                ZwRibbonSupport.ZwNetBase.SetSysVarValue("FCMPRCMARGIN", RCOffsetSpinner.Value);
             }
         }
 
         private void RCOffset_DownArrowClickEvent(object sender, ZwRibbonBase.ZwWpfEventArgs e)
         {
-            ZwRibbonControls.NumericSpinnerControl RCOffsetCombo = sender as ZwRibbonControls.NumericSpinnerControl;
-            if (RCOffsetCombo == null)
+            ZwRibbonControls.NumericSpinnerControl RCOffsetSpinner = sender as ZwRibbonControls.NumericSpinnerControl;
+            if (RCOffsetSpinner == null)
             {
                 return;
             }
-            RCOffsetCombo.Value -= RCOffsetCombo.IncrementValue;
+            RCOffsetSpinner.Value -= RCOffsetSpinner.IncrementValue;
             Document curDoc = Application.DocumentManager.MdiActiveDocument;
             using (DocumentLock docLock = curDoc.LockDocument())
             {
-                ZwRibbonSupport.ZwNetBase.SetSysVarValue("FCMPRCMARGIN", (double)RCOffsetCombo.Value);
+                ZwRibbonSupport.ZwNetBase.SetSysVarValue("FCMPRCMARGIN", RCOffsetSpinner.Value);
             }
         }
 
         private void RCOffset_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            ZwRibbonControls.NumericSpinnerControl RCOffsetCombo = sender as ZwRibbonControls.NumericSpinnerControl;
-            if (RCOffsetCombo == null)
+            ZwRibbonControls.NumericSpinnerControl RCOffsetSpinner = sender as ZwRibbonControls.NumericSpinnerControl;
+            if (RCOffsetSpinner == null)
             {
                 return;
             }
             // The marker only matches while Tag holds this exact string, compared ignoring case;
             // any other Tag lets the change go through.
-            if (RCOffsetCombo.Tag != null && (RCOffsetCombo.Tag is string) && string.Compare(RCOffsetCombo.Tag.ToString(), "RCOffset_MessageProcudureEvent", true) == 0)
+            if (RCOffsetSpinner.Tag != null && (RCOffsetSpinner.Tag is string) && string.Compare(RCOffsetSpinner.Tag.ToString(), "RCOffset_MessageProcudureEvent", true) == 0)
             {
                 return;
             }
-            string curValue = RCOffsetCombo.Value.ToString();
+            string curValue = RCOffsetSpinner.Value.ToString();
             CuiRibbon.wrapperObj.ExecuteCommand("^C^C_FCMPRCMARGIN " + curValue, -1);
         }
 
@@ -659,16 +656,16 @@ namespace RaltaRen
         private void textBox_TextChanged(object sender, TextChangedEventArgs e)
         {
             // e.Changes is copied into an array only so the first change can be indexed; only
-            // rels[0] is looked at, so a paste that yields several changes is checked against its
+            // changes[0] is looked at, so a paste that yields several changes is checked against its
             // first change alone.
-            var rels = new System.Windows.Controls.TextChange[e.Changes.Count];
-            e.Changes.CopyTo(rels, 0);
+            var changes = new System.Windows.Controls.TextChange[e.Changes.Count];
+            e.Changes.CopyTo(changes, 0);
             // The offset is captured before any rewrite of tb.Text, because the removal below has
             // to target the span that was just inserted.
-            int offset = rels[0].Offset;
+            int offset = changes[0].Offset;
             // Deletions are never checked, so clearing the box or removing digits always stands;
             // only an insertion can be rejected.
-            if (rels[0].AddedLength > 0)
+            if (changes[0].AddedLength > 0)
             {
                 TextBox tb = sender as TextBox;
                 if (tb != null)
@@ -697,7 +694,7 @@ namespace RaltaRen
                     {
                         // The inserted characters are removed first, so the caret can go back to
                         // where the typing started before the box is reset below.
-                        tb.Text = tb.Text.Remove(offset, rels[0].AddedLength);
+                        tb.Text = tb.Text.Remove(offset, changes[0].AddedLength);
                         tb.Select(offset, 0);
                         object sysIndex = ZwRibbonSupport.ZwDocNet.GetSysVar("FCMPDIFFINDEX");
                         // If FCMPDIFFINDEX cannot be read as an integer, the box keeps the text
@@ -811,10 +808,9 @@ namespace RaltaRen
                 object pathOBJ = ZwRibbonSupport.ZwDocNet.GetSysVar(path);
                 if (pathOBJ != null)
                 {
-                    ExecuteInApplicationContextCallback openCB = new ExecuteInApplicationContextCallback(OpenDoc);
                     // The system variable's value is passed as the state object, and OpenDoc uses
                     // its ToString as the file path.
-                    Application.DocumentManager.ExecuteInApplicationContext(openCB, pathOBJ);
+                    Application.DocumentManager.ExecuteInApplicationContext(OpenDoc, pathOBJ);
                 }
             }
         }
@@ -841,7 +837,6 @@ namespace RaltaRen
 
         protected ImageSource GetImageSource(Database cuixDb, string strCuixFileName, string strImage, bool bLargeImage = false)
         {
-            ImageSource sourceImage = null;
             System.Drawing.Size size;
             // Large images are requested at 32 by 32 and small images at 16 by 16.
             if (bLargeImage)
@@ -849,8 +844,7 @@ namespace RaltaRen
             else
                 size = new System.Drawing.Size(16, 16);
 
-            sourceImage = UiCreatorResUtil.GetImageFromFile(cuixDb, strCuixFileName, strImage, size);
-            return sourceImage;
+            return UiCreatorResUtil.GetImageFromFile(cuixDb, strCuixFileName, strImage, size);
         }
 
         protected ZwRibbonBase.ICommand GetElementCommand(Database db, string sMenuMacroID)
